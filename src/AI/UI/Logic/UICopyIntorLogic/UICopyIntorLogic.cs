@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UICopyIntorLogic : UIBaseLogic<UICopyIntorPanel>
+{
+    protected override void InitPanel()
+    {
+    }
+}

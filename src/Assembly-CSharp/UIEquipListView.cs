@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIEquipListView : IDispose
+{
+    private UIGrid grid;
+    private UnityEngine.GameObject Equip_Prefab;
+    private List<UIEquipItem> itemList = new List<UIEquipItem>();
+    private UIChangeEquipPanel parentPanel;
+    private UIScrollView scrollView;
+
+    public UIEquipListView(UnityEngine.GameObject go, UIChangeEquipPanel parent)
+    {
+        this.parentPanel = parent;
+        this.scrollView = go.GetComponent<UIScrollView>();
+        this.grid = go.transform.Find("Grid").GetComponent<UIGrid>();
+    }
+
+    private void CreateCardItem()
+    {
+        if (this.Equip_Prefab == null)
+        {
+            this.Equip_Prefab = AssetMgr.LoadUIPrefab("UI_Cards/PART_Equip");
+        }
+        UnityEngine.GameObject obj2 = GameObjectUtil.AddChild(this.grid.gameObject, this.Equip_Prefab);
+        string name = "Guide_Card_ChangeEquipItem" + this.itemList.Count;
+        this.itemList.Add(new UIEquipItem(obj2, this.parentPanel, name));
+    }
+
+    public void Dispose()
+    {
+        if (this.itemList != null)
+        {
+            this.itemList.ForEach(item => item.Dispose());
+        }
+    }
+
+    internal void SetNotSelect()
+    {
+        this.itemList.ForEach(a => a.SetSelect(false));
+    }
+}

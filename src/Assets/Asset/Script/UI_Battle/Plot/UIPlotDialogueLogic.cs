@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIPlotDialogueLogic : UIBaseLogic<UIPlotDialoguePanel>
+{
+	protected override void InitPanel ()
+	{	
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIBattleMenuAttribute : TabBase 
+{
+	public UIBattleMenuAttribute(Transform mTf) : base(mTf)
+	{
+	}
+}

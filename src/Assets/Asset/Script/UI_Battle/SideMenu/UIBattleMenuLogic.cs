@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIBattleMenuLogic : UIBaseLogic<UIBattleMenuPanel>
+{
+	protected override void InitPanel ()
+	{	
+
+	}
+}

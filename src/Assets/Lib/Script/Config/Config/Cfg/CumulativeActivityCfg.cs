@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CumulativeActivityCfg : ICfg
+{
+    public int id; //Id
+    public int activityId; //活动Id
+    public string name; //名称
+    public int finishTarget; //达成目标
+    public string rewards; //奖励
+    public string clientConditions; //客户端条件
+    public List<ItemData> RewardItem = new List<ItemData>();
+
+    public string Name
+    {
+        get { return Language.text(name); }
+    }
+
+    public string GetKey()
+    {
+        return id.ToString();
+    }
+
+    public void Init()
+    {
+        try
+        {
+            string[] Items = rewards.Split('|');
+            string[] tempStr;
+            for (int i = 0; i < Items.Length; i++)
+            {
+                tempStr = Items[i].Split('_');
+                RewardItem.Add(new ItemData(int.Parse(tempStr[0]), int.Parse(tempStr[1])));
+            }
+        }
+        catch (Exception e)
+        {
+        }
+    }
+}
+
+public class CumulativeActivityCfgHelper : BaseCfgHelper<CumulativeActivityCfgHelper, CumulativeActivityCfg>
+{
+    public CumulativeActivityCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.CumulativeActivity);
+    }
+
+    public List<CumulativeActivityCfg> GetByGroup(int activityID)
+    {
+        return GetAllCfg().FindAll(a => a.activityId == activityID);
+    }
+}

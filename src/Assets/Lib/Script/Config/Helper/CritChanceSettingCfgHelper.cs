@@ -1,0 +1,7 @@
+public class CritChanceSettingCfgHelper : BaseCfgHelper<CritChanceSettingCfgHelper, CritChanceSettingCfg>
+{
+    public CritChanceSettingCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.CritChanceSetting);
+    }
+}

@@ -1,0 +1,7 @@
+public class HeadIconCfgHelper : BaseCfgHelper<HeadIconCfgHelper, HeadIconCfg>
+{
+    public HeadIconCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.HeadIcon);
+    }
+}

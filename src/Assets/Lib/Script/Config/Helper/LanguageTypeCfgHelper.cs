@@ -1,0 +1,7 @@
+public class LanguageTypeCfgHelper : BaseCfgHelper<LanguageTypeCfgHelper, LanguageTypeCfg>
+{
+    public LanguageTypeCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.LanguageTypeCfg);
+    }
+}

@@ -1,0 +1,7 @@
+public class OrderCfgHelper : BaseCfgHelper<OrderCfgHelper, OrderCfg>
+{
+    public OrderCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.Order);
+    }
+}

@@ -1,0 +1,7 @@
+public class ShopCfgHelper : BaseCfgHelper<ShopCfgHelper, ShopCfg>
+{
+    public ShopCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.Shop);
+    }
+}

@@ -1,0 +1,6 @@
+public class SkillEffectCfgHelper : BaseCfgHelper<SkillEffectCfgHelper, SkillEffectCfg>
+{
+    public SkillEffectCfgHelper()
+    {
+    }
+}

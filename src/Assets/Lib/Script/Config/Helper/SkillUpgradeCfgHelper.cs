@@ -1,0 +1,6 @@
+public class SkillUpgradeCfgHelper : BaseCfgHelper<SkillUpgradeCfgHelper, SkillUpgradeCfg>
+{
+    public SkillUpgradeCfgHelper()
+    {
+    }
+}

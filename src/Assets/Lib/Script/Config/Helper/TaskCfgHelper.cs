@@ -1,0 +1,7 @@
+public class TaskCfgHelper : BaseCfgHelper<TaskCfgHelper, TaskCfg>
+{
+    public TaskCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.Task);
+    }
+}

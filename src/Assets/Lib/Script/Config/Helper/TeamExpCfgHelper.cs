@@ -1,0 +1,7 @@
+public class TeamExpCfgHelper : BaseCfgHelper<TeamExpCfgHelper, TeamExpCfg>
+{
+    public TeamExpCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.TeamExp);
+    }
+}

@@ -1,0 +1,7 @@
+public class TitleIconCfgHelper : BaseCfgHelper<TitleIconCfgHelper, TitleIconCfg>
+{
+    public TitleIconCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.TitleIcon);
+    }
+}

@@ -1,0 +1,7 @@
+public class TrainCfgHelper : BaseCfgHelper<TrainCfgHelper, TrainCfg>
+{
+    public TrainCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.Train);
+    }
+}

@@ -1,0 +1,7 @@
+public class TreasureBoxCfgHelper : BaseCfgHelper<TreasureBoxCfgHelper, TreasureBoxCfg>
+{
+    public TreasureBoxCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.TreasureBox);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StaticBatchingGo : MonoBehaviour {
+
+	void Awake () 
+	{
+		StaticBatchingUtility.Combine(gameObject);
+	}
+}

@@ -1,0 +1,8 @@
+using UIFramework;
+
+public class UIJJCEmbattleLogic : UIBaseLogic<UIJJCEmbattlePanel>
+{
+    protected override void InitPanel()
+    {
+    }
+}

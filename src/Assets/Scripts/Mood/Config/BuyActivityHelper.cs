@@ -1,0 +1,7 @@
+public class BuyActivityCfgHelper : BaseCfgHelper<BuyActivityCfgHelper, BuyActivityCfg>
+{
+    public BuyActivityCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.BuyActivity);
+    }
+}

@@ -1,0 +1,8 @@
+public class UnionPrayCfgHelper : BaseCfgHelper<UnionPrayCfgHelper, UnionPrayCfg>
+{
+
+    public UnionPrayCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.UnionPrayCfg);
+    }
+}

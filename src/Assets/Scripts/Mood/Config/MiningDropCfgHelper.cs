@@ -1,0 +1,7 @@
+public class MiningDropCfgHelper : BaseCfgHelper<MiningDropCfgHelper, MiningDropCfg>
+{
+    public MiningDropCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.MiningDrop);
+    }
+}

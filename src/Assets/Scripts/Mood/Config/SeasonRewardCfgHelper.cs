@@ -1,0 +1,8 @@
+public class SeasonRewardCfgHelper : BaseCfgHelper<SeasonRewardCfgHelper, SeasonRewardCfg>
+{
+    public SeasonRewardCfgHelper() 
+    {
+        AnalysisConfig(ConfigRule.SeasonReward);
+    }
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using GameData;
+
+public class UICardRule {
+
+}
+
+public class ChangeEquipMessage
+{
+    public EEquipSlot equipSlot;
+    public CardVo Card;
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class UICardSkillView : UICardBaseView
+{
+	public UIEventListener.VoidDelegate OnBuySkillPoint;
+
+	public UILabel labelHave;
+	public UIGrid grid;
+	private UIScrollView scrollView;
+	private GameObject Btncongzhi;
+
+	private GameObject partSkillPrefab;
+	public List<UICardSkillItem> itemList = new List<UICardSkillItem>();
+
+	public UICardSkillView(UICardPanel mCardPanel, GameObject mGo)
+		: base(mCardPanel, mGo)
+	{
+	}
+
+	protected override void OnBindPanelElements()
+	{
+		labelHave = go.transform.Find("PointBuy/Labelhave").GetComponent<UILabel>();
+		grid = go.transform.Find("Scroll View/Grid").GetComponent<UIGrid>();
+		scrollView = go.FindChildComponent<UIScrollView>("Scroll View");
+        Btncongzhi = GameObjectUtil.FindChild(go, "PointBuy/Btncongzhi");
+		UpdateSkillPoint();
+	}
+
+	public void AddDelegate()
+	{
+		MyEventListener.Get(Btncongzhi).onClick = OnBuySkillPoint;
+	}
+
+	private void CreateSkillItem()
+	{
+		if (partSkillPrefab == null)
+			partSkillPrefab = AssetMgr.LoadUIPrefab("UI_Cards/PART_Skill");
+		GameObject newSkill = GameObjectUtil.AddChild(grid.gameObject, partSkillPrefab);
+		itemList.Add(new UICardSkillItem(newSkill,itemList.Count));
+	}
+
+	public void UpdateSkillPoint()
+	{
+		PlayerData.playerVo.skillPoint = PureSingleton<UIBagDataMgr>.instance.GetItemNum(6);
+        labelHave.text = Language.text(PlayerData.playerVo.skillPoint >= WorldRule.card_skill_point_max ? "ui_card_SkillPoint_Max" : "ui_card_SkillPoint",
+                                        PlayerData.playerVo.skillPoint.ToString(), WorldRule.card_skill_point_max);
+		Btncongzhi.SetActive(PlayerData.playerVo.skillPoint <= 0);
+	}
+
+	public override void Dispose()
+	{
+		base.Dispose();
+		if(itemList != null)
+			itemList.ForEach(item => { item.Dispose(); });
+		partSkillPrefab = null;
+	}
+}

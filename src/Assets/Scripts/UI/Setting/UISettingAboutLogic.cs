@@ -1,0 +1,7 @@
+/**
+ * @brief 设置 关于 逻辑
+ */
+public class UISettingAboutLogic : UIBaseLogic<UISettingAboutPanel>
+{
+    protected override void InitPanel() { }
+}

@@ -1,0 +1,8 @@
+using ZENLEVIO;
+
+namespace ZENLEVIO
+{
+    public class AOTCompilationHints
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public enum ESex
+{
+    Man = 0,
+    Woman = 1
+}

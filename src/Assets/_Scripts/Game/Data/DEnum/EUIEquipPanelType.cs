@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum EUIEquipPanelType
+{
+    Upgrade,
+    Decompose
+}

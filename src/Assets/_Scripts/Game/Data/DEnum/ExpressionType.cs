@@ -1,0 +1,5 @@
+public enum ExpressionType
+{
+    Chat = 1,
+    Battle = 2,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+/*
+ * 图鉴界面逻辑
+ */
+public class UIPokedexLogic : UIBaseLogic<UIPokedexPanel>
+{
+	protected override void InitPanel ()
+    {
+	}
+}

@@ -1,0 +1,9 @@
+using UIFramework;
+
+public class UICompleteFightLogic : UIBaseLogic<UICompleteFightPanel>
+{
+    protected override void InitPanel()
+    {
+        
+    }
+}

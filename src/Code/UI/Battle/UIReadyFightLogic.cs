@@ -1,0 +1,9 @@
+using UIFramework;
+
+public class UIReadyFightLogic : UIBaseLogic<UIReadyFightPanel>
+{
+    protected override void InitPanel()
+    {
+        
+    }
+}

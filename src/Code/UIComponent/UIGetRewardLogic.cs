@@ -1,0 +1,13 @@
+using UnityEngine;
+
+using UIFramework;
+using UnityEngine.UI;
+
+
+public class UIGetRewardLogic : UIBaseLogic<UIGetRewardPanel>
+{
+    protected override void InitPanel()
+    {
+        panel.OnGet = panel.OnClose = (g) => { MessageCenter.PostMessage(EMessage.Hide_View, EPanelID.GetReward); };
+    }
+}

@@ -1,0 +1,8 @@
+public class UIJJCMenuLogic : UIBaseLogic<UIJJCMenuPanel>
+{
+
+	protected override void InitPanel()
+	{
+
+	}
+}

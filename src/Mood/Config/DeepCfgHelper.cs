@@ -1,0 +1,7 @@
+public class DeepCfgHelper : BaseCfgHelper<DeepCfgHelper, DeepCfg>
+{
+    public DeepCfgHelper() 
+    {
+        AnalysisConfig(ConfigRule.Deep);
+    }
+}

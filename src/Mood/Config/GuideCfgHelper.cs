@@ -1,0 +1,6 @@
+public class GuideCfgHelper : BaseCfgHelper<GuideCfgHelper, GuideCfg>
+{
+    public GuideCfgHelper()
+    {
+    }
+}

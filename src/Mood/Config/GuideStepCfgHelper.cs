@@ -1,0 +1,6 @@
+public class GuideStepCfgHelper : BaseCfgHelper<GuideStepCfgHelper, GuideStepCfg>
+{
+    public GuideStepCfgHelper()
+    {
+    }
+}

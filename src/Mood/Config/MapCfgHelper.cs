@@ -1,0 +1,7 @@
+public class MapCfgHelper : BaseCfgHelper<MapCfgHelper, MapCfg>
+{
+    public MapCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.MapCfg);
+    }
+}

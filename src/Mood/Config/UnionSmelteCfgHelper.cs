@@ -1,0 +1,7 @@
+public class UnionSmelteCfgHelper : BaseCfgHelper<UnionSmelteCfgHelper, UnionSmelteCfg>
+{
+    public UnionSmelteCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.UnionSmelteCfg);
+    }
+}

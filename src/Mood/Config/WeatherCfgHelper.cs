@@ -1,0 +1,7 @@
+public class WeatherCfgHelper : BaseCfgHelper<WeatherCfgHelper, WeatherCfg>
+{
+    public WeatherCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.WeatherCfg);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIBagItemDetailsLogic : UIBaseLogic<UIBagItemDetailsPanel>
+{
+    protected override void InitPanel() { }
+}

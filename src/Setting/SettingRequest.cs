@@ -1,0 +1,6 @@
+public class SettingRequest
+{
+    public static void SendSettingLanguage()
+    {
+    }
+}

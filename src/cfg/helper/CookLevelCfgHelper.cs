@@ -1,0 +1,7 @@
+public class CookLevelCfgHelper : BaseCfgHelper<CookLevelCfgHelper, CookLevelCfg>
+{
+    public CookLevelCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.CookLevel);
+    }
+}

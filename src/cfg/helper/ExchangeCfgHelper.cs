@@ -1,0 +1,7 @@
+public class ExchangeCfgHelper : BaseCfgHelper<ExchangeCfgHelper, ExchangeCfg>
+{
+    public ExchangeCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.Exchange);
+    }
+}

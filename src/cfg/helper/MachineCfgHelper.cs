@@ -1,0 +1,7 @@
+public class MachineCfgHelper : BaseCfgHelper<MachineCfgHelper, MachineCfg>
+{
+    public MachineCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.Machine);
+    }
+}

@@ -1,0 +1,7 @@
+public class ServerFundCfgHelper : BaseCfgHelper<ServerFundCfgHelper, ServerFundCfg>
+{
+    public ServerFundCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.ServerFund);
+    }
+}

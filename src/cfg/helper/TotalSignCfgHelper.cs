@@ -1,0 +1,7 @@
+public class TotalSignCfgHelper : BaseCfgHelper<TotalSignCfgHelper, TotalSignCfg>
+{
+    public TotalSignCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.TotalSignCfg);
+    }
+}
