@@ -1,0 +1,30 @@
+// Stand-in for UnityEngine.Time: frame time advanced by the player loop; timeScale scales game time.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static float scale = 1f;
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get { return unscaledTime; } }
+        public static float timeSinceLevelLoad { get { return time; } }
+        public static int frameCount { get; private set; }
+        public static float fixedDeltaTime = 0.02f;
+        public static float timeScale
+        {
+            get { return scale; }
+            set { scale = value < 0f ? 0f : value; }
+        }
+
+        internal static void Advance(float dt)
+        {
+            frameCount++;
+            unscaledDeltaTime = dt;
+            unscaledTime += dt;
+            deltaTime = dt * scale;
+            time += deltaTime;
+        }
+    }
+}
