@@ -19,6 +19,11 @@ namespace UnityEngine
         internal static string currentScene = "";
         internal static readonly List<AsyncOperation> sceneOperations = new List<AsyncOperation>();
 
+        /// <summary>Folders behind Application.persistentDataPath and Application.dataPath; the host sets them.</summary>
+        public static string persistentDataPath = System.IO.Directory.GetCurrentDirectory(), dataPath = System.IO.Directory.GetCurrentDirectory();
+        /// <summary>Set by Application.Quit; the host stops running frames when it is true.</summary>
+        public static bool quitRequested;
+
         /// <summary>Registers what loading a scene builds (its root objects).</summary>
         public static void AddScene(string name, Action build) { scenes[name] = build; }
         public static bool HasScene(string name) { return scenes.ContainsKey(name); }
@@ -42,6 +47,7 @@ namespace UnityEngine
         internal static void LoadScene(string name) { pendingScene = name; }
 
         internal static IEnumerable<GameObject> Roots() { return roots.ToArray(); }
+        internal static bool InScene(GameObject go) { return roots.Contains(go.transform.root.gameObject); }
         internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
 
