@@ -18,6 +18,8 @@ namespace UnityEngine
         public static void LogErrorFormat(string format, params object[] args) { Write("Error", string.Format(format, args)); }
         public static void LogWarningFormat(string format, params object[] args) { Write("Warning", string.Format(format, args)); }
         public static void LogException(Exception exception) { Write("Exception", exception); }
+        /// <summary>Draws nothing: there is no scene view.</summary>
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 
         static void Write(string kind, object message)
         {

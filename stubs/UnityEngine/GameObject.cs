@@ -160,6 +160,7 @@ namespace UnityEngine
             }
             return null;
         }
+        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag) is GameObject[] a && a.Length > 0 ? a[0] : null; }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
