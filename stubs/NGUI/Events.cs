@@ -1,0 +1,99 @@
+// Stand-in for NGUI's event side: EventDelegate, UIEventListener, UIButton and UICamera with its click delivery.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    readonly Callback callback;
+
+    public EventDelegate(Callback call) { callback = call; }
+
+    public static void Add(List<EventDelegate> list, Callback callback)
+    {
+        if (!list.Exists(d => d != null && d.callback == callback)) list.Add(new EventDelegate(callback));
+    }
+
+    internal static void Set(List<EventDelegate> list, EventDelegate del)
+    {
+        list.Clear();
+        list.Add(del);
+    }
+
+    internal static void Execute(List<EventDelegate> list)
+    {
+        foreach (EventDelegate d in list.ToArray())
+            if (d != null && d.callback != null) d.callback();
+    }
+}
+
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+    public delegate void BoolDelegate(GameObject go, bool state);
+    public delegate void VectorDelegate(GameObject go, Vector2 delta);
+
+    public VoidDelegate onClick;
+    public BoolDelegate onPress;
+    public VectorDelegate onDrag;
+
+    void OnClick() { if (onClick != null) onClick(gameObject); }
+    void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+
+    public static UIEventListener Get(GameObject go)
+    {
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        if (listener == null) listener = go.AddComponent<UIEventListener>();
+        return listener;
+    }
+}
+
+public class UIButton : MonoBehaviour
+{
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    void OnClick() { if (enabled) EventDelegate.Execute(onClick); }
+}
+
+[RequireComponent(typeof(Camera))]
+public class UICamera : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+
+    public static VoidDelegate onClick;
+
+    static readonly List<UICamera> list = new List<UICamera>();
+    static GameObject pressed;
+
+    public static Camera mainCamera { get { return list.Count > 0 ? list[0].GetComponent<Camera>() : null; } }
+    /// <summary>True while a touch is on a UI object.</summary>
+    public static bool isOverUI { get { return pressed != null; } }
+
+    void OnEnable() { list.Add(this); }
+    void OnDisable() { list.Remove(this); }
+
+    /// <summary>
+    /// A touch pressed and released on go, as NGUI delivers it: OnPress(true), OnPress(false), the global
+    /// onClick, then OnClick, each sent to every component of go. False when go is missing or inactive.
+    /// </summary>
+    public static bool Click(GameObject go)
+    {
+        if (go == null || !go.activeInHierarchy) return false;
+        pressed = go;
+        try
+        {
+            Notify(go, "OnPress", true);
+            Notify(go, "OnPress", false);
+            if (onClick != null) onClick(go);
+            Notify(go, "OnClick", null);
+        }
+        finally { pressed = null; }
+        return true;
+    }
+
+    static void Notify(GameObject go, string message, object arg)
+    {
+        if (go.activeInHierarchy) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+    }
+}
