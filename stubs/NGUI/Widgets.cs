@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture): components holding what they would draw.
+// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture) holding what they would draw, with UIAtlas and UIRoot.
 using System;
 using UnityEngine;
 
