@@ -114,18 +114,17 @@ namespace UnityEngine
         {
             Vector3 o = transform.InverseTransformPoint(ray.origin);
             Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
+            float[] oa = { o.x, o.y, o.z }, da = { d.x, d.y, d.z }, c = { center.x, center.y, center.z }, sz = { size.x, size.y, size.z };
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
-                float oi = i == 0 ? o.x : i == 1 ? o.y : o.z, di = i == 0 ? d.x : i == 1 ? d.y : d.z;
-                float ci = i == 0 ? center.x : i == 1 ? center.y : center.z;
-                float hi = Math.Abs(i == 0 ? size.x : i == 1 ? size.y : size.z) * 0.5f;
-                if (Math.Abs(di) < 1e-9f)
+                float h = Math.Abs(sz[i]) * 0.5f;
+                if (Math.Abs(da[i]) < 1e-9f)
                 {
-                    if (oi < ci - hi || oi > ci + hi) { distance = 0f; return false; }
+                    if (Math.Abs(oa[i] - c[i]) > h) { distance = 0f; return false; }
                     continue;
                 }
-                float t1 = (ci - hi - oi) / di, t2 = (ci + hi - oi) / di;
+                float t1 = (c[i] - h - oa[i]) / da[i], t2 = (c[i] + h - oa[i]) / da[i];
                 tmin = Math.Max(tmin, Math.Min(t1, t2));
                 tmax = Math.Min(tmax, Math.Max(t1, t2));
             }
