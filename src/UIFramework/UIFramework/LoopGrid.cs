@@ -101,10 +101,7 @@ public class LoopGrid<T> where T : GridPartItem, new()
             return;
         int line = index / perLine;
         Vector3 offset = arrangement == Arrangement.Vertical ? new Vector3(0f, line * cellHeight, 0f) : new Vector3(-line * cellWidth, 0f, 0f);
-        Vector3 relative = scrollStart + offset - scrollView.transform.localPosition;
-        scrollView.transform.localPosition += relative;
-        UIPanel panel = scrollView.panel;
-        panel.clipOffset = new Vector2(panel.clipOffset.x - relative.x, panel.clipOffset.y - relative.y);
+        scrollView.transform.localPosition = scrollStart + offset;
     }
 
     /// <summary>
@@ -149,10 +146,10 @@ public class LoopGrid<T> where T : GridPartItem, new()
             item.index = i;
             item.go.SetActive(true);
             int line = i / perLine;
-            int row = i % perLine;
+            int slot = i % perLine;
             item.go.transform.localPosition = arrangement == Arrangement.Vertical
-                ? new Vector3(row * cellWidth, -line * cellHeight, 0f)
-                : new Vector3(line * cellWidth, -row * cellHeight, 0f);
+                ? new Vector3(slot * cellWidth, -line * cellHeight, 0f)
+                : new Vector3(line * cellWidth, -slot * cellHeight, 0f);
             item.UpdateItem(datas[i]);
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using NGUI.Utility;
 using System.Collections.Generic;
-using MagicalDataCore;
 using UnityEngine;
 using System.Collections;
 
