@@ -1,0 +1,4 @@
+public interface IAnimatable
+{
+    void AdvanceTime();
+}
