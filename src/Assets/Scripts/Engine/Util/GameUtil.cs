@@ -25,6 +25,6 @@ public static class GameUtil
 
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        return NGUITools.AddChild(parent, prefab);
+        return GameObjectUtil.AddChild(parent, prefab);
     }
 }

@@ -1,0 +1,7 @@
+public static class ScrollViewUtil
+{
+    public static void ResetPositionToTop(UIScrollView scrollView)
+    {
+        scrollView.ResetPositionToTop();
+    }
+}
