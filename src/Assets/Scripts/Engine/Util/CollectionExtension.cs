@@ -14,7 +14,7 @@ public static class CollectionExtension
         }
     }
 
-    public static List<T> ToList<T>(IEnumerable<T> collection)
+    public static List<T> ToList<T>(this IEnumerable<T> collection)
     {
         return new List<T>(collection);
     }

@@ -11,7 +11,7 @@ public static class ColorUtil
     /// <summary>
     /// 置灰go下所有控件；disable为true时同时关闭碰撞体，不再响应点击
     /// </summary>
-    public static void Gray(GameObject go, bool disable = true)
+    public static void Gray(this GameObject go, bool disable = true)
     {
         foreach (UIWidget widget in go.GetComponentsInChildren<UIWidget>(true))
         {
@@ -24,7 +24,7 @@ public static class ColorUtil
         }
     }
 
-    public static void Colour(GameObject go)
+    public static void Colour(this GameObject go)
     {
         foreach (UIWidget widget in go.GetComponentsInChildren<UIWidget>(true))
         {

@@ -40,7 +40,7 @@ public static class TimerUtils
     /// <summary>
     /// 距结束时间（毫秒）还剩的秒数
     /// </summary>
-    public static int timeDifferenceInt(long endTime)
+    public static int timeDifferenceInt(this long endTime)
     {
         return (int)((endTime - TimerManager.serviceTime) / 1000);
     }
@@ -62,9 +62,14 @@ public static class TimerUtils
     /// <summary>
     /// 秒数 -> "分:秒"
     /// </summary>
+    public static string ToTimeStringMS(this int seconds)
+    {
+        int s = Math.Max(0, seconds);
+        return string.Format("{0:D2}:{1:D2}", s / 60, s % 60);
+    }
+
     public static string ToTimeStringMS(float seconds)
     {
-        int s = Math.Max(0, (int)seconds);
-        return string.Format("{0:D2}:{1:D2}", s / 60, s % 60);
+        return ToTimeStringMS((int)seconds);
     }
 }

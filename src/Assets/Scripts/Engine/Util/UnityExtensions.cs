@@ -1,6 +1,7 @@
+using System.Collections.Generic;
 using UnityEngine;
 
-public static class TransformExtensions
+public static class UnityExtensions
 {
     public static void DestroyChildren(this Transform transform)
     {
@@ -14,5 +15,18 @@ public static class TransformExtensions
     {
         Vector3 position = transform.root.InverseTransformPoint(transform.position);
         return new Vector2(position.x, position.y);
+    }
+
+    /// <summary>
+    /// 直接子物体
+    /// </summary>
+    public static List<GameObject> GetAllChild(this GameObject go)
+    {
+        List<GameObject> children = new List<GameObject>();
+        foreach (Transform child in go.transform)
+        {
+            children.Add(child.gameObject);
+        }
+        return children;
     }
 }
