@@ -139,8 +139,8 @@ public abstract class TimerBaseManager<T> : IAnimatable where T : TimerBaseManag
                 if (handler.repeat)
                 {
                     double now = handler.useFrame ? currFrame : currTime;
-                    handler.exeTime += Math.Max(handler.delay, 1);
-                    if (handler.exeTime <= now) handler.exeTime = now + Math.Max(handler.delay, 1);
+                    handler.exeTime += handler.delay;
+                    if (handler.exeTime <= now) handler.exeTime = now + handler.delay;
                 }
                 else
                 {
