@@ -9,7 +9,7 @@ public class UIEmailReception : NetBaseReception<UIEmailReception>, INetReceptio
         switch ((EmailCmd)mCmd) {
             case EmailCmd.EMAIL_READ:
                 var vo1 = Util.ToObject<UIEmailNetVo.EmailReadSVo>(json);
-                if (vo1.result != EResultCode.success && vo1.result != EResultCode.error_email_is_read) {
+                if (vo1.result != EResultCode.scucess && vo1.result != EResultCode.error_email_is_read) {
                     NetResultCode.TipResult(vo1.result);
                     return;
                 }
@@ -17,7 +17,7 @@ public class UIEmailReception : NetBaseReception<UIEmailReception>, INetReceptio
                 break;
             case EmailCmd.EMAIL_GET_ITEM:
                 var vo2 = Util.ToObject<UIEmailNetVo.EmailGetItemSVo>(json);
-                if (vo2.result != EResultCode.success) {
+                if (vo2.result != EResultCode.scucess) {
                     NetResultCode.TipResult(vo2.result);
                     return;
                 }
@@ -26,7 +26,7 @@ public class UIEmailReception : NetBaseReception<UIEmailReception>, INetReceptio
                 break;
             case EmailCmd.EMAIL_DELETE:
                 var vo3 = Util.ToObject<UIEmailNetVo.EmailDeleteSVo>(json);
-                if (vo3.result != EResultCode.success) {
+                if (vo3.result != EResultCode.scucess) {
                     NetResultCode.TipResult(vo3.result);
                     return;
                 }

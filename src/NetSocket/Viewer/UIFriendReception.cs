@@ -15,7 +15,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
         {
             case EFriendCmd.FRIEND_ADD:
                 UIFriendNetVo.FriendAddSVo friendAddData = Util.ToObject<UIFriendNetVo.FriendAddSVo>(json);
-                if (friendAddData.error != EResultCode.ok)
+                if (friendAddData.error != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(friendAddData.error);
                 }
@@ -43,7 +43,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.REPLY_ASK:
                 UIFriendNetVo.ReplyAskSVo replyAskData = Util.ToObject<UIFriendNetVo.ReplyAskSVo>(json);
-                if (replyAskData.result == EResultCode.ok)
+                if (replyAskData.result == EResultCode.scucess)
                 {
                     UIDialog.Show("ui_friend_doSomethingSuccess");
                     PureSingleton<UIFriendDataMgr>.instance.RemoveAccept(replyAskData.playerId);
@@ -62,7 +62,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.FRIEND_REMOVE:
                 UIFriendNetVo.FriendRemoveSVo friendRemoveData = Util.ToObject<UIFriendNetVo.FriendRemoveSVo>(json);
-                if (friendRemoveData.result != EResultCode.ok)
+                if (friendRemoveData.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(friendRemoveData.result);
                 }
@@ -74,7 +74,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.FRIEND_GIVE_STRENGTH:
                 UIFriendNetVo.FriendGiveStrengthSVo friendStrengthData = Util.ToObject<UIFriendNetVo.FriendGiveStrengthSVo>(json);
-                if (friendStrengthData.result != EResultCode.ok)
+                if (friendStrengthData.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(friendStrengthData.result);
                 }
@@ -87,7 +87,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.ONEKEY_GIVE:
                 UIFriendNetVo.OneKeyGiveSVo oneKeyGiveData = Util.ToObject<UIFriendNetVo.OneKeyGiveSVo>(json);
-                if (oneKeyGiveData.result != EResultCode.ok)
+                if (oneKeyGiveData.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(oneKeyGiveData.result);
                 }
@@ -107,7 +107,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.FRIEND_SEARCH_PLAYER:
                 UIFriendNetVo.FriendSearchPlayerSVo fspVo = Util.ToObject<UIFriendNetVo.FriendSearchPlayerSVo>(json);
-                if (fspVo.result != EResultCode.ok)
+                if (fspVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(fspVo.result);
                 }
@@ -118,7 +118,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.FRIEND_PK:
                 CommonResult pkResult = Util.ToObject<CommonResult>(json);
-                if (pkResult.result != EResultCode.ok)
+                if (pkResult.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(pkResult.result);
                     break;
@@ -127,7 +127,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.HANDLE_PK:
                 CommonResult handleResult = Util.ToObject<CommonResult>(json);
-                if (handleResult.result != EResultCode.ok)
+                if (handleResult.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(handleResult.result);
                     break;
@@ -168,7 +168,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.ASSIST_CARD:
                 CommonResult assistCardData = Util.ToObject<CommonResult>(json);
-                if (assistCardData.result != EResultCode.ok)
+                if (assistCardData.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(assistCardData.result);
                     break;
@@ -195,7 +195,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.DOWN_MY_ASSIST_CARD:
                 CommonResult downAssistCardData = Util.ToObject<CommonResult>(json);
-                if (downAssistCardData.result != EResultCode.ok)
+                if (downAssistCardData.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(downAssistCardData.result);
                     break;
@@ -206,7 +206,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
                 break;
             case EFriendCmd.GET_ASSIST_REWARD:
                 CommonResult assistRewardData = Util.ToObject<CommonResult>(json);
-                if (assistRewardData.result != EResultCode.ok)
+                if (assistRewardData.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(assistRewardData.result);
                     break;

@@ -17,7 +17,7 @@ public class UITaskReception : NetBaseReception<UITaskReception>, INetReception
                 break;
             case TaskCmd.GET_TASK_REWARD:
                 UITaskNetVo.GetTaskRewardSVo rewardVo = Util.ToObject<UITaskNetVo.GetTaskRewardSVo>(json);
-                if (rewardVo.result != EResultCode.SUCCESS)
+                if (rewardVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(rewardVo.result);
                     return;

@@ -12,7 +12,7 @@ public class UIEquipReception : NetBaseReception<UIEquipReception>,INetReception
             case EEquipCmd.EQUIP_FENJIE:
                 {
                     EquipNetVo.EquipFenjieSVo vo = Util.ToObject<EquipNetVo.EquipFenjieSVo>(json);
-                    if (vo.error != EError.NORMAL)
+                    if (vo.error != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(vo.error);
                         return;
@@ -46,7 +46,7 @@ public class UIEquipReception : NetBaseReception<UIEquipReception>,INetReception
             case EEquipCmd.EQUIP_SYNTHSIS:
                 {
                     EquipNetVo.EquipSysthesisSVo vo = Util.ToObject<EquipNetVo.EquipSysthesisSVo>(json);
-                    if (vo.error != EError.NORMAL)
+                    if (vo.error != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(vo.error);
                         return;
@@ -61,7 +61,7 @@ public class UIEquipReception : NetBaseReception<UIEquipReception>,INetReception
             case EEquipCmd.EQUIP_UP_LV:
                 {
                     EquipNetVo.EquipUpLvSVo vo = Util.ToObject<EquipNetVo.EquipUpLvSVo>(json);
-                    if (vo.error != EError.NORMAL)
+                    if (vo.error != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(vo.error);
                         return;
@@ -79,7 +79,7 @@ public class UIEquipReception : NetBaseReception<UIEquipReception>,INetReception
             case EEquipCmd.EQUIP_UP_STAR:
                 {
                     EquipNetVo.EquipUpStarSVo vo = Util.ToObject<EquipNetVo.EquipUpStarSVo>(json);
-                    if (vo.error != EError.NORMAL)
+                    if (vo.error != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(vo.error);
                         return;
@@ -97,7 +97,7 @@ public class UIEquipReception : NetBaseReception<UIEquipReception>,INetReception
             case EEquipCmd.ON_EQUIP:
                 {
                     EquipNetVo.OnEquipSVO vo = Util.ToObject<EquipNetVo.OnEquipSVO>(json);
-                    if (vo.result != EError.NORMAL)
+                    if (vo.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(vo.result);
                         return;

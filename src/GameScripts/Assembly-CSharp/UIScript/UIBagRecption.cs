@@ -33,7 +33,7 @@ public class UIBagReception : NetBaseReception<UIBagReception>, INetReception
             case (int)GoodsCmd.COMPOUND_GOOD:
                 var compoundGood = json.ToObject<GoodsNetVo.CompoundGoodsSVo>();
 
-                if (compoundGood.result != CommonResult.ResultCode.ok)
+                if (compoundGood.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(compoundGood.result);
                     return;
@@ -48,7 +48,7 @@ public class UIBagReception : NetBaseReception<UIBagReception>, INetReception
                 break;
             case (int)GoodsCmd.GET_GOOD_LSIT:
                 var getGoodList = json.ToObject<GoodsNetVo.GoodsListSVo>();
-                if (getGoodList.result != CommonResult.ResultCode.ok)
+                if (getGoodList.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(getGoodList.result);
                     return;
@@ -60,7 +60,7 @@ public class UIBagReception : NetBaseReception<UIBagReception>, INetReception
                 break;
             case (int)GoodsCmd.SELL_GOOD:
                 var sellGood = json.ToObject<GoodsNetVo.SellGoodsSVo>();
-                if (sellGood.result != CommonResult.ResultCode.ok)
+                if (sellGood.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(sellGood.result);
                     return;
@@ -70,7 +70,7 @@ public class UIBagReception : NetBaseReception<UIBagReception>, INetReception
             case (int)GoodsCmd.USE_GOOD:
                 var useGood = json.ToObject<GoodsNetVo.UseGoodsSVo>();
                 MessageCenter.PostMessage(EMessage.Bag_Item_Use_Success);
-                if (useGood.result != CommonResult.ResultCode.ok)
+                if (useGood.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(useGood.result);
                     return;

@@ -26,7 +26,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 		switch((UIEscortCmd)mCmd){
 		case UIEscortCmd.REFRESH:
 				UIEscortNetVo.RefreshSVo refreshVo= Util.ToObject<UIEscortNetVo.RefreshSVo>(json);
-				if(refreshVo.result != SC.SUCCESS){
+				if(refreshVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(refreshVo.result);
 					return;
 				}
@@ -34,7 +34,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 				break;
 		case UIEscortCmd.GADGET:	
 				UIEscortNetVo.GadGetSVo gadRefreshVo= Util.ToObject<UIEscortNetVo.GadGetSVo>(json);
-				if(gadRefreshVo.result != SC.SUCCESS){
+				if(gadRefreshVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(gadRefreshVo.result);
 					return;
 				}
@@ -43,7 +43,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 				break;
 		case UIEscortCmd.CONVOY_FINISH:
 				UIEscortNetVo.ConvoyFinishSVo convoyRefreshVo= Util.ToObject<UIEscortNetVo.ConvoyFinishSVo>(json);
-				if(convoyRefreshVo.result != SC.SUCCESS){
+				if(convoyRefreshVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(convoyRefreshVo.result);
 					return;
 				}
@@ -51,7 +51,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 				break;
 		case UIEscortCmd.BUG_GADGET_NUM:
 				UIEscortNetVo.buyGadgetSVo buyGadgetRefreshVo= Util.ToObject<UIEscortNetVo.buyGadgetSVo>(json);
-				if(buyGadgetRefreshVo.result != SC.SUCCESS){
+				if(buyGadgetRefreshVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(buyGadgetRefreshVo.result);
 					return;
 				}
@@ -59,7 +59,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 				break;
 		case UIEscortCmd.CONVOY:
 				UIEscortNetVo.ConvoySVo convoyCRefreshVo= Util.ToObject<UIEscortNetVo.ConvoySVo>(json);
-				if(convoyCRefreshVo.result != SC.SUCCESS){
+				if(convoyCRefreshVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(convoyCRefreshVo.result);
 					return;
 				}
@@ -67,7 +67,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 				break;
 		case UIEscortCmd.BUG_CONVOY_NUM:
 				UIEscortNetVo.buyConvoySVo buyConvoySRefreshVo= Util.ToObject<UIEscortNetVo.buyConvoySVo>(json);
-				if(buyConvoySRefreshVo.result != SC.SUCCESS){
+				if(buyConvoySRefreshVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(buyConvoySRefreshVo.result);
 					return;
 				}
@@ -75,7 +75,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 				break;
 		case UIEscortCmd.GET_CONVOY_INFO:
 				UIEscortNetVo.ConvoyInfoSVo convoyInfoSRefreshVo= Util.ToObject<UIEscortNetVo.ConvoyInfoSVo>(json);
-				if(convoyInfoSRefreshVo.result != SC.SUCCESS){
+				if(convoyInfoSRefreshVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(convoyInfoSRefreshVo.result);
 					return;
 				}
@@ -87,7 +87,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 				break;
 		case UIEscortCmd.CHOOSE_CAT_INFO:
 				UIEscortNetVo.ChooseCatSVo chooseCatSRefreshVo= Util.ToObject<UIEscortNetVo.ChooseCatSVo>(json);
-				if(chooseCatSRefreshVo.result != SC.SUCCESS){
+				if(chooseCatSRefreshVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(chooseCatSRefreshVo.result);
 					return;
 				}
@@ -95,7 +95,7 @@ public class UIEscortReception : NetBaseReception<UIEscortReception>, INetRecept
 				break;
 		case UIEscortCmd.GET_CONVOY_RECORD:
 				UIEscortNetVo.ConvoyRecordSVo getConvoyRecordSVo= Util.ToObject<UIEscortNetVo.ConvoyRecordSVo>(json);
-				if(getConvoyRecordSVo.result != SC.SUCCESS){
+				if(getConvoyRecordSVo.result != EResultCode.scucess){
 					NetResultCode.TipResult(getConvoyRecordSVo.result);
 					return;
 				}

@@ -18,7 +18,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
                 break;
             case MiningCmd.MINING:
                 UIMiningNetVo.MiningSVo cmdMining = Util.ToObject<UIMiningNetVo.MiningSVo> ( json );
-                if ( cmdMining.result != EResultCode.SUCCESS )
+                if ( cmdMining.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdMining.result );
                     return;
@@ -27,7 +27,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
                 break;
             case MiningCmd.CANCEL_MINIG:
                 UIMiningNetVo.CancelMiningSVo cmdCancel = Util.ToObject<UIMiningNetVo.CancelMiningSVo> ( json );
-                if ( cmdCancel.result != EResultCode.SUCCESS )
+                if ( cmdCancel.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdCancel.result );
                     return;
@@ -36,7 +36,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
                 break;
             case MiningCmd.BUY_MINING_BOMB:
                 UIMiningNetVo.BuyMiningBombSVo cmdBuy = Util.ToObject<UIMiningNetVo.BuyMiningBombSVo> ( json );
-                if ( cmdBuy.result != EResultCode.SUCCESS )
+                if ( cmdBuy.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdBuy.result );
                     return;
@@ -45,7 +45,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
                 break;
             case MiningCmd.RESET_MINING:
                 UIMiningNetVo.ResetMiningSVo cmdReset = Util.ToObject<UIMiningNetVo.ResetMiningSVo> ( json );
-                if ( cmdReset.result != EResultCode.SUCCESS )
+                if ( cmdReset.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdReset.result );
                     return;
@@ -67,7 +67,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
                 break;
             case MiningCmd.SWEEP_MINING:
                 UIMiningNetVo.SweepMiningSVo cmdSweep = Util.ToObject<UIMiningNetVo.SweepMiningSVo> ( json );
-                if ( cmdSweep.result != EResultCode.SUCCESS )
+                if ( cmdSweep.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdSweep.result );
                     return;
@@ -76,7 +76,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
                 break;
             case MiningCmd.GET_MINING_REWARD:
                 UIMiningNetVo.GetMiningRewardSVo cmdGet = Util.ToObject<UIMiningNetVo.GetMiningRewardSVo> ( json );
-                if ( cmdGet.result != EResultCode.SUCCESS )
+                if ( cmdGet.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdGet.result );
                     return;
@@ -85,7 +85,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
                 break;
             case MiningCmd.GET_SWEEP_REWARD:
                 UIMiningNetVo.GetSweepRewardSVo cmdSweepReward = Util.ToObject<UIMiningNetVo.GetSweepRewardSVo> ( json );
-                if ( cmdSweepReward.result != EResultCode.SUCCESS )
+                if ( cmdSweepReward.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdSweepReward.result );
                     return;
@@ -96,7 +96,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
                 break;
             case MiningCmd.BUY_MINING_POWER:
                 var cmdBuyPower = Util.ToObject<CommonResult> ( json );
-                if ( cmdBuyPower.result != EResultCode.SUCCESS )
+                if ( cmdBuyPower.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdBuyPower.result );
                     return;
@@ -111,7 +111,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
 
             case MiningCmd.BUY_MINING_SWEEP:
                 UIMiningNetVo.BuySweepSVo cmdBuySweepVo = Util.ToObject<UIMiningNetVo.BuySweepSVo> ( json );
-                if ( cmdBuySweepVo.result != EResultCode.SUCCESS )
+                if ( cmdBuySweepVo.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdBuySweepVo.result );
                     return;
@@ -122,7 +122,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
 
             case MiningCmd.EXPLODE_BOSS:
                 UIMiningNetVo.ExplodeBossSVo explodeVo = Util.ToObject<UIMiningNetVo.ExplodeBossSVo> ( json );
-                if ( explodeVo.result != EResultCode.SUCCESS )
+                if ( explodeVo.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( explodeVo.result );
                     return;

@@ -25,7 +25,7 @@ public class UIWorkShopReception : NetBaseReception<UIWorkShopReception>, INetRe
                 {
                     var netVo = Util.ToObject<UIWorkShopNetVo.ProductionSVo>(json);
 
-                    if (netVo.result != EResultCode.TRUE)
+                    if (netVo.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(netVo.result);
                         return;
@@ -45,7 +45,7 @@ public class UIWorkShopReception : NetBaseReception<UIWorkShopReception>, INetRe
                 {
                     var netVo = Util.ToObject<UIWorkShopNetVo.AccelerateSVo>(json);
 
-                    if (netVo.result != EResultCode.TRUE)
+                    if (netVo.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(netVo.result);
                         return;
@@ -77,7 +77,7 @@ public class UIWorkShopReception : NetBaseReception<UIWorkShopReception>, INetRe
             case WorkShopCmd.PICKUP:
                 {
                     var netVo = Util.ToObject<UIWorkShopNetVo.PickupSVo>(json);
-                    if (netVo.result != EResultCode.TRUE)
+                    if (netVo.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(netVo.result);
                         return;
@@ -105,7 +105,7 @@ public class UIWorkShopReception : NetBaseReception<UIWorkShopReception>, INetRe
             case WorkShopCmd.BUY_ACCELERATE_ITEM:
                 {
                     var netVo = Util.ToObject<CommonResult>(json);
-                    if (netVo.result != EResultCode.TRUE)
+                    if (netVo.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(netVo.result);
                         return;
@@ -117,7 +117,7 @@ public class UIWorkShopReception : NetBaseReception<UIWorkShopReception>, INetRe
             case WorkShopCmd.MAKE_FOOD:
                 {
                     var netVo = Util.ToObject<UIWorkShopNetVo.MakeFoodSVo>(json);
-                    if (netVo.result != EResultCode.TRUE)
+                    if (netVo.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(netVo.result);
                         return;

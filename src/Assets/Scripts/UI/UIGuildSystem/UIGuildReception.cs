@@ -24,7 +24,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.CREATE_UNION:
                 {
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result);
                         return;
@@ -48,7 +48,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.GET_UNION_LIST:
                 {
                     var des = Util.ToObject<UIGuildNetVo.GetUnionListSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         if (des.result == EResultCode.error_player_has_union)
                         {
@@ -73,7 +73,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                     {
                         GameInitRequest.ReceptionData();
                     }
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         if (GameInitRequest.isGettingData)
                         {
@@ -91,7 +91,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                     //接受申请
                     var des = Util.ToObject<UIGuildNetVo.AcceptApplySVo>(json);
                     var src = Util.ToObject<UIGuildNetVo.AcceptApplyCVo>(clientJson);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result);
                         if (des.result == EResultCode.error_union_has_joined || des.result == EResultCode.error_player_has_union)
@@ -108,7 +108,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //申请加入
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result);
                         return;
@@ -121,7 +121,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //搜索公会
                     var des = Util.ToObject<UIGuildNetVo.SearchUnionSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     { 
                         NetResultCode.TipResult(des.result);
                         return;
@@ -133,7 +133,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.EXIT_UNION:
                 {
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     { //退出公会
                         NetResultCode.TipResult(des.result);
                         return;
@@ -144,7 +144,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.SET_NOTICE:
                 {
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     { //设置公告
                         NetResultCode.TipResult(des.result);
                         return;
@@ -156,7 +156,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.SET_ICON:
                 {
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     { //设置公会头像icon
                         NetResultCode.TipResult(des.result);
                         return;
@@ -168,7 +168,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.SET_APP_CONDITION:
                 {
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     { //设置申请条件
                         NetResultCode.TipResult(des.result);
                         return;
@@ -179,7 +179,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.KICK_MENEBER:
                 {
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         //踢出成员
                         NetResultCode.TipResult(des.result);
@@ -192,7 +192,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.SET_POSITION:
                 {
                     var des = Util.ToObject<UIGuildNetVo.SetPositionSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     { 
                         //设置职位
                         NetResultCode.TipResult(des.result);
@@ -205,7 +205,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.NEGOTIABLE:
                 {
                     var des = Util.ToObject<UIGuildNetVo.NegotiableSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         //移交会长
                         NetResultCode.TipResult(des.result); 
@@ -253,7 +253,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //工会申请列表
                     var des = Util.ToObject<UIGuildNetVo.RequestGiveListSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result);
                         return;
@@ -266,7 +266,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //我的赠送信息
                     var des = Util.ToObject<UIGuildNetVo.MyRequestGiveSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result);
                         return;
@@ -279,7 +279,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //新增申请
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result);
                         return;
@@ -296,7 +296,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                     {
                         GameInitRequest.ReceptionData();
                     }
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         if (GameInitRequest.isGettingData)
                         {
@@ -339,7 +339,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.GIVE_ITEM:
                 {
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     { //赠送
                         NetResultCode.TipResult(des.result);
                         return;
@@ -351,7 +351,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.RECIVE_GIVE:
                 {
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     { //领取
                         NetResultCode.TipResult(des.result);
                         return;
@@ -412,7 +412,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.ADD_UNION_LEVEL:
                 {
                     var des = Util.ToObject<UIGuildNetVo.UpdateUnionLevelSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         //公会升级
                         NetResultCode.TipResult(des.result); 
@@ -426,7 +426,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //领取
                     var des = Util.ToObject<UIGuildNetVo.PickSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result);
                         return;
@@ -441,7 +441,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.GET_UNION_TREE_INFO:
                 { //世界树信息
                     var des = Util.ToObject<UIGuildNetVo.WorldTreeSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -454,7 +454,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
             case UIGuildCmd.UPDATE_WORLD_TREE:
                 { //升级成功
                     var des = Util.ToObject<UIGuildNetVo.WorldTreeUpdateSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -466,7 +466,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //浇水，施肥
                     var des = Util.ToObject<UIGuildNetVo.FertilizationSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -478,7 +478,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //使用熔炼炉
                     var des = Util.ToObject<UIGuildNetVo.SmeltSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -490,7 +490,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //领取熔炼奖励
                     var des = Util.ToObject<UIGuildNetVo.GetSmelteRewardSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -503,7 +503,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //获取熔炼炉信息
                     var des = Util.ToObject<UIGuildNetVo.SmeltingFurnaceSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -515,7 +515,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //升级熔炼
                     var des = Util.ToObject<UIGuildNetVo.SmeltingFurnaceUpdateSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -527,7 +527,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //升级祈福殿
                     var des = Util.ToObject<UIGuildNetVo.UpdateTempleLevelSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -539,7 +539,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //祈福
                     var des = Util.ToObject<UIGuildNetVo.UnionPraySVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -551,7 +551,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //祈福殿信息
                     var des = Util.ToObject<UIGuildNetVo.GetTempleInfoSvo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -563,7 +563,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //公会boss信息
                     var des = Util.ToObject<UIGuildNetVo.GetBossInfoSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -575,7 +575,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //召唤boss
                     var des = Util.ToObject<UIGuildNetVo.CallBossSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -587,7 +587,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //开始战斗
                     var des = Util.ToObject<CommonResult>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;
@@ -600,7 +600,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                 {
                     //获取伤害排行
                     var des = Util.ToObject<UIGuildNetVo.GetDamageRankSVo>(json);
-                    if (des.result != EResultCode.SUCCEESS)
+                    if (des.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(des.result); 
                         return;

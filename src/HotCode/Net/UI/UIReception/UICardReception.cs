@@ -12,7 +12,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 			case ECardCmd.GET_CARD://获取卡牌信息
 				OutLog.Log("CardData:", json);
 				CardNetVo.CardListSVo cardCfgList = Util.ToObject<CardNetVo.CardListSVo>(json);
-				if (cardCfgList.result != EResultCode.SUCCEED)
+				if (cardCfgList.result != EResultCode.scucess)
 				{
 					NetResultCode.TipResult(cardCfgList.result);
 					return;
@@ -31,7 +31,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 			case ECardCmd.ADD_STAR_CARD://卡牌升星
 				{
 					CardNetVo.AddStarCardSVo addStarSVo = Util.ToObject<CardNetVo.AddStarCardSVo>(json);
-					if(addStarSVo.result != EResultCode.SUCCEED)
+					if(addStarSVo.result != EResultCode.scucess)
 					{
 						NetResultCode.TipResult(addStarSVo.result);
 						return;
@@ -45,7 +45,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 				{
 					CardNetVo.AdvanceCardSVo advanceCardSVo = Util.ToObject<CardNetVo.AdvanceCardSVo>(json);
 
-					if (advanceCardSVo.result != EResultCode.SUCCEED)
+					if (advanceCardSVo.result != EResultCode.scucess)
 					{
 						NetResultCode.TipResult(advanceCardSVo.result);
 						return;
@@ -60,7 +60,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 				{
 					CardNetVo.TransferCardSVo  transferCardSVo = Util.ToObject<CardNetVo.TransferCardSVo>(json);
 
-					if (transferCardSVo.error != EResultCode.SUCCEED)
+					if (transferCardSVo.error != EResultCode.scucess)
 					{
 						NetResultCode.TipResult(transferCardSVo.error);
 						return;
@@ -73,7 +73,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 				{
 					CardNetVo.DeleteCardSVo deleteCardSVo = Util.ToObject<CardNetVo.DeleteCardSVo>(json);
 
-					if (deleteCardSVo.result != EResultCode.SUCCEED)
+					if (deleteCardSVo.result != EResultCode.scucess)
 					{
 						NetResultCode.TipResult(deleteCardSVo.result);
 						return;
@@ -85,7 +85,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 				{
 					CardNetVo.UpgradeCardSVo upgradeCardSVo = Util.ToObject<CardNetVo.UpgradeCardSVo>(json);
 					MessageCenter.PostMessage(EMessage.Card_Change);
-					if (upgradeCardSVo.result != EResultCode.SUCCEED)
+					if (upgradeCardSVo.result != EResultCode.scucess)
 					{
 						NetResultCode.TipResult(upgradeCardSVo.result);
 						return;
@@ -99,7 +99,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 			case ECardCmd.SKILL_UPGRADE://技能升级
 				{
 					CardNetVo.CardSkillUpSVo skillUpSVo = Util.ToObject<CardNetVo.CardSkillUpSVo>(json);
-					if (skillUpSVo.result != EResultCode.SUCCEED)
+					if (skillUpSVo.result != EResultCode.scucess)
 					{
 						NetResultCode.TipResult(skillUpSVo.result);
 						return;
@@ -111,7 +111,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 			case ECardCmd.SKILL_ADANCE://技能进阶
 				{
 					CardNetVo.CardSkillAdvanceSVo skillUpSVo = Util.ToObject<CardNetVo.CardSkillAdvanceSVo>(json);
-					if (skillUpSVo.result != EResultCode.SUCCEED)
+					if (skillUpSVo.result != EResultCode.scucess)
 					{
 						NetResultCode.TipResult(skillUpSVo.result);
 						return;
@@ -128,7 +128,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 				break;
 			case ECardCmd.BUY_SKILL_POINT:
 				CommonResult buyResult = Util.ToObject<CommonResult>(json);
-				if (buyResult.result != EResultCode.SUCCEED)
+				if (buyResult.result != EResultCode.scucess)
 				{
 					NetResultCode.TipResult(buyResult.result);
 					return;
@@ -136,7 +136,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 				break;
 			case ECardCmd.UP_CRSTALDATA:
 				CommonResult upResult = Util.ToObject<CommonResult>(json);
-				if (upResult.result != EResultCode.SUCCEED)
+				if (upResult.result != EResultCode.scucess)
 				{
 					NetResultCode.TipResult(upResult.result);
 					return;
@@ -144,7 +144,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 				break;
 			case ECardCmd.DOWN_CRSTALDATA:
 				CommonResult downResult = Util.ToObject<CommonResult>(json);
-				if (downResult.result != EResultCode.SUCCEED)
+				if (downResult.result != EResultCode.scucess)
 				{
 					NetResultCode.TipResult(downResult.result);
 					return;
@@ -153,7 +153,7 @@ public class UICardReception : NetBaseReception<UICardReception>, INetReception
 			//使用物品添加经验
 			case ECardCmd.EAT_FOOD:
 				CardNetVo.EatFoodSVo eatFoodsVo = Util.ToObject<CardNetVo.EatFoodSVo>(json);
-				if (eatFoodsVo.result != EResultCode.SUCCEED)
+				if (eatFoodsVo.result != EResultCode.scucess)
 				{
 					NetResultCode.TipResult(eatFoodsVo.result);
 					return;

@@ -23,7 +23,7 @@ public class UIJJCRankReception:NetBaseReception<UIJJCRankReception>, INetRecept
                 break;
             case EJJCRankCmd.GET_ROLE_INFO:
                 UIJJCRankNetVo.GetRoleInfoSVo roleInfoSVo = Util.ToObject<UIJJCRankNetVo.GetRoleInfoSVo>(json);
-                if (roleInfoSVo.result != Result.SUCCESS)
+                if (roleInfoSVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(roleInfoSVo.result);
                     return;
@@ -32,7 +32,7 @@ public class UIJJCRankReception:NetBaseReception<UIJJCRankReception>, INetRecept
                 break;
             case EJJCRankCmd.FIGHT:
                 CommonResult fightSVo = Util.ToObject<CommonResult>(json);
-                if (fightSVo.result != Result.SUCCESS)
+                if (fightSVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(fightSVo.result);
                     return;
@@ -43,7 +43,7 @@ public class UIJJCRankReception:NetBaseReception<UIJJCRankReception>, INetRecept
                 break;
             case EJJCRankCmd.SWEEP:
                 CommonResult sweepSVo = Util.ToObject<CommonResult>(json);
-                if (sweepSVo.result != Result.SUCCESS)
+                if (sweepSVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(sweepSVo.result);
                     return;
@@ -54,7 +54,7 @@ public class UIJJCRankReception:NetBaseReception<UIJJCRankReception>, INetRecept
                 break;
             case EJJCRankCmd.GET_REWARD:
                 UIJJCRankNetVo.GetRewardSVo getRewardSVo = Util.ToObject<UIJJCRankNetVo.GetRewardSVo>(json);
-                if (getRewardSVo.result != Result.SUCCESS)
+                if (getRewardSVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(getRewardSVo.result);
                     return;
@@ -63,7 +63,7 @@ public class UIJJCRankReception:NetBaseReception<UIJJCRankReception>, INetRecept
                 break;
             case EJJCRankCmd.BUY_BATTLE_COUNTS:
                 UIJJCRankNetVo.BuyBattleCountsSVo buyBattleCountsSVo = Util.ToObject<UIJJCRankNetVo.BuyBattleCountsSVo>(json);
-                if (buyBattleCountsSVo.result != Result.SUCCESS)
+                if (buyBattleCountsSVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(buyBattleCountsSVo.result);
                     return;
@@ -76,7 +76,7 @@ public class UIJJCRankReception:NetBaseReception<UIJJCRankReception>, INetRecept
                 break;
             case EJJCRankCmd.SHARE_BATTLE_VIDEO:
                 CommonResult ShareSVo = Util.ToObject<CommonResult>(json);
-                if (ShareSVo.result != Result.SUCCESS)
+                if (ShareSVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(ShareSVo.result);
                     return;

@@ -20,7 +20,7 @@ public class UICopyReception : NetBaseReception<UICopyReception>, INetReception
             case ECopyCmd.ENTER_FUBEN:
                 OutLog.BattleLog(string.Format("-----返回：请求进入副本;EnterFuBenCVo:{0}", json));
                 var enterFuben = Util.ToObject<UICopyNetVo.EnterFubenSVo>(json);
-                if (enterFuben.result == EResultCode.Success)
+                if (enterFuben.result == EResultCode.scucess)
                 {
                     //当前通关id==1；表示没有通过新手关卡=>跳过预编辑=》直接进入
                     if (PureSingleton<UICopyDataMgr>.instance.copyInfo != null && PureSingleton<UICopyDataMgr>.instance.copyInfo.nextPassMainId == 1)
@@ -39,7 +39,7 @@ public class UICopyReception : NetBaseReception<UICopyReception>, INetReception
                 break;
             case ECopyCmd.REFESH_BRANCH://刷新支线关卡
                 var refeshData = Util.ToObject<UICopyNetVo.BranchRefeshSVo>(json);
-                if (refeshData.result == EResultCode.Success)
+                if (refeshData.result == EResultCode.scucess)
                 {
                     PureSingleton<UICopyDataMgr>.instance.RefreshBranch();
                 }
@@ -57,7 +57,7 @@ public class UICopyReception : NetBaseReception<UICopyReception>, INetReception
                 break;
             case ECopyCmd.FUBEN_SWEEP://副本扫荡
                 var fubenSweep = Util.ToObject<UICopyNetVo.FubenSweepSVo>(json);
-                if (fubenSweep.result == EResultCode.Success)
+                if (fubenSweep.result == EResultCode.scucess)
                 {
                     PureSingleton<UIGetRewardMgr>.instance.ShowReward(fubenSweep.myReward);
                 }
@@ -68,7 +68,7 @@ public class UICopyReception : NetBaseReception<UICopyReception>, INetReception
                 break;
             case ECopyCmd.GET_STAR_REWARD://领取主线副本宝箱奖励
                 var getStarRewardSvo = Util.ToObject<UICopyNetVo.GetStarRewardSVo>(json);
-                if (getStarRewardSvo.result == EResultCode.Success)
+                if (getStarRewardSvo.result == EResultCode.scucess)
                 {
                     PureSingleton<UIGetRewardMgr>.instance.ShowReward(getStarRewardSvo.resultVo);
                     //刷新数据
@@ -82,7 +82,7 @@ public class UICopyReception : NetBaseReception<UICopyReception>, INetReception
                 break;
             case ECopyCmd.RESET_FUBEN:
                 var resetSvo = Util.ToObject<CommonResult>(json);
-                if (resetSvo.result == EResultCode.Success)
+                if (resetSvo.result == EResultCode.scucess)
                 {
                     var cVo = Util.ToObject<UICopyNetVo.ResetFubenCVo>(clientJson);
                     PureSingleton<UICopyDataMgr>.instance.copyInfo.finishedList.Remove(cVo.fubenId);
@@ -95,7 +95,7 @@ public class UICopyReception : NetBaseReception<UICopyReception>, INetReception
                 break;
             case ECopyCmd.BUY_FUBEN_COUNTS:
                 var buyFubenSvo = Util.ToObject<UICopyNetVo.BuyFubenCountsSVo>(json);
-                if (buyFubenSvo.result == EResultCode.Success)
+                if (buyFubenSvo.result == EResultCode.scucess)
                 {
                     PureSingleton<UICopyDataMgr>.instance.copyInfo.buyNum = buyFubenSvo.currBuyFubenCounts;
                     PureSingleton<UICopyDataMgr>.instance.copyInfo.canFinihsNum = buyFubenSvo.canFinishCounts;
@@ -108,7 +108,7 @@ public class UICopyReception : NetBaseReception<UICopyReception>, INetReception
                 break;
             case ECopyCmd.BUY_SWEEP_COUPON:
                 var sVo = Util.ToObject<CommonResult>(json);
-                if (sVo.result == EResultCode.Success)
+                if (sVo.result == EResultCode.scucess)
                 {
                     MessageCenter.PostMessage(EMessage.Copy_On_Buy_ClearCard);
                     UIDialog.Show("ui_buy_success");

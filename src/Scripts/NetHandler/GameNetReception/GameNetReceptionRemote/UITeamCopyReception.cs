@@ -13,7 +13,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.CREATE_TEAM:
                 {
                     UITeamCopyNetVo.CreateTeamSVo cmd = Util.ToObject<UITeamCopyNetVo.CreateTeamSVo>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;
@@ -24,7 +24,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.JOIN_TEAM:
                 {
                     UITeamCopyNetVo.JoinTeamSVo cmd = Util.ToObject<UITeamCopyNetVo.JoinTeamSVo>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;
@@ -35,7 +35,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.EXIT_TEAM:
                 {
                     CommonResult cmd = Util.ToObject<CommonResult>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;
@@ -46,7 +46,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.READY:
                 {
                     UITeamCopyNetVo.ReadySVo cmd = Util.ToObject<UITeamCopyNetVo.ReadySVo>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;
@@ -57,7 +57,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.CHANGE_CARD:
                 {
                     UITeamCopyNetVo.ChangeCardSVo cmd = Util.ToObject<UITeamCopyNetVo.ChangeCardSVo>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;
@@ -68,7 +68,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.CANCEL_READY:
                 {
                     UITeamCopyNetVo.CancelReadySVo cmd = Util.ToObject<UITeamCopyNetVo.CancelReadySVo>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;
@@ -79,7 +79,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.FIGHT:
                 {
                     CommonResult cmd = Util.ToObject<CommonResult>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;
@@ -89,7 +89,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.INVITATION:
                 {
                     CommonResult cmd = Util.ToObject<CommonResult>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;
@@ -101,7 +101,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
             case TeamCopyCmd.KICK:
                 {
                     UITeamCopyNetVo.KickOutSVo cmd = Util.ToObject<UITeamCopyNetVo.KickOutSVo>(json);
-                    if (cmd.result != ResultCode.COMMON_SUCCESS)
+                    if (cmd.result != EResultCode.scucess)
                     {
                         NetResultCode.TipResult(cmd.result);
                         break;

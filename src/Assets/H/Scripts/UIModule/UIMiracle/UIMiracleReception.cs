@@ -14,7 +14,7 @@ public class UIMiracleReception : NetBaseReception<UIMiracleReception>, INetRece
                 break;
             case MiracleCmd.SERCH_BOSS:// 搜索Boss
                 var svo = Util.ToObject<UIMiracleNetVo.SearchBossSVo>(json);
-                if (svo.result != EResultCode.SUCCESS)
+                if (svo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(svo.result);
                     return;
@@ -26,7 +26,7 @@ public class UIMiracleReception : NetBaseReception<UIMiracleReception>, INetRece
                 break;
             case MiracleCmd.KILL_BOSS:// 击杀奇迹boss
                 var kvo = Util.ToObject<UIMiracleNetVo.KillBossSVo>(json);
-                if (kvo.result != EResultCode.SUCCESS)
+                if (kvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(kvo.result);
                     return;
@@ -52,7 +52,7 @@ public class UIMiracleReception : NetBaseReception<UIMiracleReception>, INetRece
                 break;
             case MiracleCmd.REMOVE_CD:
                 var cvo = Util.ToObject<CommonResult>(json);
-                if (cvo.result != EResultCode.SUCCESS)
+                if (cvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(cvo.result);
                     return;

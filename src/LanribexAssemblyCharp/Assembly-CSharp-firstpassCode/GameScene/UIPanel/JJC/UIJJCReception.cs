@@ -19,7 +19,7 @@ public class UIJJCReception : NetBaseReception<UIJJCReception>, INetReception
 		{
 			case EJJCCmd.GET_ARENA_INFO:
 				var infoVo = Util.ToObject<UIJJCNetVo.GetArenaInfoSVo>( json );
-				if ( infoVo.result != EResultCode.Success )
+				if ( infoVo.result != EResultCode.scucess )
 				{
 					NetResultCode.TipResult( infoVo.result );
 					return;
@@ -32,7 +32,7 @@ public class UIJJCReception : NetBaseReception<UIJJCReception>, INetReception
 				break;
 			case EJJCCmd.START_MATCHING:
 				var startResult = Util.ToObject<UIJJCNetVo.StartMatchingSVo>( json );
-				if ( startResult.result != EResultCode.Success )
+				if ( startResult.result != EResultCode.scucess )
 				{
 					NetResultCode.TipResult( startResult.result );
 					return;
@@ -49,7 +49,7 @@ public class UIJJCReception : NetBaseReception<UIJJCReception>, INetReception
 			//设置备战阵形
 			case EJJCCmd.SET_CARD_POS:
 				var setResult = Util.ToObject<UIJJCNetVo.SetCardPosSVo>( json );
-				if ( setResult.result != EResultCode.Success )
+				if ( setResult.result != EResultCode.scucess )
 				{
 					NetResultCode.TipResult( setResult.result );
 					return;
@@ -63,7 +63,7 @@ public class UIJJCReception : NetBaseReception<UIJJCReception>, INetReception
 			//领取每日奖励
 			case EJJCCmd.GET_DALIY_REWATD:
 				var rewardSVo = Util.ToObject<UIJJCNetVo.GetDaliyRewardSVo>( json );
-				if ( rewardSVo.result != EResultCode.Success )
+				if ( rewardSVo.result != EResultCode.scucess )
 				{
 					NetResultCode.TipResult( rewardSVo.result );
 					return;
@@ -74,7 +74,7 @@ public class UIJJCReception : NetBaseReception<UIJJCReception>, INetReception
 				break;
 			case EJJCCmd.SHARE_BATTLE_VIDEO:
 				var shareSVo = Util.ToObject<UIJJCNetVo.ShareBattleVideoSVo>( json );
-				if ( shareSVo.result != EResultCode.Success )
+				if ( shareSVo.result != EResultCode.scucess )
 				{
 					NetResultCode.TipResult( shareSVo.result );
 					return;

@@ -11,7 +11,7 @@ public class UISignReception : NetBaseReception<UISignReception>, INetReception
         {
             case QiandaoCmd.QIANDAO:
                 QiandaoNetVo.QiandaoSVo vo = Util.ToObject<QiandaoNetVo.QiandaoSVo>(json);
-                if (vo.result != (int)ENetResult.SUCC)
+                if (vo.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo.result);
                     return;
@@ -24,7 +24,7 @@ public class UISignReception : NetBaseReception<UISignReception>, INetReception
 
             case QiandaoCmd.BUQIAN:
                 QiandaoNetVo.BuQianSVo vo1 = Util.ToObject<QiandaoNetVo.BuQianSVo>(json);
-                if (vo1.result != (int)ENetResult.SUCC)
+                if (vo1.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo1.result);
                     return;
@@ -53,7 +53,7 @@ public class UISignReception : NetBaseReception<UISignReception>, INetReception
                 break;
             case QiandaoCmd.GET_LEIJI_REWARD:
                 QiandaoNetVo.GetQiandaoRewardSVo vo3 = Util.ToObject<QiandaoNetVo.GetQiandaoRewardSVo>(json);
-                if (vo3.result != (int)ENetResult.SUCC)
+                if (vo3.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo3.result);
                     return;
@@ -73,7 +73,7 @@ public class UISignReception : NetBaseReception<UISignReception>, INetReception
                 break;
             case QiandaoCmd.GET_FRIST_CHARGE_REWARD:
                 QiandaoNetVo.GetFristChargeRewardSVo vo6 = Util.ToObject<QiandaoNetVo.GetFristChargeRewardSVo>(json);
-                if (vo6.result != (int)ENetResult.SUCC)
+                if (vo6.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo6.result);
                     return;

@@ -20,7 +20,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>, INetRece
                 break;
             case WelfareCmd.GET_CHARGE_REWARD:
                 UIWelfareNetVo.GetChargeRewardSVo vo2 = Util.ToObject<UIWelfareNetVo.GetChargeRewardSVo>(json);
-                if (vo2.result != (int)ENetResult.SUCC)
+                if (vo2.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo2.result);
                     return;
@@ -35,7 +35,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>, INetRece
 
             case WelfareCmd.GET_CUMULATIVECHARGE_REWARD:
                 CommonResult vo3 = Util.ToObject<CommonResult>(json);
-                if (vo3.result != (int)ENetResult.SUCC)
+                if (vo3.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo3.result);
                     return;
@@ -63,7 +63,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>, INetRece
 
             case WelfareCmd.refresh_exchange:
                 UIWelfareNetVo.RefreshExchangeSVo vo6 = Util.ToObject<UIWelfareNetVo.RefreshExchangeSVo>(json);
-                if (vo6.result != (int)ENetResult.SUCC)
+                if (vo6.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo6.result);
                     return;
@@ -79,7 +79,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>, INetRece
             case WelfareCmd.BUY_FUND:
 
                 CommonResult vo7 = Util.ToObject<CommonResult>(json);
-                if (vo7.result != (int)ENetResult.SUCC)
+                if (vo7.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo7.result);
                     return;
@@ -101,7 +101,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>, INetRece
 
             case WelfareCmd.GET_PERSON_FUND_REWARD:
                 UIWelfareNetVo.GetPerFundRewardSVo vo9 = Util.ToObject<UIWelfareNetVo.GetPerFundRewardSVo>(json);
-                if (vo9.result != (int)ENetResult.SUCC)
+                if (vo9.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo9.result);
                     return;
@@ -112,7 +112,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>, INetRece
                 break;
             case WelfareCmd.GET_SERVER_FUND_REWARD:
                 UIWelfareNetVo.GetSerFundRewardSVo vo10 = Util.ToObject<UIWelfareNetVo.GetSerFundRewardSVo>(json);
-                if (vo10.result != (int)ENetResult.SUCC)
+                if (vo10.result != (int)EResultCode.scucess)
                 {
                     NetResultCode.TipResult(vo10.result);
                     return;

@@ -18,7 +18,7 @@ public class UIBlessReception : NetBaseReception<UIBlessReception>, INetReceptio
                 } break;
             case BlessCmd.UPGRADE_ALTAR: { //升级祭坛
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != GameResult.Success) {
+                    if (result.result != EResultCode.scucess) {
                         NetResultCode.TipResult(result.result);
                         break;
                     }
@@ -27,7 +27,7 @@ public class UIBlessReception : NetBaseReception<UIBlessReception>, INetReceptio
                 } break;
             case BlessCmd.EXCHANGE_FRAGMENT: { //兑换卡牌
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != GameResult.Success) {
+                    if (result.result != EResultCode.scucess) {
                         NetResultCode.TipResult(result.result);
                         break;
                     }

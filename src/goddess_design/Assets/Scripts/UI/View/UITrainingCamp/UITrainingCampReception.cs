@@ -20,14 +20,14 @@ public class UITrainingCampReception : NetBaseReception<UITrainingCampReception>
 
 				UITrainingCampNetVo.SetBattleCardsSVo setBattleCards = json.ToObject<UITrainingCampNetVo.SetBattleCardsSVo>();
 
-				if (setBattleCards.result != EResultCode.success){ NetResultCode.TipResult(setBattleCards.result); return;}
+				if (setBattleCards.result != EResultCode.scucess){ NetResultCode.TipResult(setBattleCards.result); return;}
 				PureSingleton<UITrainingCampDataMgr>.instance.RefreshTrainingInfo(setBattleCards.onBattleCards);
 
 				break;
 			case UITrainingCampCmd.BATTLE:
 				CommonResult battle = json.ToObject<CommonResult>();
 
-				if (battle.result != EResultCode.success){ NetResultCode.TipResult(battle.result); return;}
+				if (battle.result != EResultCode.scucess){ NetResultCode.TipResult(battle.result); return;}
 				List<long> list = PureSingleton<UITrainingCampDataMgr>.instance.cardIdList;
 				
 				if (list == null || list.Count == 0)
@@ -43,7 +43,7 @@ public class UITrainingCampReception : NetBaseReception<UITrainingCampReception>
 			case UITrainingCampCmd.OPEN_BOX:
 				UITrainingCampNetVo.OpenBoxSVo open = json.ToObject<UITrainingCampNetVo.OpenBoxSVo>();
 				
-				if (open.result == EResultCode.success)
+				if (open.result == EResultCode.scucess)
 				{
 					PureSingleton<UITrainingCampDataMgr>.instance.trainingInfo.getedBox.Add(open.trainIndex);
 					MessageCenter.PostMessage(EMessage.TrainingCamp_Refresh);
@@ -59,7 +59,7 @@ public class UITrainingCampReception : NetBaseReception<UITrainingCampReception>
 
 				UITrainingCampNetVo.GetTrainingInfoSVo reset = json.ToObject<UITrainingCampNetVo.GetTrainingInfoSVo>();
 				
-				if (reset.result == EResultCode.success)
+				if (reset.result == EResultCode.scucess)
 				{
 					PureSingleton<UITrainingCampDataMgr>.instance.ResetTrainingInfo(reset);
 
@@ -86,7 +86,7 @@ public class UITrainingCampReception : NetBaseReception<UITrainingCampReception>
 			case UITrainingCampCmd.USE_ITEM:
 				UITrainingCampNetVo.UseGoodsSVo useGoods = json.ToObject<UITrainingCampNetVo.UseGoodsSVo>();
 				
-				if (useGoods.result == EResultCode.success)
+				if (useGoods.result == EResultCode.scucess)
 				{
 					PureSingleton<UICardDataMgr>.instance.ChangeCard(useGoods.cardSVo,true);
 					PureSingleton<UITrainingCampDataMgr>.instance.ChangeCard(useGoods.cardSVo);
@@ -99,7 +99,7 @@ public class UITrainingCampReception : NetBaseReception<UITrainingCampReception>
 				break;
 			case UITrainingCampCmd.SWEEP_SETCION:
 				UITrainingCampNetVo.SweepSVo sweep = json.ToObject<UITrainingCampNetVo.SweepSVo>();
-				if (sweep.result == EResultCode.success)
+				if (sweep.result == EResultCode.scucess)
 				{
 					PureSingleton<UITrainingCampDataMgr>.instance.OnSweep(sweep);
 				}
