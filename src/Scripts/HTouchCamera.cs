@@ -2,7 +2,6 @@ using System;
 using Config;
 using say;
 using UnityEngine;
-using UnityEngine.UI;
 using battle;
 
 public class HTouchCamera : MonoBehaviour

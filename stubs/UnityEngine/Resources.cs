@@ -1,5 +1,6 @@
 // Stand-in for Unity's Resources and AssetBundle. Assets are not shipped: Resources answers with blank placeholders.
-// A bundle file is a zip archive whose entries are its assets; a file that is not a zip holds one asset named after it.
+// A bundle file is a zip archive whose entries are its assets; a file that is not a zip holds one asset named after it;
+// a directory is a bundle whose files are its assets.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,12 +31,18 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path)
         {
+            var assets = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+            if (Directory.Exists(path))
+            {
+                foreach (string file in Directory.GetFiles(path, "*", SearchOption.AllDirectories))
+                    assets[Path.GetRelativePath(path, file).Replace('\\', '/')] = File.ReadAllBytes(file);
+                return new AssetBundle(assets) { name = Path.GetFileName(path) };
+            }
             if (!File.Exists(path))
             {
                 Debug.LogError("Unable to open archive file: " + path);
                 return null;
             }
-            var assets = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
             try
             {
                 using (ZipArchive zip = ZipFile.OpenRead(path))

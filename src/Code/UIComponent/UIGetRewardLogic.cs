@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using UIFramework;
-using UnityEngine.UI;
 
 
 public class UIGetRewardLogic : UIBaseLogic<UIGetRewardPanel>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UIFramework;
 using UnityEngine;
-using UnityEngine.UI;
 
 // 采用了对象池技术 
 
