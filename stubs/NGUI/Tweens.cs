@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public abstract class UITweener : MonoBehaviour
+public class UITweener : MonoBehaviour
 {
     public enum Style { Once, Loop, PingPong }
 
@@ -43,8 +43,8 @@ public abstract class UITweener : MonoBehaviour
         else OnUpdate(factor, false);
     }
 
-    /// <summary>Applies the tween at factor (0 = from, 1 = to).</summary>
-    protected abstract void OnUpdate(float factor, bool isFinished);
+    /// <summary>Applies the tween at factor (0 = from, 1 = to); a tween of nothing (what a blank prefab holds) applies nothing.</summary>
+    protected virtual void OnUpdate(float factor, bool isFinished) { }
 
     public void PlayForward() { Play(1f); }
     public void PlayReverse() { Play(-1f); }

@@ -90,7 +90,9 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
         public Component[] GetComponents(Type type)
         {
-            return components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
+            Component[] found = components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
+            if (found.Length == 0 && GetComponent(type) is Component created) return new[] { created };
+            return found;
         }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive)
