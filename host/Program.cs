@@ -1,1 +1,154 @@
-static class Program { static void Main() { } }
+// The Unity player's part of the program: builds each scene's root objects as the scenes would hold them, runs frames,
+// and reads the user's commands (click, type, screen, wait, quit) on standard input.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UIFramework;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string master = null, data = "playerdata", scene = "Logo";
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--master") master = args[i + 1];
+            else if (args[i] == "--data") data = args[i + 1];
+            else if (args[i] == "--scene") scene = args[i + 1];
+        }
+        var host = new GameHost(master, Path.GetFullPath(data));
+        var lines = new BlockingCollection<string>();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.In.ReadLine()) != null) lines.Add(line);
+            lines.Add("quit");
+        }) { IsBackground = true }.Start();
+        host.Run(scene, lines, Console.Out);
+        return 0;
+    }
+}
+
+public class GameHost
+{
+    readonly string master;
+    double waitUntil;
+    readonly Stopwatch clock = Stopwatch.StartNew();
+
+    public GameHost(string master, string dataPath)
+    {
+        this.master = master;
+        Directory.CreateDirectory(dataPath);
+        Player.persistentDataPath = dataPath;
+        Player.dataPath = AppContext.BaseDirectory;
+        Player.AddScene("Logo", () => new GameObject("GameLogo").AddComponent<GameLogo>());
+        Player.AddScene("Start", BuildStart);
+        Player.AddScene("Login", () => new GameObject("GameLogin").AddComponent<GameLogin>());
+        Player.AddScene("Main", () => { });
+    }
+
+    void BuildStart()
+    {
+        var root = new GameObject(UIBaseManager.UIRootName);
+        root.AddComponent<UIRoot>();
+        root.AddComponent<UICamera>();
+        root.AddComponent<UIManager>();
+        root.AddComponent<SoundMgr>();
+        Engine engine = root.AddComponent<Engine>();
+        if (master != null) engine.intranetAddress = master;
+    }
+
+    /// <summary>Runs frames from the first scene on, taking one command whenever no wait is pending.</summary>
+    public void Run(string scene, BlockingCollection<string> commands, TextWriter output)
+    {
+        Player.LoadSceneNow(scene);
+        double last = clock.Elapsed.TotalSeconds;
+        while (!Player.quitRequested)
+        {
+            double now = clock.Elapsed.TotalSeconds;
+            Player.Frame((float)Math.Min(now - last, 0.1));
+            last = now;
+            string line;
+            if (now >= waitUntil && commands.TryTake(out line, 15))
+            {
+                string reply = Command(line.Trim());
+                if (reply == null) break;
+                if (reply.Length > 0) { output.Write(reply); output.Flush(); }
+            }
+            else Thread.Sleep(15);
+        }
+    }
+
+    /// <summary>Carries out one command; null means quit.</summary>
+    public string Command(string line)
+    {
+        string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0) return "";
+        switch (parts[0])
+        {
+            case "quit":
+                return null;
+            case "wait":
+                waitUntil = clock.Elapsed.TotalSeconds + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                return "";
+            case "screen":
+                return Screen();
+            case "click":
+                GameObject target = Find(line.Substring(6).Trim());
+                return UICamera.Click(target) ? "clicked " + Path(target) + "\n" : "no active object at " + line.Substring(6).Trim() + "\n";
+            case "type":
+                GameObject input = parts.Length > 1 ? Find(parts[1]) : null;
+                if (input == null) return "no active object at " + (parts.Length > 1 ? parts[1] : "") + "\n";
+                input.GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : "";
+                return "typed into " + Path(input) + "\n";
+            default:
+                return "commands: click PATH, type PATH TEXT, screen, wait SECONDS, quit\n";
+        }
+    }
+
+    static GameObject UIRootObject() { return GameObject.Find(UIBaseManager.UIRootName); }
+
+    static GameObject Find(string path)
+    {
+        GameObject root = UIRootObject();
+        Transform t = root == null ? null : root.transform.Find(path);
+        return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+    }
+
+    static string Path(GameObject go)
+    {
+        GameObject root = UIRootObject();
+        string path = go.name;
+        for (Transform t = go.transform.parent; t != null && t.gameObject != root; t = t.parent) path = t.name + "/" + path;
+        return path;
+    }
+
+    /// <summary>Every active object under UI Root: its path, and what its label, sprite, input or toggle shows.</summary>
+    static string Screen()
+    {
+        var text = new StringBuilder("scene " + Player.sceneName + "\n");
+        GameObject root = UIRootObject();
+        if (root != null)
+            foreach (Transform child in root.transform) List(child, child.name, text);
+        return text.ToString();
+    }
+
+    static void List(Transform t, string path, StringBuilder text)
+    {
+        if (!t.gameObject.activeSelf) return;
+        text.Append(path);
+        foreach (Component c in t.gameObject.GetComponents<Component>())
+        {
+            if (c is UILabel label) text.Append(" label \"" + label.text + "\"");
+            else if (c is UISprite sprite) text.Append(" sprite " + sprite.spriteName);
+            else if (c is UIInput input) text.Append(" input \"" + input.value + "\"");
+            else if (c is UIToggle toggle) text.Append(" toggle " + (toggle.value ? "on" : "off"));
+        }
+        text.Append('\n');
+        foreach (Transform child in t) List(child, path + "/" + child.name, text);
+    }
+}
