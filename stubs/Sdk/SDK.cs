@@ -8,6 +8,11 @@ public static class SDK
     /// <summary>The game's own accounts are used: there is no platform sign-in.</summary>
     public static readonly bool isMyAccount = true;
 
+    public static PlatformCfg platformCfg
+    {
+        get { return BaseCfgHelper<PlatformCfgHelper, PlatformCfg>.instance.GetCfg(platformId); }
+    }
+
     public static string GetUserUnicodeID()
     {
         return SystemInfo.deviceUniqueIdentifier;

@@ -11,7 +11,7 @@ public class MessageCenter
         ClearEmpty();
         if (delegateList.ContainsKey(msg))
         {
-            delegateList[msg].ForEach((Delegate mDelegate) =>
+            new List<Delegate>(delegateList[msg]).ForEach((Delegate mDelegate) =>
             {
                 if (mDelegate.IsNullOrEmpty() == false && mDelegate.Method.GetParameters().Length == args.Length)
                 {
