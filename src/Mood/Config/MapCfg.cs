@@ -9,9 +9,9 @@ public class MapCfg : ICfg
 {
     public int id;
 
-    private string _name;
+    public string _name;
 
-    private string _description;
+    public string _description;
 
 	//静态地图
 	public string staticMap;

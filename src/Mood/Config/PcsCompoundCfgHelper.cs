@@ -9,10 +9,10 @@ public class PcsCompoundCfgHelper : BaseCfgHelper<PcsCompoundCfgHelper, PcsCompo
 
     public List<PcsCompoundCfg> GetCfgByCareer(EUICareerType career)
     {
-        if (career == EUICareerType.Any)
+        if (career == EUICareerType.All)
         {
             return cfgList.FindAll(a => a.TargetCardCfg != null);
         }
-        return cfgList.FindAll(a => a.TargetCardCfg != null && a.TargetCardCfg.career == career);
+        return cfgList.FindAll(a => a.TargetCardCfg != null && a.TargetCardCfg.career == (ECareerType)career);
     }
 }

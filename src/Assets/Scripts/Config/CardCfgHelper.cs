@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Logic;
 
 // 卡牌基础信息(CardBaseCfg)
 public class CardBaseCfg
@@ -332,7 +333,7 @@ public class CardBaseCfg
 // 卡牌(CardCfg)
 public class CardCfg : CardBaseCfg, ICfg
 {
-    private string _description;
+    public string _description;
     /// <summary>
     /// 模型底卡
     /// </summary>
@@ -469,7 +470,7 @@ public class CardCfgHelper : BaseCfgHelper<CardCfgHelper, CardCfg>
     internal List<CardCfg> GetPokedexCfg(EUICareerType type)
     {
 
-        if (type == EUICareerType.NONE)
+        if (type == EUICareerType.All)
             return cfgList.FindAll(a => a.quality == 10);
         return cfgList.FindAll(a => a.quality == 10 && a.career == (ECareerType)type);
     }

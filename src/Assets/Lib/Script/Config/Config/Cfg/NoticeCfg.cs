@@ -1,0 +1,23 @@
+//公告、事件文字
+public class NoticeCfg : ICfg
+{
+    public int id;
+    public string content;
+
+    public string GetKey()
+    {
+        return id.ToString();
+    }
+
+    public void Init()
+    {
+    }
+}
+
+public class NoticeCfgHelper : BaseCfgHelper<NoticeCfgHelper, NoticeCfg>
+{
+    public NoticeCfgHelper()
+    {
+        AnalysisConfig(ConfigRule.NoticeCfg);
+    }
+}

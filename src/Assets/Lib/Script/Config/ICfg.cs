@@ -1,0 +1,6 @@
+public interface ICfg
+{
+    string GetKey();
+
+    void Init();
+}

@@ -1,0 +1,6 @@
+public enum OpenFlag
+{
+    Open,
+    Low_Level,
+    Low_VipLevel
+}
