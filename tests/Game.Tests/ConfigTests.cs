@@ -28,7 +28,7 @@ public class ConfigTests
     public void RowsAreFoundByIntAndByStringKey()
     {
         Assert.Equal(200, BaseCfgHelper<TeamExpCfgHelper, TeamExpCfg>.instance.GetCfg(2).exp);
-        Assert.Equal(20, BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.GetCfg(ModuleType.Honor.ToString()).minLevel);
+        Assert.Equal(20, BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.GetCfg(ModuleType.Setting_ChangeTitle.ToString()).minLevel);
         Assert.Null(BaseCfgHelper<TeamExpCfgHelper, TeamExpCfg>.instance.GetCfg(99));
     }
 
@@ -55,10 +55,10 @@ public class ConfigTests
         var helper = BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance;
         SetPlayer(1, 0);
         Assert.Equal(OpenFlag.Open, helper.CheackOpenFlag(ModuleType.Bag));
-        Assert.Equal(OpenFlag.Low_Level, helper.CheackOpenFlag(ModuleType.Honor));
+        Assert.Equal(OpenFlag.Low_Level, helper.CheackOpenFlag(ModuleType.Setting_ChangeTitle));
         Assert.Equal(OpenFlag.Low_VipLevel, helper.CheackOpenFlag(ModuleType.VIPTreasure));
         SetPlayer(20, 1);
-        Assert.Equal(OpenFlag.Open, helper.CheackOpenFlag(ModuleType.Honor));
+        Assert.Equal(OpenFlag.Open, helper.CheackOpenFlag(ModuleType.Setting_ChangeTitle));
         Assert.Equal(OpenFlag.Open, helper.CheackOpenFlag(ModuleType.VIPTreasure));
     }
 
