@@ -1,6 +1,4 @@
 using System;
-using Config;
-using say;
 using UnityEngine;
 using battle;
 

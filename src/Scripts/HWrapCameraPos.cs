@@ -1,8 +1,6 @@
 using System;
-using say;
 using UnityEngine;
 using battle;
-using Config;
 
 public class HWrapCameraPos : MonoBehaviour
 {

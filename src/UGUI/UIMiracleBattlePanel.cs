@@ -2,13 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UIFramework;
-using ChestCfg;
-using SocialCfg;
-using GateCfg;
-using UnionCfg;
 using battle;
-using UIAssist;
-using UICommon;
 using Object = UnityEngine.Object;
 using miracle;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIFramework;
-using UIAssist;
 using miracle;
 using Object = UnityEngine.Object;
 

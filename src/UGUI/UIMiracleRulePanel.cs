@@ -1,5 +1,4 @@
 using UIFramework;
-using UIAssist;
 using miracle;
 
 public class UIMiracleRulePanel : UIBasePanel

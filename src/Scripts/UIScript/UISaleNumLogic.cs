@@ -1,6 +1,5 @@
 using UIFramework;
 using UnityEngine;
-using PureMVC.Interfaces;
 
 /// <summary>
 /// 售卖数量的类

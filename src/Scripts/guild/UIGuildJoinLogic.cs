@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using fogs.proto.msg;
 
 public class UIGuildJoinLogic : UIBaseLogic<UIGuildJoinPanel>
 {

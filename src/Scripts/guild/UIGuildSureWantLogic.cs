@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using fogs.proto.msg;
 
 
 public class UIGuildSureWantLogic : UIBaseLogic<UIGuildSureWantPanel>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using JTVideoPlayer;
 
 
 public class UIWelfareTotalRewardView : IDispose

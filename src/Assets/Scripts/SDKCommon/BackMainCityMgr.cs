@@ -1,12 +1,5 @@
-using com.tencent.pandora;
 using battle;
-using data;
-using gprotocol;
-using ui;
-using UI;
-using UI.JJCRankView;
 using UIFramework;
-using UI.RankingView;
 
 public class HBackMainCityMgr : PureSingleton<HBackMainCityMgr>
 {

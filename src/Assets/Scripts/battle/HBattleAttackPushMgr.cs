@@ -1,6 +1,4 @@
 using battle;
-using data;
-using gprotocol;
 
 //攻击推送
 public class HBattleAttackPushMgr

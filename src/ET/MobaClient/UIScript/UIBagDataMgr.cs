@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PureMVC.Patterns;
-using PureMVC.Interfaces;
 
 /// <summary>
 /// 背包的数据

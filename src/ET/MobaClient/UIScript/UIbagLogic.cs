@@ -1,4 +1,3 @@
-using PureMVC.Interfaces;
 
 /// <summary>
 /// 背包的逻辑交互类

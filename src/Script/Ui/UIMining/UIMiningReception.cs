@@ -1,4 +1,3 @@
-using commonData.data;
 
 public class UIMiningReception : NetBaseReception<UIMiningReception> , INetReception
 {

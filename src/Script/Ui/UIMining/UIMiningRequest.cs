@@ -1,4 +1,3 @@
-using commonData;
 
 public class UIMiningRequest
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SysUtils;
 using System.Collections.Generic;
 
 public class UIBaseEquipListView : IDispose

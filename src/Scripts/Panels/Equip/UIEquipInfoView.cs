@@ -1,4 +1,3 @@
-using SysUtils;
 using UIFramework;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using SysUtils;
 using System.Collections.Generic;
-using PureMVC.Patterns;
 using LitJson;
 using UIFramework;
 

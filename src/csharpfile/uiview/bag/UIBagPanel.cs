@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UIFramework;
-using PritalixNetwork;
-using DG.Tweening;
 
 public class UIBagPanel : BagSelectBase {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ENet;
 
 public class UISignDataMgr : PureSingleton<UISignDataMgr>, IDispose {
     public int todaySignID = -1;

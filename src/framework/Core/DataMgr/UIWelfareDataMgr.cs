@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ENet;
 using System.Linq;
 
 public class UIWelfareDataMgr : PureSingleton<UIWelfareDataMgr>, IDispose {

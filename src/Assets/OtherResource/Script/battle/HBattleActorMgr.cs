@@ -1,16 +1,9 @@
-using com.tencent.pandora;
 using System;
 using System.Collections.Generic;
 
 using System.Linq;
 using UnityEngine;
 using UIFramework;
-using com.garviria.tools;
-using UI;
-using UI.JJCRankView;
-using gprotocol;
-using ui;
-using data;
 
 
 namespace battle

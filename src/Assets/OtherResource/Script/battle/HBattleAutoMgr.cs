@@ -1,13 +1,6 @@
-using com.tencent.pandora;
 
 using UnityEngine;
 using UIFramework;
-using com.garviria.tools;
-using UI;
-using UI.JJCRankView;
-using gprotocol;
-using ui;
-using data;
 
 namespace battle
 {

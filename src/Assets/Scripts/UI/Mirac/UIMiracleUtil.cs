@@ -1,6 +1,5 @@
 using System;
 using battle;
-using MiracleCfg;
 using UnityEngine;
 
 public class UIMiracleUtil

@@ -1,5 +1,4 @@
 using System;
-using DataModel;
 using UnityEngine;
 
 public class UIJJCBattlefieldItem : GridPartItem, IDispose

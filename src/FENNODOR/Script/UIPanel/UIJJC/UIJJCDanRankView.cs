@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataModel;
 using UnityEngine;
 
 public class UIJJCDanRankView : UIBaseView

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UIFramework;
-using DataModel;
 
 public class UIJJCEmbattlePanel : UIFramework.UIBasePanel
 {

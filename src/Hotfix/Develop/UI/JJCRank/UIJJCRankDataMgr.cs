@@ -1,6 +1,5 @@
 using System;
 using UIFramework;
-using cfg;
 
 public class UIJJCRankDataMgr : PureSingleton<UIJJCRankDataMgr>, IDispose
 {

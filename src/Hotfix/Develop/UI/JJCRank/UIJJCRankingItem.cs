@@ -1,6 +1,5 @@
 using UIFramework;
 using UnityEngine;
-using cfg;
 
 public class UIJJCRankingItem : GridPartItem, IDispose
 {

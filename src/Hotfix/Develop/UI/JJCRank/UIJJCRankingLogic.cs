@@ -1,4 +1,3 @@
-using cfg;
 using UIFramework;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using SocketProto;
 
 /// <summary>
 /// 副本数据

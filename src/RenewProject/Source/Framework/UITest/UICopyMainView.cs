@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using SocketProto;
 
 /// <summary>
 /// 副本入口item

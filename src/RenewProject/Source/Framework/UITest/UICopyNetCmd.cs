@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using battle;
 using UnityEngine;
-using SocketProto;
 using Debug = UnityEngine.Debug;
 
 public class UICopyNetVo

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using battle;
-using SocketProto;
 using Debug = UnityEngine.Debug;
 
 /// <summary>

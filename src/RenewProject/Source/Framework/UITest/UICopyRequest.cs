@@ -1,5 +1,4 @@
 using battle;
-using SocketProto;
 using Debug = UnityEngine.Debug;
 
 /// <summary>

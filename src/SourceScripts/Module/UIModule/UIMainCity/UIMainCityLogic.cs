@@ -1,5 +1,3 @@
-using ConfigHelper;
-using MessageRequest;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using ENet;
 
 public class UIWelfareRequest {
     public static void GetChargeInfo() {

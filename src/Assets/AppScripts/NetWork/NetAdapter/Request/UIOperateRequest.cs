@@ -1,4 +1,3 @@
-using UIOperate;
 
 public class UIOperateRequest
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ConfigDB.Main;
 using LitJson;
 
 namespace battle

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using GameData;
 
 public class UICardDataMgr : PureSingleton<UICardDataMgr> ,IDispose
 {

@@ -1,5 +1,4 @@
 using System;
-using Interface;
 using UnityEngine;
 using System.Collections.Generic;
 using UIFramework;

@@ -8,9 +8,7 @@ using UnityEngine;
 using UIFramework;
 using System.Collections.Generic;
 using Sender;
-using UIMessageBoxData;
 using Logic;
-using CodeLate;
 
 public class UIMadeEquipmentPanel : UIBasePanel
 {

@@ -3,7 +3,6 @@
 * 功能描述： UI_EquipMade界面 - 制造装备界面
 *===========================================================
 -----------------------------------------------------------*/
-using CodeLate;
 using System.Collections.Generic;
 using UIFramework;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FastBattle;
 using battle;
 using UIFramework;
 

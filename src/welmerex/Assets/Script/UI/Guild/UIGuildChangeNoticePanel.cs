@@ -1,4 +1,3 @@
-using DataTable;
 
 public class UIGuildChangeNoticePanel : UIFramework.UIBasePanel
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using net;
 
 public class UICopyActivityReception : NetBaseReception<UICopyActivityReception>, INetReception
 {

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.garbenia.copydigtool;
-using com.garbenia.copydigtool.dataVo;
-using com.garbenia.copydigtool.dataVo.svo;
 using UIFramework;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.garbenia.copydigtool;
-using com.garbenia.copydigtool.dataVo;
 
 namespace battle
 {

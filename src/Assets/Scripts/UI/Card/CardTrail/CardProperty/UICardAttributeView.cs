@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game;
 using System.Globalization;
 public class UICardAttributeView : UICardBaseView
 {

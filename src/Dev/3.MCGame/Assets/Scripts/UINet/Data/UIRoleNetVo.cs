@@ -1,4 +1,3 @@
-using GameType;
 using UnityEngine;
 
 namespace UIRoleNetVo

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ENet;
 using System;
 using System.Collections.Generic;
 using UIFramework;

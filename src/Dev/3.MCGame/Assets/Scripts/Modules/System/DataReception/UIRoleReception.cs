@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using GameType;
 using UIRoleNetVo;
-using ClientDataModel;
 using UIFramework;
 using battle;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameType;
 using UIRoleNetVo;
 using UIFramework;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using UI.Activity;
-using ClientDataModel;
 
 //登录界面的公告
 public class LoginNoticeMgr : PureSingleton<LoginNoticeMgr>

@@ -1,4 +1,3 @@
-using ClientDataModel;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UIFramework;

@@ -1,10 +1,5 @@
 using UnityEngine;
 using UIFramework;
-using Module_Common;
-using Race;
-using ClientDataModel;
-using RaceFight;
-using UIRaceActivityVo;
 
 public class UISelectLanguageLogic : UIBaseLogic<UISelectLanguagePanel>
 {
