@@ -1,8 +1,5 @@
 using System;
-using Config;
-using say;
 using UnityEngine;
-using UnityEngine.UI;
 using battle;
 
 public class HTouchCamera : MonoBehaviour
