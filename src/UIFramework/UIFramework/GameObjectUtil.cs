@@ -38,7 +38,7 @@ public static class GameObjectUtil
     /// <summary>
     /// 实例化到 parent 下，位置、旋转、缩放归一，层与 parent 相同
     /// </summary>
-    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    public static GameObject AddChild(this GameObject parent, GameObject prefab)
     {
         GameObject go = AddChild2(parent, prefab);
         Transform t = go.transform;
