@@ -1,0 +1,4 @@
+/// <summary> 战斗胜方 </summary>
+public enum EBattleWinner
+{
+}

@@ -1,0 +1,4 @@
+/// <summary> Buff 释放条件 </summary>
+public enum EBuffRelease
+{
+}
