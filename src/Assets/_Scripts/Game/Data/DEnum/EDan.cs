@@ -1,0 +1,4 @@
+/// <summary> 竞技场段位 </summary>
+public enum EDan
+{
+}
