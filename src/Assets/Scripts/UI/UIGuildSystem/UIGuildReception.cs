@@ -1,4 +1,3 @@
-using GameEnum;
 using System;
 using LitJson;
 using UnityEngine;

@@ -37,7 +37,7 @@ namespace battle
             {
                 OutLog.LogError(e.Message, e.StackTrace);
             }
-            if (mActor.actorInfo.isOur != curActorInfo.isOur && HActorElementUtil.GetRestrainType(curActorInfo.ElementType(), mActor.actorInfo.ElementType()) != EBenefitRestrainType.Normal)
+            if (mActor.actorInfo.isOur != curActorInfo.isOur && HActorElementUtil.GetRestrainType(curActorInfo.ElementType(), mActor.actorInfo.ElementType()) != EElementRestrainType.None)
             {
                 Fx_kezhi = GameObjectUtil.AddChild(parent, HBattleResCache.LoadFx("FX_1_2bei"));
             }

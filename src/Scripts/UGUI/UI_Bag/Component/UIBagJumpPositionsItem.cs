@@ -26,7 +26,7 @@ public class UIBagJumpPositionsItem
         {
 
             // 判断开启
-            if(BaseCfgHelper<ModuleOpenCfgHelper,ModuleOpenCfg>.instance.CheackOpenFlag(_jumpCfg.module) != OpenState.Open)
+            if(BaseCfgHelper<ModuleOpenCfgHelper,ModuleOpenCfg>.instance.CheackOpenFlag(_jumpCfg.module) != OpenFlag.Open)
             {
                 return;
             }
@@ -112,7 +112,7 @@ public class UIBagJumpPositionsItem
                     break;
                 case ModuleType.Treasure:
                 case ModuleType.VIPTreasure:
-                    if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Treasure) != OpenState.Open)
+                    if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Treasure) != OpenFlag.Open)
                     {
                         return;
                     }

@@ -5,6 +5,7 @@
 -----------------------------------------------------------*/
 using System.Collections.Generic;
 using UIFramework;
+using Logic;
 using UnityEngine;
 
 public class UINewEquipBasePanel : UIBasePanel

@@ -28,7 +28,7 @@ public class UICopyActivityReception : NetBaseReception<UICopyActivityReception>
                     NetResultCode.TipResult(data1.result);
                     return;
                 }
-                HBattleRequest.EnterBattleScene(BattleScene.battle.EBattleType.CopyActivity, PureSingleton<UICopyActivityDataMgr>.instance.CardIdList);
+                HBattleRequest.EnterBattleScene(battle.EBattleType.CopyActivity, PureSingleton<UICopyActivityDataMgr>.instance.CardIdList);
                 break;
             case CopyActivityCmd.BUY_FUBEN_COUNTS:
                 var data2 = Util.ToObject<CopyActivityNetVo.BuyActivityFubenSVo>(json);

@@ -73,9 +73,9 @@ public class UICopyMapView : IDispose
 
     void OnEnterCopy(GameObject go)
     {
-        PureSingleton<UIPresetTeamMgr>.instance.battleType = BattleScene.battle.EBattleType.Main;
+        PureSingleton<UIPresetTeamMgr>.instance.battleType = battle.EBattleType.Main;
         PureSingleton<UIPresetTeamMgr>.instance.levelId = PureSingleton<UICopyDataMgr>.instance.copyInfo.nextPassMainId;
-        UICopyRequest.EnterCopy(PureSingleton<UICopyDataMgr>.instance.copyInfo.nextPassMainId, BattleScene.battle.EBattleType.Main);
+        UICopyRequest.EnterCopy(PureSingleton<UICopyDataMgr>.instance.copyInfo.nextPassMainId, battle.EBattleType.Main);
 
     }
     void CreateCardItem()
