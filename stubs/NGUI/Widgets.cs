@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture) holding what they would draw, with UIAtlas and UIRoot.
+// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture) holding what they would draw, with UIAtlas, UIPanel and UIRoot.
 using System;
 using UnityEngine;
 
@@ -63,6 +63,7 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
     public string spriteName;
+    public UIAtlas atlas;
     [SerializeField] float fill = 1f;
     public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 }
@@ -73,6 +74,11 @@ public class UITexture : UIWidget
 }
 
 public class UIAtlas : MonoBehaviour { }
+
+public class UIPanel : MonoBehaviour
+{
+    public int depth;
+}
 
 public class UIRoot : MonoBehaviour
 {

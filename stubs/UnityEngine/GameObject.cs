@@ -30,10 +30,18 @@ namespace UnityEngine
             if (register) Player.AddRoot(this);
         }
 
-        /// <summary>A blank stand-in for an asset whose layout is not shipped.</summary>
-        public static GameObject CreatePlaceholder(string name)
+        /// <summary>A stand-in for a prefab: blank, or with the children its layout lists, one path a line
+        /// ("-" before a path: that object starts inactive).</summary>
+        public static GameObject CreatePlaceholder(string name, string layout = "")
         {
             var go = new GameObject(name, false) { placeholder = true };
+            foreach (string line in layout.Split('\n'))
+            {
+                string path = line.Trim();
+                if (path.Length == 0) continue;
+                Transform t = go.transform.Find(path.TrimStart('-'));
+                if (path[0] == '-') t.gameObject.activeSelfValue = false;
+            }
             return go;
         }
         public bool isPlaceholder { get { return placeholder; } }

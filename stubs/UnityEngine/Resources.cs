@@ -1,4 +1,5 @@
-// Stand-in for Unity's Resources and AssetBundle. Assets are not shipped: Resources answers with blank placeholders.
+// Stand-in for Unity's Resources and AssetBundle. Assets are not shipped: a prefab is a placeholder, blank or with the
+// layout its file lists (the player's Resources folder is Player.dataPath/Resources).
 // A bundle file is a zip archive whose entries are its assets; a file that is not a zip holds one asset named after it;
 // a directory is a bundle whose files are its assets.
 using System;
@@ -13,7 +14,9 @@ namespace UnityEngine
         /// <summary>A blank asset named after the last segment of the path (a placeholder for a prefab).</summary>
         public static T Load<T>(string path) where T : Object
         {
-            return (T)AssetBundle.Blank(typeof(T), path.Substring(path.LastIndexOf('/') + 1), new byte[0]);
+            string file = Path.Combine(Player.dataPath, "Resources", path + ".prefab");
+            byte[] layout = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+            return (T)AssetBundle.Blank(typeof(T), path.Substring(path.LastIndexOf('/') + 1), layout);
         }
         public static AsyncOperation UnloadUnusedAssets()
         {
@@ -94,7 +97,7 @@ namespace UnityEngine
         internal static Object Blank(Type type, string name, byte[] content)
         {
             Object o;
-            if (type == typeof(GameObject)) o = GameObject.CreatePlaceholder(name);
+            if (type == typeof(GameObject)) o = GameObject.CreatePlaceholder(name, System.Text.Encoding.UTF8.GetString(content));
             else if (type == typeof(TextAsset)) o = new TextAsset(content);
             else o = (Object)Activator.CreateInstance(type);
             o.name = name;

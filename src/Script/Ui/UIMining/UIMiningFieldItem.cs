@@ -1,4 +1,5 @@
 using UnityEngine;
+using UIFramework;
 
 public class UIMiningFieldItem : IDispose
 {

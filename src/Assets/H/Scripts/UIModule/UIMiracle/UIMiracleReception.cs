@@ -1,4 +1,5 @@
 using UnityEngine;
+using UIFramework;
 public class UIMiracleReception : NetBaseReception<UIMiracleReception>, INetReception
 {
     public void ProcessNetMessage(int mCmd, string json, string clientJson)

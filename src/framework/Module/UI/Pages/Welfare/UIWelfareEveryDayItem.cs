@@ -1,4 +1,5 @@
 using UnityEngine;
+using UIFramework;
 using System.Collections.Generic;
 
 public class UIWelfareEveryDayItem : GridPartItem, IDispose {
