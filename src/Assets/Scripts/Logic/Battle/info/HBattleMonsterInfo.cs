@@ -140,7 +140,7 @@ namespace battle
 
         protected override float BaseJump()
         {
-            return this.config.jump;
+            return (float)this.config.jump;
         }
 
         public override int Fighting()

@@ -145,7 +145,7 @@ namespace battle
 
         protected override float BaseJump()
         {
-            return cardVo != null ? cardVo.jump : this.config.jump;
+            return cardVo != null ? cardVo.jump : (float)this.config.jump;
         }
 
         public override EElementType ElementType()

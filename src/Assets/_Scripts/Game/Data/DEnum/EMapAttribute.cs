@@ -1,5 +1,6 @@
 public enum EMapAttribute
 {
+    None = 0,
     Brownness = 0,
     Barrier = 1,
     Gray  = 2, //灰色

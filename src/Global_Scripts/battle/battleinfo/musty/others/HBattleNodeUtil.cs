@@ -116,7 +116,7 @@ namespace battle
                         gridInfo = GetNodeType(i, j);
                         state = stateDic[i][j];
                         state.attribute = (EMapAttribute)gridInfo.a;
-                        state.altitude = gridInfo.h;
+                        state.altitude = (float)gridInfo.h;
                         state.vector2 = new Vector2(i, j);
                     }
                 }

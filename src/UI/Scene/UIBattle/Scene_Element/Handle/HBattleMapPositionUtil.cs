@@ -33,7 +33,7 @@ namespace battle
             }
             try
             {
-                float iheight = PureSingleton<HBattleDataMgr>.instance.mapInfo.PassNode(x, z).h;
+                float iheight = (float)PureSingleton<HBattleDataMgr>.instance.mapInfo.PassNode(x, z).h;
                 return iheight;
             }
             catch (System.Exception e)
