@@ -110,7 +110,7 @@ public class HBattleSneerMgr : PureSingleton<HBattleSneerMgr>, IDispose
     {
         get
         {
-            return UnityEngine.Random.Range(0, 1) < WorldRule.robot_sneer_rate;
+            return UnityEngine.Random.Range(0f, 1f) < WorldRule.robot_sneer_rate;
         }
     }
     

@@ -445,14 +445,14 @@ namespace battle
 
         public bool IsIdle()
         {
-            return !((this.attackSkill == null || !this.attackSkill.cfgSkill.endAction ||
-                    !this.battleCardVo.usedSkills.Contains(this.attackSkill.id))
-                   && (this.activeSkill == null || !this.activeSkill.cfgSkill.endAction ||
-                       !this.battleCardVo.usedSkills.Contains(this.activeSkill.id))
-                   && (this.mergeSkill == null || !this.mergeSkill.cfgSkill.endAction ||
-                       !this.battleCardVo.usedSkills.Contains(this.mergeSkill.id))
-                   && (this.superSkill == null || !this.superSkill.cfgSkill.endAction ||
-                       !this.battleCardVo.usedSkills.Contains(this.superSkill.id)))
+            return !((this.attackSkill.IsNull || !this.attackSkill.cfgSkill.endAction ||
+                    !this.battleCardVo.usedSkills.Contains((int)ESkillType.Attack))
+                   && (this.activeSkill.IsNull || !this.activeSkill.cfgSkill.endAction ||
+                       !this.battleCardVo.usedSkills.Contains((int)ESkillType.Active))
+                   && (this.mergeSkill.IsNull || !this.mergeSkill.cfgSkill.endAction ||
+                       !this.battleCardVo.usedSkills.Contains((int)ESkillType.Merge))
+                   && (this.superSkill.IsNull || !this.superSkill.cfgSkill.endAction ||
+                       !this.battleCardVo.usedSkills.Contains((int)ESkillType.Super)))
                 ;
         }
 
