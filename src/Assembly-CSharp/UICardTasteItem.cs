@@ -65,7 +65,7 @@ public class UICardTasteItem
     internal void UpdateItem(int talent, ECareerType cardCareer, FoodValueInfo info)
     {
         int num;
-        if (info.type == FoodType.evil)
+        if (info.type == FoodType.Satiety)
         {
             num = 100;
         }

@@ -85,7 +85,7 @@ public class UIChangeEquipPanel : UIBasePanel
         List<Equipment> byTypeList = PureSingleton<UIEquipDataMgr>.instance.GetByTypeList(this.Slot);
         if (this.card.cfg.occupation == null)
         {
-            UIDialog.Show("ui_card_ChangeEquip_NotEquip", new object[0]);
+            UIDialog.Show("ui_card_ChangeEquip_NotEquip");
             this.NowEquipment = null;
             this.OnSelect = null;
         }

@@ -27,6 +27,25 @@ public class UIEquipListView : IDispose
         this.itemList.Add(new UIEquipItem(obj2, this.parentPanel, name));
     }
 
+    public void UpdateList(List<Equipment> list)
+    {
+        this.parentPanel.OnSelect = this.parentPanel.NowEquipment;
+        for (int i = this.itemList.Count; i < list.Count; i++)
+        {
+            this.CreateCardItem();
+        }
+        for (int i = 0; i < this.itemList.Count; i++)
+        {
+            this.itemList[i].go.SetActive(i < list.Count);
+            if (i < list.Count)
+            {
+                this.itemList[i].UpdateData(list[i]);
+            }
+        }
+        this.grid.repositionNow = true;
+        ScrollViewUtil.ResetPositionToTop(this.scrollView);
+    }
+
     public void Dispose()
     {
         if (this.itemList != null)

@@ -42,7 +42,7 @@ public class UIAttributeItem
             return;
         }
 
-        if (data.AttributeID != EEquipAttribute.NONE)
+        if (data.AttributeID != EEquipAttribute.None)
         {
             AttributeIcon.spriteName = EquipUtil.GetAttributeSpriteName(data.AttributeID);
             AttributeName.text = Language.text(EquipUtil.GetAttributeName(data.AttributeID));

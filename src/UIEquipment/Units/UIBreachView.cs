@@ -35,7 +35,7 @@ public class UIBreachView : IDispose
     public void UpdateData(Equipment equip)
     {
         go.SetActive(true);
-        if (equip.UpstarCfg.atrId != EEquipAttribute.NONE)
+        if (equip.UpstarCfg.atrId != EEquipAttribute.None)
         {
             BuffDesc.gameObject.SetActive(false);
             AddAttribute.go.SetActive(true);

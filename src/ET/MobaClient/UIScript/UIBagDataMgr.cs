@@ -46,7 +46,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>
         }
 
         MessageCenter.PostMessage(EMessage.RedPoint_Exchange_Check);
-        if (bagVo.Cfg.type == EItemType.Coin)
+        if (bagVo.Cfg.type == EItemType.Money)
         {
             switch ((MoneyType)bagVo.baseId)
             {

@@ -56,6 +56,32 @@ public class UIItemStorageView : UIBagBaseView {
       vo.goods = goodsVo;
       MessageCenter.PostMessage(EMessage.Open_View, EPanelID.SaleNum, new PanelData(vo));
    }
+   public void UpdateData(GoodsSVo vo) {
+      goodsVo = vo;
+      if (vo == null) {
+         HideView();
+         return;
+      }
+      ShowView();
+      ItemImage.mainTexture = AssetMgr.LoadIcon(vo.Cfg.icon);
+      ItemName.text = vo.Cfg.name;
+      ItemNum.text = vo.goodsNum.ToString();
+      PriceVal.text = vo.Cfg.price.ToString();
+      PropsDescription.text = vo.Cfg.description;
+      ScrollViewUtil.ResetPositionToTop(descView);
+      BtnUse.SetActive(vo.Cfg.canUse == 0);
+      BtnSale.SetActive(vo.Cfg.canSell == 1);
+      List<GotoCfg> gotoCfgs = vo.Cfg.OutputCfg;
+      for (int i = 0; i < jumpItems.Count; i++) {
+         if (i < gotoCfgs.Count) {
+            jumpItems[i].UpdateItem(gotoCfgs[i]);
+         }
+         else {
+            jumpItems[i].go.SetActive(false);
+         }
+      }
+   }
+
    public void RefreshData() {
       if (goodsVo == null || UIBagDataMgr.instance.GetItemByCfgID(goodsVo.baseId) == null) {
          HideView();

@@ -60,9 +60,9 @@ public class UICardDataMgr : PureSingleton<UICardDataMgr> ,IDispose
         MessageCenter.PostMessage(EMessage.RedPoint_Card_Remove, cardId);
     }
 
-	public List<CardVo> GetByCareerList (EUICareerType careerType ,EUICardType cardType)
+	public List<CardVo> GetByCareerList (EUICareerType careerType ,EUICardType cardType = EUICardType.Card)
 	{
-		if (careerType == EUICareerType.ALL)
+		if (careerType == EUICareerType.All)
 		{
 			cardLibliryList = cardAllList;
 			return cardAllList;
@@ -70,7 +70,7 @@ public class UICardDataMgr : PureSingleton<UICardDataMgr> ,IDispose
 		if (cardType == EUICardType.Debris)
 			return new List<CardVo> ();
 		
-		List<CardVo> list = cardAllList.FindAll (cardVo => cardVo.career == careerType);
+		List<CardVo> list = cardAllList.FindAll (cardVo => cardVo.career == (ECareerType)careerType);
 		cardLibliryList = list;
 		return list;
 	}
@@ -216,11 +216,11 @@ public class UICardDataMgr : PureSingleton<UICardDataMgr> ,IDispose
         {
             list = list.FindAll(a => a.cfg.type == ECardType.Evolution);
         }
-        if (careerType == EUICareerType.ALL)
+        if (careerType == EUICareerType.All)
         {
             return list;
         }
-        return list.FindAll(cardVo => cardVo.career == careerType);
+        return list.FindAll(cardVo => cardVo.career == (ECareerType)careerType);
     }
 
     internal void ChangeCard(long cardID, List<CrystalData> crystalVos)

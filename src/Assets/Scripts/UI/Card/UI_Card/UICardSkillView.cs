@@ -32,6 +32,22 @@ public class UICardSkillView : UICardBaseView
 		MyEventListener.Get(Btncongzhi).onClick = OnBuySkillPoint;
 	}
 
+	protected override void UpdateData(bool wantReset)
+	{
+		var skills = cardVo.skillList;
+		for (int i = itemList.Count; i < skills.Count; i++)
+			CreateSkillItem();
+		for (int i = 0; i < itemList.Count; i++)
+		{
+			itemList[i].go.SetActive(i < skills.Count);
+			if (i < skills.Count)
+				itemList[i].UpdateItem(skills[i], cardVo);
+		}
+		grid.repositionNow = true;
+		if (wantReset)
+			ScrollViewUtil.ResetPositionToTop(scrollView);
+	}
+
 	private void CreateSkillItem()
 	{
 		if (partSkillPrefab == null)

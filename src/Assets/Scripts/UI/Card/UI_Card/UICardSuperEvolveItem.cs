@@ -34,7 +34,7 @@ public class UICardSuperEvolveItem
 			cfg = BaseCfgHelper<CardCfgHelper, CardCfg>.instance.GetCfg(evolution.copyCard);
 			star = evolution.copyCardStar;
 		}
-		item.UpdateCard(cfg.id);
+		item.UpdateCard(cfg.id, star);
 		var card = PureSingleton<UICardDataMgr>.instance.GetCard(cfg.baseId);
 		if (card == null)
 		{

@@ -7,7 +7,6 @@
 using UnityEngine;
 using UIFramework;
 using System.Collections.Generic;
-using Sender;
 using Logic;
 
 public class UIMadeEquipmentPanel : UIBasePanel

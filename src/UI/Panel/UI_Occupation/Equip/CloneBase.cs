@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class CloneBase
+{
+    public object Clone()
+    {
+        return MemberwiseClone();
+    }
+}
