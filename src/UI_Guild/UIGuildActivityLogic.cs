@@ -1,4 +1,3 @@
-using UIProtocol;
 using UnityEngine;
 using UIFramework;
 

@@ -52,7 +52,7 @@ public class UIGuildLogic : UIBaseLogic<UIGuildPanel>
         {
             UIGuildNetVo.UnionMeneberVo managementMember = panel.memberView.OnManagementMember.CurData;
             if (UIGuildDataMgr.instance.guildData.myPosition != GuildPosition.PRESIDENT
-                || managementMember.position != GuildPosition.NORMAL) return;
+                || managementMember.position != GuildPosition.MEMENBER) return;
 
             UIDialog.ShowTwoBtn(Language.text("ui_guild_SetVeteran", managementMember.infoVo.name),
                 "ui_yes", "ui_no",
@@ -75,7 +75,7 @@ public class UIGuildLogic : UIBaseLogic<UIGuildPanel>
                "ui_yes", "ui_no",
                delegate
                {
-                   UIGuildRequest.SetMemberPositon(managementMember.infoVo.playerId, (int)GuildPosition.NORMAL);
+                   UIGuildRequest.SetMemberPositon(managementMember.infoVo.playerId, (int)GuildPosition.MEMENBER);
                    panel.memberView.OnManagementMember = null;
                });
         };
@@ -98,7 +98,7 @@ public class UIGuildLogic : UIBaseLogic<UIGuildPanel>
         panel.OnKick = delegate (GameObject g)
         {
             UIGuildNetVo.UnionMeneberVo managementMember = panel.memberView.OnManagementMember.CurData;
-            if (UIGuildDataMgr.instance.guildData.myPosition == GuildPosition.NORMAL ||
+            if (UIGuildDataMgr.instance.guildData.myPosition == GuildPosition.MEMENBER ||
                 managementMember.position == GuildPosition.PRESIDENT||
                 managementMember.position == UIGuildDataMgr.instance.guildData.myPosition) return;
 

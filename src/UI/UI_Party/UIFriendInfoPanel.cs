@@ -1,6 +1,5 @@
 using UIFramework;
 using UnityEngine;
-using UIProtocol;
 
 public class UIFriendInfoPanel : UIBasePanel
 {

@@ -1,7 +1,6 @@
 using System;
 using UIFramework;
 using UnityEngine;
-using UIProtocol;
 
 public class UIFriendItemData
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UIFramework;
 using UnityEngine;
-using UIProtocol;
 
 public class UIFriendListView : IDispose
 {

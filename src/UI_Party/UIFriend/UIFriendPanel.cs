@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UIFramework;
 using UnityEngine;
-using UIProtocol;
 
 public class UIFriendPanel : UIBasePanel
 {

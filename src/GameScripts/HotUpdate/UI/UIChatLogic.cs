@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetLib;
 using System.Collections.Generic;
 public class UIChatLogic : UIBaseLogic<UIChatPanel>
 {
