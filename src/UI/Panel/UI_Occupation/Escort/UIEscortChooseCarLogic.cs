@@ -1,5 +1,4 @@
 using Logic;
-using Sender;
 
 public class UIEscortChooseCarLogic : UIBaseLogic<UIEscortChooseCarPanel>
 {

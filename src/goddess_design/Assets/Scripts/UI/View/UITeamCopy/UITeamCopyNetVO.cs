@@ -2,6 +2,11 @@ using System.Collections.Generic;
 
 public class UITeamCopyNetVo
 {
+	public enum EnumFubenType
+	{
+		Daman = 1,
+		Ayou
+	}
 
 
 	public class ChangeCardCVo

@@ -19,7 +19,7 @@ public class UICopyActivityDataMgr : PureSingleton<UICopyActivityDataMgr>
     public void SetInfo(CopyActivityNetVo.ActivityFubenInfoSVo data)
     {
         info = data;
-        PureSingleton<UIFramework.OpenViewMgr>.instance.OpenView(UIFramework.EPanelID.CopyActivity);
+        PureSingleton<OpenViewMgr>.instance.OpenView(UIFramework.EPanelID.CopyActivity);
     }
 
     internal void OnBuyFuben(CopyActivityNetVo.BuyActivityFubenSVo buyFuben)
