@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
+namespace GuideCfg
+{
 public class GuideCfg : ICfg
 {
     /// <summary>
@@ -63,4 +65,5 @@ public class GuideCfg : ICfg
     {
 
     }
+}
 }

@@ -1,4 +1,4 @@
-public class GuideCfgHelper : BaseCfgHelper<GuideCfgHelper, GuideCfg>
+public class GuideCfgHelper : BaseCfgHelper<GuideCfgHelper, GuideCfg.GuideCfg>
 {
     public GuideCfgHelper()
     {
