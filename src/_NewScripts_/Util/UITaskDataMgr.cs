@@ -1,5 +1,5 @@
 using UnityEngine;
-using FlatBuffers;
+using Google.FlatBuffers;
 using System.Collections.Generic;
 using Debug = UnityEngine.Debug;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UIFramework;
-using EventUtil;
 
 public class UIOperateDataMgr : PureSingleton<UIOperateDataMgr>, IDispose
 {
