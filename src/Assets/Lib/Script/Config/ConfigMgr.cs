@@ -33,7 +33,7 @@ public class ConfigMgr : PureSingleton<ConfigMgr>
         BaseCfgHelper<SkillCfgHelper, SkillCfg>.instance.AnalysisConfig(ConfigRule.SkillCfg);
         BaseCfgHelper<SkillEffectCfgHelper, SkillEffectCfg>.instance.AnalysisConfig(ConfigRule.SkillEffectCfg);
         BaseCfgHelper<SkillUpgradeCfgHelper, SkillUpgradeCfg>.instance.AnalysisConfig(ConfigRule.SkillUpgradeCfg);
-        BaseCfgHelper<GuideCfgHelper, GuideCfg>.instance.AnalysisConfig(ConfigRule.GuideCfg);
+        BaseCfgHelper<GuideCfgHelper, GuideCfg.GuideCfg>.instance.AnalysisConfig(ConfigRule.GuideCfg);
         BaseCfgHelper<GuideStepCfgHelper, GuideStepCfg>.instance.AnalysisConfig(ConfigRule.GuideStepCfg);
         BaseCfgHelper<PcsCompoundCfgHelper, PcsCompoundCfg>.instance.AnalysisConfig(ConfigRule.PcsCompoundCfg);
         BaseCfgHelper<PlatformCfgHelper, PlatformCfg>.instance.AnalysisConfig(ConfigRule.PlatformCfg);
