@@ -4,7 +4,6 @@ using UnityEngine;
 using UIFramework;
 using battle;
 using Object = UnityEngine.Object;
-using miracle;
 
 public class UIMiracleBattlePanel : UIBasePanel
 {

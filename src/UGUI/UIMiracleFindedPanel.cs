@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIFramework;
-using miracle;
 using Object = UnityEngine.Object;
 
 public class UIMiracleFindedPanel : UIBasePanel

@@ -1,5 +1,4 @@
 using UIFramework;
-using miracle;
 
 public class UIMiracleRulePanel : UIBasePanel
 {

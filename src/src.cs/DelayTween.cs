@@ -54,7 +54,7 @@ namespace MultiTasks
 				}
 				else
 				{
-					whenTimeout = whenTimeout.DoOnceNull<System.Action>();
+					whenTimeout = whenTimeout.DoOnceNull();
 					if (delayTween != null)
 					{
 						UnityEngine.Object.DestroyImmediate(delayTween);

@@ -1,4 +1,3 @@
-using AppDto;
 using UIFramework;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using AppDto;
 
 public class UIMiningUtil
 {

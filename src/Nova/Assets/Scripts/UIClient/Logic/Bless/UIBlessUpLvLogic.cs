@@ -1,4 +1,3 @@
-using TableConfig;
 using UIFramework;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using TableConfig;
 
 public class UIBlessRequest {
 
