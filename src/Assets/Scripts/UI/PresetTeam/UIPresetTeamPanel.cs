@@ -158,7 +158,7 @@ public class UIPresetTeamPanel : UIFramework.UIBasePanel
         {
             cardVoList = PureSingleton<UICardDataMgr>.instance.GetListByFuben((EUICareerType)careerGroup.value, PureSingleton<UIPresetTeamMgr>.instance.fubenCfg);
         }
-        else { cardVoList = PureSingleton<UICardDataMgr>.instance.GetByCareerList((EUICareerType)careerGroup.value); }
+        else { cardVoList = PureSingleton<UICardDataMgr>.instance.GetByCareerList((EUICareerType)careerGroup.value, EUICardType.Card); }
         libraryListView.UpdateList(cardVoList);
         ScrollViewUtil.ResetPositionToTop(scrollView);
     }
