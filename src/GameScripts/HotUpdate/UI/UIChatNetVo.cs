@@ -47,7 +47,7 @@ public class UIChatNetVo
         public string targetPlayerName;
     }
 
-    public class GetChatListSVo : CommonResult
+    public class GetChatListSVo
     {
         public List<UIChatSVo> chatList = new List<UIChatSVo>();
     }
