@@ -3,6 +3,7 @@ public class NoticeCfg : ICfg
 {
     public int id;
     public string content;
+    public int loopTime;
 
     public string GetKey()
     {
