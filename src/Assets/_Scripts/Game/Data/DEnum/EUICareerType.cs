@@ -30,5 +30,9 @@ public enum EUICareerType
     /// <summary>
     /// 宠物
     /// </summary>
-    Pet = 6
+    Pet = 6,
+    /// <summary>
+    /// 好友助战
+    /// </summary>
+    Friend = 7
 }
