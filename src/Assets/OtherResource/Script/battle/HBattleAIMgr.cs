@@ -77,7 +77,13 @@ namespace battle
             if (skillInfo.cfgSkill.isNotNeedSelect)
                 return VectorUtil.ToPoint2(skillInfo.cfgSkill.targetType == ETargetType.AllRandom ? HSkillUtil.GetRandomTarget() : curActorInfo.vector2);
             if (skillInfo.cfgSkill.isNeedSelectGrid)
-                return HBattleAIUtil.GetAttackAndExplodeRangeTarget(skillInfo);
+            {
+                //同玩家第一次点击：先在目标处展开爆炸范围，技能才能确认
+                Point2 target = HBattleAIUtil.GetAttackAndExplodeRangeTarget(skillInfo);
+                if (target != null)
+                    HSkillUtil.ShowExplodeRange(curActorInfo, skillInfo, VectorUtil.ToVector2(target));
+                return target;
+            }
             return HBattleAIUtil.GetAttackRangeTarget(curActorInfo, skillInfo);
         }
 
