@@ -10,9 +10,11 @@ using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -101,12 +103,8 @@ namespace GameServer
             int status = 200;
             try
             {
-                if (path.StartsWith("/oss/"))
-                {
-                    string file = Path.GetFullPath(Path.Combine(DataDir, Uri.UnescapeDataString(path.Substring(5))));
-                    if (file.StartsWith(DataDir + Path.DirectorySeparatorChar) && File.Exists(file))
-                        bytes = File.ReadAllBytes(file);
-                }
+                if (path.StartsWith("/oss/Android/"))
+                    bytes = Oss(Uri.UnescapeDataString(path.Substring(13)));
                 else
                     text = Master(path, req.QueryString);
             }
@@ -152,6 +150,51 @@ namespace GameServer
                     return list.ToJsonString(Plain);
             }
             return null;
+        }
+
+        // The OSS: /oss/Android/<file> is data/SJ_RES/<file>; a bundle kept as a directory (*.ab) goes as a zip of its files.
+        // Unless data/ holds them, UpdateABMap.ab lists every bundle and file of data/SJ_RES as [{abName, abHash, size}]
+        // (abHash: SHA-1 of what /oss/Android/<abName> serves) and Android.zip holds them all.
+        byte[] Oss(string file)
+        {
+            string res = Path.Combine(DataDir, "SJ_RES"), full = Path.GetFullPath(Path.Combine(res, file));
+            if (!full.StartsWith(res + Path.DirectorySeparatorChar))
+                return null;
+            if (File.Exists(full))
+                return File.ReadAllBytes(full);
+            if (Directory.Exists(full) && full.EndsWith(".ab"))
+                return Zip(Directory.GetFiles(full, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
+                    .Select(f => (Path.GetRelativePath(full, f).Replace('\\', '/'), File.ReadAllBytes(f))));
+            if (file == "UpdateABMap.ab")
+                return JsonSerializer.SerializeToUtf8Bytes(Bundles(res, res).Select(b => new { abName = b.name, abHash = Convert.ToHexString(SHA1.HashData(b.bytes)), size = b.bytes.Length }));
+            return file == "Android.zip" ? Zip(Bundles(res, res)) : null;
+        }
+
+        IEnumerable<(string name, byte[] bytes)> Bundles(string dir, string res)
+        {
+            foreach (string f in Directory.GetFiles(dir).Concat(Directory.GetDirectories(dir)).OrderBy(f => f, StringComparer.Ordinal))
+            {
+                string name = Path.GetRelativePath(res, f).Replace('\\', '/');
+                if (File.Exists(f) || f.EndsWith(".ab"))
+                    yield return (name, Oss(name));
+                else
+                    foreach (var b in Bundles(f, res))
+                        yield return b;
+            }
+        }
+
+        static byte[] Zip(IEnumerable<(string name, byte[] bytes)> files)
+        {
+            var m = new MemoryStream();
+            using (var zip = new ZipArchive(m, ZipArchiveMode.Create, true))
+                foreach (var (name, bytes) in files)
+                {
+                    var e = zip.CreateEntry(name);
+                    e.LastWriteTime = new DateTimeOffset(1980, 1, 1, 0, 0, 0, TimeSpan.Zero);
+                    using (var s = e.Open())
+                        s.Write(bytes);
+                }
+            return m.ToArray();
         }
 
         async Task AcceptTcp()

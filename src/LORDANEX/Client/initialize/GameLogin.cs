@@ -22,6 +22,7 @@ public class GameLogin : MonoBehaviour {
     }
 
     void DestroyThis() {
+        isInit = false;
         TimerBaseManager<TimerManager>.instance.RemoveHandler(DestroyThis);
         GameObjectUtil.Destroy(kaichang);
         MessageCenter.PostMessage(EMessage.Open_View, EPanelID.LoginServer);

@@ -101,17 +101,25 @@ public class GameSocket
 	static void SendThread(IAsyncResult ar)
 	{
 		GameSocket socket = (GameSocket)ar.AsyncState;
-		socket.client.GetStream().EndWrite(ar);
+		try {
+			socket.client.GetStream().EndWrite(ar);
+		} catch (Exception ex) {
+			Debug.Log(ex.Message);
+		}
 	}
 	static void RecvThread(IAsyncResult ar)
 	{
 		GameSocket socket = (GameSocket)ar.AsyncState;
 		lock (socket) {
-			TcpClient curClient = socket.client;
-			int payloadSize = curClient.GetStream ().EndRead (ar);
-			if (payloadSize > 0) {
-				socket.RecvOk (payloadSize);
-				curClient.GetStream ().BeginRead (socket.recvBuffer, 0, MAX_NET_BUFFER_SIZE, new AsyncCallback (RecvThread), socket);
+			try {
+				TcpClient curClient = socket.client;
+				int payloadSize = curClient.GetStream ().EndRead (ar);
+				if (payloadSize > 0) {
+					socket.RecvOk (payloadSize);
+					curClient.GetStream ().BeginRead (socket.recvBuffer, 0, MAX_NET_BUFFER_SIZE, new AsyncCallback (RecvThread), socket);
+				}
+			} catch (Exception ex) {
+				Debug.Log(ex.Message);
 			}
 		}
 	}
