@@ -28,10 +28,6 @@ public class UIAccountReception : NetBaseReception<UIAccountReception>, INetRece
                 GameInitRequest.AccountSuccess();
                 break;
             case EAccountCmd.SET_LANGUAGE:
-                if (GameInitRequest.isInitRequest)
-                {
-                    GameInitRequest.Reception();
-                }
                 break;
             case EAccountCmd.LOGIN_OUT:
                 UILoginMgr.CompelLogout();
