@@ -57,9 +57,9 @@ public class GameHost
         root.AddComponent<UIRoot>();
         root.AddComponent<UICamera>();
         root.AddComponent<UIManager>();
-        root.AddComponent<SoundMgr>();
         Engine engine = root.AddComponent<Engine>();
         if (master != null) engine.intranetAddress = master;
+        root.AddComponent<SoundMgr>();
     }
 
     /// <summary>Runs frames from the first scene on, taking one command whenever no wait is pending.</summary>
@@ -112,18 +112,44 @@ public class GameHost
 
     static GameObject UIRootObject() { return GameObject.Find(UIBaseManager.UIRootName); }
 
+    /// <summary>A path of names from UI Root; "Name[i]" is the i-th (from 0) of the siblings that share a name.</summary>
     static GameObject Find(string path)
     {
         GameObject root = UIRootObject();
-        Transform t = root == null ? null : root.transform.Find(path);
+        Transform t = root == null ? null : root.transform;
+        foreach (string part in path.Split('/'))
+        {
+            if (t == null) return null;
+            string name = part;
+            int index = 0, open = part.LastIndexOf('[');
+            if (open > 0 && part.EndsWith("]") && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out index))
+                name = part.Substring(0, open);
+            Transform next = null;
+            foreach (Transform child in t)
+                if (child.name == name && index-- == 0) { next = child; break; }
+            t = next;
+        }
         return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+    }
+
+    static string Name(Transform t)
+    {
+        if (t.parent == null) return t.name;
+        int index = 0, count = 0;
+        foreach (Transform sibling in t.parent)
+        {
+            if (sibling.name != t.name) continue;
+            if (sibling == t) index = count;
+            count++;
+        }
+        return count > 1 ? t.name + "[" + index + "]" : t.name;
     }
 
     static string Path(GameObject go)
     {
         GameObject root = UIRootObject();
-        string path = go.name;
-        for (Transform t = go.transform.parent; t != null && t.gameObject != root; t = t.parent) path = t.name + "/" + path;
+        string path = Name(go.transform);
+        for (Transform t = go.transform.parent; t != null && t.gameObject != root; t = t.parent) path = Name(t) + "/" + path;
         return path;
     }
 
@@ -133,7 +159,7 @@ public class GameHost
         var text = new StringBuilder("scene " + Player.sceneName + "\n");
         GameObject root = UIRootObject();
         if (root != null)
-            foreach (Transform child in root.transform) List(child, child.name, text);
+            foreach (Transform child in root.transform) List(child, Name(child), text);
         return text.ToString();
     }
 
@@ -149,6 +175,6 @@ public class GameHost
             else if (c is UIToggle toggle) text.Append(" toggle " + (toggle.value ? "on" : "off"));
         }
         text.Append('\n');
-        foreach (Transform child in t) List(child, path + "/" + child.name, text);
+        foreach (Transform child in t) List(child, path + "/" + Name(child), text);
     }
 }
