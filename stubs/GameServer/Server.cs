@@ -4,6 +4,8 @@
 //                 "serverList": {"recommend": [ServerVo], "common": [ServerVo], "minVersion", "maxVersion"}} (ip and port are set to this server's)
 //   <ENetModule name>.json: {"<cmd>": [{"when": {subset of the request body}?, "send": [{"module": "<ENetModule name>"?, "cmd": N, "body": {...}?}]}]}
 //   The first case whose "when" matches answers the request with its "send" messages, in order; module defaults to the request's.
+//   A case may also name "session": a subset of every field the connection's requests have sent so far (the last value wins),
+//   e.g. {"user": "newbie"} after that account's login.
 // A TCP frame, both ways: int32 len (16 + body) | int64 ID | int32 module | int32 cmd | UTF-8 JSON body; big-endian.
 using System;
 using System.Buffers.Binary;
@@ -215,6 +217,7 @@ namespace GameServer
             Print("tcp connect " + c.Client.RemoteEndPoint);
             var stream = c.GetStream();
             var buf = new byte[8192];
+            var session = new JsonObject();
             int n = 0;
             try
             {
@@ -235,7 +238,7 @@ namespace GameServer
                         int cmd = BinaryPrimitives.ReadInt32BigEndian(buf.AsSpan(at + 16));
                         string body = Encoding.UTF8.GetString(buf, at + 20, len - 16);
                         at += 4 + len;
-                        await Reply(stream, id, module, cmd, body);
+                        await Reply(stream, id, module, cmd, body, session);
                     }
                     Buffer.BlockCopy(buf, at, buf, 0, n - at);
                     n -= at;
@@ -254,13 +257,16 @@ namespace GameServer
 
         static string Name(int module) => Modules.ElementAtOrDefault(module) + "(" + module + ")";
 
-        async Task Reply(Stream stream, long id, int module, int cmd, string body)
+        async Task Reply(Stream stream, long id, int module, int cmd, string body, JsonObject session)
         {
             Print("tcp <- " + Name(module) + "/" + cmd + " " + body);
             var request = body.Length > 0 ? JsonNode.Parse(body) : null;
+            if (request is JsonObject fields)
+                foreach (var p in fields)
+                    session[p.Key] = p.Value?.DeepClone();
             string file = Path.Combine(WorldDir, Modules.ElementAtOrDefault(module) + ".json");
             var cases = File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file))[cmd.ToString()]?.AsArray() : null;
-            var hit = cases?.FirstOrDefault(c => c["when"] == null || Matches(c["when"], request));
+            var hit = cases?.FirstOrDefault(c => (c["when"] == null || Matches(c["when"], request)) && (c["session"] == null || Matches(c["session"], session)));
             if (hit == null)
             {
                 Print("tcp -- no case for " + Name(module) + "/" + cmd);
