@@ -160,7 +160,7 @@ public class GameHost
         GameObject root = UIRootObject();
         if (root != null)
             foreach (Transform child in root.transform) List(child, Name(child), text);
-        return text.ToString();
+        return text.Append('\n').ToString();
     }
 
     static void List(Transform t, string path, StringBuilder text)

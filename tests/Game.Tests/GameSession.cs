@@ -1,0 +1,92 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using GameServer;
+
+/// <summary>The program as a user starts it: the game-server stand-in (one for the test run) and the host, driven by its commands.</summary>
+public sealed class GameSession : IDisposable
+{
+    static Server server;
+    public static Server Server
+    {
+        get
+        {
+            lock (typeof(GameSession))
+            {
+                if (server == null)
+                {
+                    server = new Server();
+                    server.Start();
+                }
+                return server;
+            }
+        }
+    }
+
+    readonly Process host;
+    readonly StringBuilder log = new StringBuilder();
+    public readonly string DataDir;
+
+    /// <summary>Starts the host on a player data folder (a new one unless given, to start as a first install).</summary>
+    public GameSession(string dataDir = null)
+    {
+        DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        var info = new ProcessStartInfo("dotnet", $"Host.dll --master {Server.MasterAddress} --data {DataDir}")
+        {
+            WorkingDirectory = AppContext.BaseDirectory,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        host = Process.Start(info);
+        host.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+        host.BeginErrorReadLine();
+    }
+
+    /// <summary>What the player logged (standard error).</summary>
+    public string Log { get { lock (log) return log.ToString(); } }
+
+    /// <summary>Sends one command and returns its one-line answer.</summary>
+    public string Do(string command)
+    {
+        host.StandardInput.WriteLine(command);
+        return host.StandardOutput.ReadLine();
+    }
+
+    public string Screen()
+    {
+        host.StandardInput.WriteLine("screen");
+        var text = new StringBuilder();
+        string line;
+        while (!string.IsNullOrEmpty(line = host.StandardOutput.ReadLine())) text.AppendLine(line);
+        return text.ToString();
+    }
+
+    /// <summary>The screen once it shows the text (or, with shown false, once it no longer does); fails after the timeout.</summary>
+    public string WaitFor(string text, int seconds = 60, bool shown = true)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        string screen;
+        while ((screen = Screen()).Contains(text) != shown)
+        {
+            if (DateTime.Now > end) throw new TimeoutException("screen never " + (shown ? "showed " : "lost ") + text + ":\n" + screen + "\nlog:\n" + Log);
+            Thread.Sleep(200);
+        }
+        return screen;
+    }
+
+    /// <summary>Waits for the object at the path to show, then clicks it.</summary>
+    public string Click(string path, int seconds = 60)
+    {
+        WaitFor(path, seconds);
+        return Do("click " + path);
+    }
+
+    public void Dispose()
+    {
+        try { host.StandardInput.WriteLine("quit"); } catch (IOException) { }
+        if (!host.WaitForExit(10000)) host.Kill();
+    }
+}
