@@ -106,7 +106,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             Component[] all = GetComponentsInChildren(typeof(T), includeInactive);
-            return all.Length > 0 ? (T)(object)all[0] : default(T);
+            return all.Length > 0 ? (T)(object)all[0] : placeholder ? GetComponent<T>() : default(T);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)

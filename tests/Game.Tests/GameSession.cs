@@ -29,11 +29,12 @@ public sealed class GameSession : IDisposable
     readonly StringBuilder log = new StringBuilder();
     public readonly string DataDir;
 
-    /// <summary>Starts the host on a player data folder (a new one unless given, to start as a first install).</summary>
-    public GameSession(string dataDir = null)
+    /// <summary>Starts the host on a player data folder (a new one unless given, to start as a first install),
+    /// pointed at the shared stand-in server unless another is given.</summary>
+    public GameSession(string dataDir = null, Server server = null)
     {
         DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        var info = new ProcessStartInfo("dotnet", $"Host.dll --master {Server.MasterAddress} --data {DataDir}")
+        var info = new ProcessStartInfo("dotnet", $"Host.dll --master {(server ?? Server).MasterAddress} --data {DataDir}")
         {
             WorkingDirectory = AppContext.BaseDirectory,
             RedirectStandardInput = true,
