@@ -37,6 +37,7 @@ public class GameHost
 {
     readonly string master;
     double waitUntil;
+    bool mouseHeld;
     readonly Stopwatch clock = Stopwatch.StartNew();
 
     public GameHost(string master, string dataPath)
@@ -70,8 +71,14 @@ public class GameHost
         while (!Player.quitRequested)
         {
             double now = clock.Elapsed.TotalSeconds;
+            bool release = mouseHeld;
             Player.Frame((float)Math.Min(now - last, 0.1));
             last = now;
+            if (release)
+            {
+                Input.SetMouseButton(0, false);
+                mouseHeld = false;
+            }
             string line;
             if (now >= waitUntil && commands.TryTake(out line, 15))
             {
@@ -83,7 +90,7 @@ public class GameHost
         }
     }
 
-    /// <summary>Carries out one command; null means quit.</summary>
+    /// <summary>Carries out one command; null means quit. A click is also the mouse's press and release on the frames after it.</summary>
     public string Command(string line)
     {
         string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -99,6 +106,7 @@ public class GameHost
                 return Screen();
             case "click":
                 GameObject target = Find(line.Substring(6).Trim());
+                Input.SetMouseButton(0, mouseHeld = true);
                 return UICamera.Click(target) ? "clicked " + Path(target) + "\n" : "no active object at " + line.Substring(6).Trim() + "\n";
             case "type":
                 GameObject input = parts.Length > 1 ? Find(parts[1]) : null;

@@ -16,6 +16,8 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static string pendingScene;
+        static int pendingFrame;
+        static bool inFrame;
         internal static string currentScene = "";
         internal static readonly List<AsyncOperation> sceneOperations = new List<AsyncOperation>();
 
@@ -44,7 +46,13 @@ namespace UnityEngine
             build();
             UnityEngine.SceneManagement.SceneManager.RaiseLoaded(name);
         }
-        internal static void LoadScene(string name) { pendingScene = name; }
+        /// <summary>A load asked for during a frame happens at the next one; one asked for between frames (the host's input
+        /// belongs to the coming frame) happens at the frame after that.</summary>
+        internal static void LoadScene(string name)
+        {
+            pendingScene = name;
+            pendingFrame = Time.frameCount + (inFrame ? 1 : 2);
+        }
 
         internal static IEnumerable<GameObject> Roots() { return roots.ToArray(); }
         internal static bool InScene(GameObject go) { return roots.Contains(go.transform.root.gameObject); }
@@ -55,7 +63,8 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
-            if (pendingScene != null)
+            inFrame = true;
+            if (pendingScene != null && Time.frameCount >= pendingFrame)
             {
                 string name = pendingScene;
                 pendingScene = null;
@@ -78,6 +87,7 @@ namespace UnityEngine
                 if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate");
             RunRoutines(true);
             RunDestroys();
+            inFrame = false;
         }
 
         static List<MonoBehaviour> Behaviours()

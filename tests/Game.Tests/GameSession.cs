@@ -85,6 +85,24 @@ public sealed class GameSession : IDisposable
         return Do("click " + path);
     }
 
+    /// <summary>A first start in English, logged in as the user and shown the main city with its data loaded.</summary>
+    public static GameSession MainCity(string user = "tester", Server server = null)
+    {
+        var game = new GameSession(null, server);
+        game.Click("UIFirstPanelRoot/UISelectLanguagePanel(Clone)/Panel/Grid/PART_Language(Clone)[1]");
+        game.Do("click UIFirstPanelRoot/UISelectLanguagePanel(Clone)/ConfirmBtn");
+        game.Click("UIFixedPanelRoot/UiLoginNoticePanel(Clone)/ConfirmBtn");
+        game.Click("UIFixedPanelRoot/UiLoginPanel(Clone)/LoginBtn");
+        game.Do("type UISecondaryPanelRoot/UILoginAccountPanel(Clone)/UserInput " + user);
+        game.Do("type UISecondaryPanelRoot/UILoginAccountPanel(Clone)/PasswordInput 123456");
+        game.Do("click UISecondaryPanelRoot/UILoginAccountPanel(Clone)/LoginBtn");
+        game.Click("UIFixedPanelRoot/UiLoginPanel(Clone)/ReChoice");
+        game.Do("click UIFixedPanelRoot/UiLoginPanel(Clone)/LoginBtn");
+        game.WaitFor("UiMainCityPanel(Clone)");
+        game.WaitFor("UiWaitingPanel", shown: false);
+        return game;
+    }
+
     public void Dispose()
     {
         try { host.StandardInput.WriteLine("quit"); } catch (IOException) { }

@@ -70,17 +70,8 @@ public class NetworkTests
         server.Start();
         var log = new List<string>();
         server.Log += line => { lock (log) log.Add(line); };
-        using (var game = new GameSession(null, server))
+        using (GameSession game = GameSession.MainCity("tester", server))
         {
-            game.Click("UIFirstPanelRoot/UISelectLanguagePanel(Clone)/ConfirmBtn");
-            game.Click("UIFixedPanelRoot/UiLoginNoticePanel(Clone)/ConfirmBtn");
-            game.Click("UIFixedPanelRoot/UiLoginPanel(Clone)/LoginBtn");
-            game.Do("type UISecondaryPanelRoot/UILoginAccountPanel(Clone)/UserInput tester");
-            game.Do("type UISecondaryPanelRoot/UILoginAccountPanel(Clone)/PasswordInput 123456");
-            game.Do("click UISecondaryPanelRoot/UILoginAccountPanel(Clone)/LoginBtn");
-            game.Click("UIFixedPanelRoot/UiLoginPanel(Clone)/ReChoice");
-            game.Do("click UIFixedPanelRoot/UiLoginPanel(Clone)/LoginBtn");
-            game.WaitFor("UiWaitingPanel", shown: false);
             game.Click("UITopBarPanelRoot/UiMainTopPanel(Clone)/TopLeft/Coupons/AddCoupons");
             int http = server.HttpPort, tcp = server.TcpPort;
             server.Stop();
