@@ -19,6 +19,7 @@ public class UIEquipReception : NetBaseReception<UIEquipReception>,INetReception
                     }
                     if (vo.isSuccess)
                     {
+                        PureSingleton<UIEquipDataMgr>.instance.RemoveItem(vo.equipUId);
                         MessageCenter.PostMessage(EMessage.Equip_Decompose_Refresh, vo.equipUId);
                         MessageCenter.PostMessage(EMessage.RedPoint_CardEquip_Check);
                     }

@@ -78,7 +78,7 @@ public class UIEquipItem : IDispose
 				Stars[i].SetActive(i < equip.star);
             }
 			if(SetCon != null)SetCon.SetActive(equip.isEquip);
-			if (Selected) Selected.SetActive(parent.OnSelect != null && parent.OnSelect.equipId == equip.equipId);
+			if (Selected && parent != null) Selected.SetActive(parent.OnSelect != null && parent.OnSelect.equipId == equip.equipId);
         }
 		starGrid.repositionNow = true;
 	}
