@@ -111,7 +111,9 @@ public class GameHost
             case "type":
                 GameObject input = parts.Length > 1 ? Find(parts[1]) : null;
                 if (input == null) return "no active object at " + (parts.Length > 1 ? parts[1] : "") + "\n";
-                input.GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : "";
+                UIProgressBar bar = Array.Find(input.GetComponents<Component>(), c => c is UIProgressBar) as UIProgressBar;
+                if (bar != null) bar.value = float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture);
+                else input.GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : "";
                 return "typed into " + Path(input) + "\n";
             default:
                 return "commands: click PATH, type PATH TEXT, screen, wait SECONDS, quit\n";

@@ -85,6 +85,31 @@ public class UISettingChangeIconPanel :UIBasePanel
         isChangeHead = (bool)panelData.data;
     }
 
+    protected override void OnShowPanel()
+    {
+        List<HeadIconCfg> icons = isChangeHead ? BaseCfgHelper<HeadIconCfgHelper, HeadIconCfg>.instance.GetAllCfg() : new List<HeadIconCfg>();
+        List<TitleIconCfg> titles = isChangeHead ? new List<TitleIconCfg>() : BaseCfgHelper<TitleIconCfgHelper, TitleIconCfg>.instance.GetAllCfg();
+        for (int i = IconList.Count; i < icons.Count; i++)
+        {
+            CreateIcon();
+        }
+        for (int i = titleList.Count; i < titles.Count; i++)
+        {
+            CreateTitle();
+        }
+        for (int i = 0; i < IconList.Count; i++)
+        {
+            if (i < icons.Count) IconList[i].UpdateItem(icons[i]);
+            else IconList[i].go.SetActive(false);
+        }
+        for (int i = 0; i < titleList.Count; i++)
+        {
+            if (i < titles.Count) titleList[i].UpdateItem(titles[i]);
+            else titleList[i].go.SetActive(false);
+        }
+        grid.repositionNow = true;
+    }
+
     void CreateTitle()
     {
         if (PART_PlayerTitleBox == null)
