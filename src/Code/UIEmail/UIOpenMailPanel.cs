@@ -42,6 +42,15 @@ public class UIOpenMailPanel : UIBasePanel
         MyEventListener.Get(transform.Find("CloseBtn").gameObject).onClick = OnClose;
     }
 
+    public override void InitData(PanelData panelData)
+    {
+        data = panelData.data as EmailInfoVo;
+        MailName.text = data.isNeedTurn ? Language.text(data.name) : data.name;
+        Content.text = data.isNeedTurn ? Language.text(data.content, TextUtil.ParamToLocal(data.paramList).ToArray()) : data.content;
+        RefreshData();
+        UpdateList();
+    }
+
     public void UpdateList()
     {
         List<object> datas = new List<object>();
