@@ -37,6 +37,7 @@ public class UIGuildChangeIconPanel : UIFramework.UIBasePanel
         for (int i = 0; i < childCount; i++)
         {
             IconList.Add(new UIGuildIconItem(GameObjectUtil.FindChildGO(MidPart, "GuildIcon" + i), this));
+            IconList[i].Icon.spriteName = UIGuildUtil.AllIcons[i];
         }
 
         Cost = GameObjectUtil.FindChildGO(transform, "Cost");
