@@ -53,7 +53,7 @@ public class UIFriendDataMgr : PureSingleton<UIFriendDataMgr>, IDispose
                 return 1;
             if (a.playerInfoVo.isOnline)
                 return -1;
-            return (int)(b.playerInfoVo.leaveGameTime - a.playerInfoVo.leaveGameTime);
+            return b.playerInfoVo.leaveGameTime.CompareTo(a.playerInfoVo.leaveGameTime);
         });
 
         friendAllList = data.friendList;
