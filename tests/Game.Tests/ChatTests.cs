@@ -29,7 +29,7 @@ public class ChatTests
             game.Do("click " + Chat + "/Bottom/SendBtn");
             game.WaitFor("PART_ChatItem(Clone)[1]/Content label \"Hello\"");
         }
-        lock (log) Assert.Contains("Chat(3)/1 {\"channel\":2,\"content\":\"Hello\",\"expressionId\":0,\"targetPlayerName\":\"Diao Chan\"}", log);
+        Requests.Asked(log, "Chat(3)/", "1 {\"channel\":2,\"content\":\"Hello\",\"expressionId\":0,\"targetPlayerName\":\"Diao Chan\"}");
     }
 
     [Fact]
@@ -60,5 +60,12 @@ static class Requests
         var log = new List<string>();
         GameSession.Server.Log += line => { lock (log) if (line.StartsWith("tcp <- ")) log.Add(line.Substring(7)); };
         return log;
+    }
+
+    public static void Asked(List<string> log, string module, params string[] requests)
+    {
+        lock (log)
+            foreach (string request in requests)
+                Assert.Contains(module + request, log);
     }
 }

@@ -57,9 +57,8 @@ public class FriendTests
             game.Do("click " + Info + "/ChatBtn");
             game.WaitFor("UIChatPanel(Clone)/FriendList/Grid/PART_ChatFriend(Clone)/Selected");
         }
-        lock (log)
-            foreach (string request in new[] { "10 {\"playerId\":2002}", "9 {\"playerName\":\"Lu Bu\"}", "1 {\"playerId\":2007}", "5 {\"playerId\":2004,\"agree\":true}", "6 {\"playerId\":2003}" })
-                Assert.Contains("FRIEND(10)/" + request, log);
+        Requests.Asked(log, "FRIEND(10)/", "10 {\"playerId\":2002}", "9 {\"playerName\":\"Lu Bu\"}", "1 {\"playerId\":2007}",
+            "5 {\"playerId\":2004,\"agree\":true}", "6 {\"playerId\":2003}");
     }
 
     [Fact]

@@ -29,8 +29,6 @@ public class MailTests
             game.WaitFor("label \"Mail deleted\"");
             game.WaitFor("Welcome, my lord", shown: false);
         }
-        lock (log)
-            foreach (int cmd in new[] { 1, 2, 3 })
-                Assert.Contains("EMAIL(11)/" + cmd + " {\"emailId\":1}", log);
+        Requests.Asked(log, "EMAIL(11)/", "1 {\"emailId\":1}", "2 {\"emailId\":1}", "3 {\"emailId\":1}");
     }
 }
