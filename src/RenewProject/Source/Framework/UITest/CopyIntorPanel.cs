@@ -24,6 +24,17 @@ public class UICopyIntorPanel : UIFramework.UIBasePanel
         copyCfg = (CopyBaseCfg)panelData.data;
     }
 
+    protected override void OnShowPanel()
+    {
+        GameObjectUtil.DestroyChildren(VictoryAward.gameObject);
+        GameObjectUtil.DestroyChildren(DropGrid.gameObject);
+        copyCfg.rewardCfg.AllMoney.ForEach(AddMoneyItem);
+        copyCfg.rewardCfg.OutCfg.ForEach(AddDropItem);
+        VictoryAward.repositionNow = true;
+        DropGrid.repositionNow = true;
+        ScrollViewUtil.ResetPositionToTop(DropView);
+    }
+
   
     protected override void AddDelegate()
     {

@@ -12,6 +12,6 @@ public enum EChildItemType
     Food_RawMaterial = 9,
     Food_Ingredients = 10,
     Food_Eatables = 11,
-    Food_Brand = 12,
-    Food_Brand_WangZhe = 13,
+    Food_Brand = 3,
+    Food_Brand_WangZhe = 7,
 }

@@ -13,7 +13,7 @@ public class CopyBaseCfg : ICfg
     public string _sectionName;
     public string _description;
     public int difficulty;
-    public Vector3 enterPoint;
+    public Vector2 enterPoint;
     public int needTicket;
     public int reward;
     public string enemyGroup1;
