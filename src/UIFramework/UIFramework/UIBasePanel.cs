@@ -133,6 +133,8 @@ namespace UIFramework
             if (!wasShown && AddObserver != null)
                 AddObserver();
             OnShowPanel();
+            if (m_PanelProperty.panelType != UIPanelType.Waiting)
+                UIPanelWaiting.Hide();
         }
 
         public void SetHidePanel()
