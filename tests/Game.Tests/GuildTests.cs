@@ -79,7 +79,7 @@ public class GuildTests
         }
         Requests.Asked(log, "UNION(18)/", "1 {\"unionName\":\"Wei\",\"unionIcon\":\"公会图标1\",\"type\":0}", "13 {\"playerId\":3002,\"position\":1}",
             "5 {\"playerId\":3003,\"accept\":true}", "9 {\"notice\":\"Train hard, brothers!\"}", "34 {\"bossId\":1}");
-        Requests.Asked(log, "Chat(3)/", "2 {\"channel\":1,\"content\":null,\"expressionId\":101,\"targetPlayerName\":\"\"}");
+        Requests.Asked(log, "Chat(3)/", "2 {\"channel\":1,\"content\":null,\"expressionId\":3001,\"targetPlayerName\":\"\"}");
     }
 
     [Fact]
