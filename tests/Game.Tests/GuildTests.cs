@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 // The guild from the main city's guild button: found or join one, run its members, notice and chat, its buildings,
-// boss and hero pieces, and leave it from the settings.
+// boss and hero pieces, and leave it from the settings (told on the main city's chat line).
 [Collection("Config")]
 public class GuildTests
 {
@@ -120,6 +120,7 @@ public class GuildTests
             game.Click(Second + "UISettingPanel(Clone)/User/SetGuild/ChangeBtn");
             Confirm(game);
             game.WaitFor("SetGuild/GuildName", shown: false);
+            game.WaitFor("UiMainCityPanel(Clone)/MiniChat/Mich/Label label \": Cao Cao has left Luoyang Guard\"");
         }
         Requests.Asked(log, "UNION(18)/", "6 {\"unionId\":2}", "6 {\"unionId\":1}", "31 {\"prayId\":1}", "25 {\"type\":1}", "22 ", "20 ",
             "19 {\"playerId\":3001,\"num\":1}", "8 ");
