@@ -1,0 +1,44 @@
+using Xunit;
+
+// The otherworld journey (miracle) from the main city: count and status pushes, the team it needs, search, escape and its cool-down, rules, the fight.
+public class MiracleTests
+{
+    const string Battle = "UIFirstPanelRoot/UIMiracleBattlePanel(Clone)";
+    const string Finded = "UISecondaryPanelRoot/UIMiracleFindedPanel(Clone)";
+    const string Team = "UIFirstPanelRoot/UIPresetTeamPanel(Clone)";
+
+    [Fact]
+    public void BossesAreSearchedEscapedWaitedForAndFought()
+    {
+        var log = Sent.Listen();
+        using (var game = GameSession.MainCity())
+        {
+            game.Click("UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuCenter/Grid/Guide_Main_Miracle");
+            string screen = game.WaitFor("Marther/Number label \"7/10\"");
+            Assert.Contains("FirstBlood/Tittt/PlayerName label \"Zhang Fei\"", screen);
+            Assert.Contains("KillMaxNum/Grid/PART_Item0/ItemNum label \"2000\"", screen);
+
+            game.Do("click " + Battle + "/RuleBtn");
+            game.Click("UISecondaryPanelRoot/UIMiracleRulePanel(Clone)/ClosedBtn");
+            game.Do("click " + Battle + "/3Btn/searchBtn");
+            game.WaitFor("label \"Put 1 to 5 cards in your team\"");
+            game.Do("click " + Battle + "/ConfigureBtn");
+            game.Click(Team + "/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
+            game.Do("click " + Team + "/PART_Buttom/Guide_Fight_FightBtn");
+
+            game.Click(Battle + "/3Btn/searchBtn");
+            game.WaitFor(Finded + "/Name/Label label \"Otherworld Demon King\"");
+            game.Do("click " + Finded + "/escapeBtn");
+            game.Click(Battle + "/3Btn/WaitingBtn");
+            game.WaitFor("label \"Spend 20 diamonds to end the cool-down?\"");
+            game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
+            game.Click(Battle + "/3Btn/searchBtn");
+            game.Click(Finded + "/FightBtn");
+            Sent.WaitFor(log, "Battle(6)/6 {\"battleType\":6,\"group\":[1]");
+            screen = game.WaitFor(Battle + "/3Btn/ClosedBtn/Label label \"Closed\"");
+            Assert.Contains("Marther/Number label \"0/10\"", screen);
+            Assert.DoesNotContain(Battle + "/3Btn/searchBtn", screen);
+        }
+        Sent.Has(log, "MIRACLE(20)/2 ", "MIRACLE(20)/4 {\"isKill\":false}", "MIRACLE(20)/5 ", "MIRACLE(20)/4 {\"isKill\":true}");
+    }
+}
