@@ -35,6 +35,6 @@ public class BlessTests
             screen = game.WaitFor(Altar + "/Partt/LV/Label label \"Lv 1\"");
             Assert.Contains("GoldVal label \"11345\"", screen);
         }
-        Sent.Has(log, "BLESS(26)/3 {\"itemId\":26001,\"num\":1}", "BLESS(26)/1 {\"element\":2}", "BLESS(26)/2 {\"itemId\":26002}");
+        Sent.Has(log, "BLESS(26)/", "3 {\"itemId\":26001,\"num\":1}", "1 {\"element\":2}", "2 {\"itemId\":26002}");
     }
 }

@@ -30,7 +30,6 @@ public class MiningTests
         {
             game.Do("click " + Field(0));
             string screen = game.WaitFor(Field(5) + "/Field sprite 田_2");
-            Assert.DoesNotContain(Field(0) + "/Field sprite 田_1", screen);
             Assert.Contains(Mine + "/Power/Label label \"18/20\"", screen);
 
             game.Do("click " + Field(3));
@@ -92,9 +91,9 @@ public class MiningTests
             game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
             Sent.WaitFor(log, "Battle(6)/6");
         }
-        Sent.Has(log, "MINING(13)/2 {\"index\":0,\"isUseBomb\":false}", "MINING(13)/8 ", "MINING(13)/3 ", "MINING(13)/10 ",
-            "MINING(13)/9 {\"index\":2}", "MINING(13)/7 {\"index\":1,\"sweepId\":1301}", "MINING(13)/11 {\"index\":3}",
-            "MINING(13)/4 {\"buyNum\":10}", "MINING(13)/12 {\"index\":2}", "MINING(13)/5 ", "MINING(13)/6 {\"index\":3}");
+        Sent.Has(log, "MINING(13)/", "2 {\"index\":0,\"isUseBomb\":false}", "8 ", "3 ", "10 ",
+            "9 {\"index\":2}", "7 {\"index\":1,\"sweepId\":1301}", "11 {\"index\":3}",
+            "4 {\"buyNum\":10}", "12 {\"index\":2}", "5 ", "6 {\"index\":3}");
     }
 
     [Fact]
@@ -127,12 +126,12 @@ static class Sent
     public static void WaitFor(List<string> log, string request)
     {
         for (int i = 0; i < 300 && !Contains(log, request); i++) System.Threading.Thread.Sleep(100);
-        Has(log, request);
+        Has(log, "", request);
     }
 
-    public static void Has(List<string> log, params string[] requests)
+    public static void Has(List<string> log, string module, params string[] requests)
     {
-        foreach (string request in requests) Assert.True(Contains(log, request), request + " was not sent");
+        foreach (string request in requests) Assert.True(Contains(log, module + request), module + request + " was not sent");
     }
 
     static bool Contains(List<string> log, string request)

@@ -39,6 +39,6 @@ public class MiracleTests
             Assert.Contains("Marther/Number label \"0/10\"", screen);
             Assert.DoesNotContain(Battle + "/3Btn/searchBtn", screen);
         }
-        Sent.Has(log, "MIRACLE(20)/2 ", "MIRACLE(20)/4 {\"isKill\":false}", "MIRACLE(20)/5 ", "MIRACLE(20)/4 {\"isKill\":true}");
+        Sent.Has(log, "MIRACLE(20)/", "2 ", "4 {\"isKill\":false}", "5 ", "4 {\"isKill\":true}");
     }
 }

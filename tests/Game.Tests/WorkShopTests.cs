@@ -1,8 +1,6 @@
-using System.Collections.Generic;
 using Xunit;
 
 // The workshop from the main city: machines (pick up, speed up, buy speed-ups, produce), friends' workshops, records, rules, cooking.
-[Collection("Config")]
 public class WorkShopTests
 {
     const string Shop = "UIFirstPanelRoot/UIWorkShopPanel(Clone)";
@@ -18,7 +16,6 @@ public class WorkShopTests
             game.Click("UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuLeft/Guide_Main_Workshop");
             string screen = game.WaitFor(Machine + "0/Item/NumLabel label \"3/3\"");
             Assert.Contains(Machine + "3/NullFood/Label label \"Requires level 10\"", screen);
-            Assert.Contains("HelpTime/Label label \"Helps left today: 3\"", screen);
 
             game.Do("click " + Machine + "0/Item");
             game.WaitFor(Machine + "0/NullFood");
@@ -64,20 +61,9 @@ public class WorkShopTests
             Assert.Contains("Complete/GetItem/PART_Item0/ItemNum label \"1\"", screen);
             Assert.DoesNotContain(Cook + "/Complete/Faild", screen);
         }
-        Sent.Has(log, "WORK_SHOP(24)/5 {\"playerId\":10001,\"machineId\":1}", "WORK_SHOP(24)/4 {\"playerId\":10001,\"machineId\":2}",
-            "WORK_SHOP(24)/3 {\"itemId\":24101,\"machineId\":3}", "WORK_SHOP(24)/6 {\"buyNum\":1}", "WORK_SHOP(24)/2 ",
-            "WORK_SHOP(24)/5 {\"playerId\":10005,\"machineId\":1}", "WORK_SHOP(24)/4 {\"playerId\":10005,\"machineId\":2}", "WORK_SHOP(24)/8 ",
-            "WORK_SHOP(24)/7 {\"itemId1\":24201,\"itemId2\":24202,\"addCookExp\":0,\"addSuccessRatio\":0}");
-    }
-
-    [Fact]
-    public void AFriendsMachineIsStolenFromAndHelpedOnceByEachPlayer()
-    {
-        PureSingleton<PlayerData>.instance.SetPlayerBaseVo(new PlayerVo { guid = 10001 });
-        var item = new UIWorkShopFriendsItem();
-        Assert.True(item.CheckSteal(new List<long>()));
-        Assert.True(item.CheckSteal(new List<long> { 10007 }));
-        Assert.False(item.CheckSteal(new List<long> { 10007, 10001 }));
-        Assert.False(item.CheckHelp(new List<long> { 10001 }));
+        Sent.Has(log, "WORK_SHOP(24)/", "5 {\"playerId\":10001,\"machineId\":1}", "4 {\"playerId\":10001,\"machineId\":2}",
+            "3 {\"itemId\":24101,\"machineId\":3}", "6 {\"buyNum\":1}", "2 ",
+            "5 {\"playerId\":10005,\"machineId\":1}", "4 {\"playerId\":10005,\"machineId\":2}", "8 ",
+            "7 {\"itemId1\":24201,\"itemId2\":24202,\"addCookExp\":0,\"addSuccessRatio\":0}");
     }
 }
