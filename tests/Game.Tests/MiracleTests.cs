@@ -21,7 +21,7 @@ public class MiracleTests
             game.Do("click " + Battle + "/RuleBtn");
             game.Click("UISecondaryPanelRoot/UIMiracleRulePanel(Clone)/ClosedBtn");
             game.Do("click " + Battle + "/3Btn/searchBtn");
-            game.WaitFor("label \"Put 1 to 5 cards in your team\"");
+            game.WaitFor("label \"Send 1 to 5 heroes into battle\"");
             game.Do("click " + Battle + "/ConfigureBtn");
             game.Click(Team + "/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
             game.Do("click " + Team + "/PART_Buttom/Guide_Fight_FightBtn");
