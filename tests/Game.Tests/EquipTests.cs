@@ -3,53 +3,40 @@ using System.Runtime.CompilerServices;
 using Logic;
 using Xunit;
 
-// Equipment from the top bar's menu: the forge (upgrade at a chosen success rate, breakthrough, decompose by slot),
-// making from materials and a card's slot (put on, take off); with the rules these rest on.
+// Equipment from the top bar's menu: making from materials, the forge (upgrade at a chosen rate, breakthrough,
+// decompose by slot) and a card's slot (put on, take off); with the rules these rest on.
 [Collection("Config")]
 public class EquipTests
 {
-    const string Forge = "UIFirstPanelRoot/UIEquipBasePanel(Clone)/", Up = "UISecondaryPanelRoot/UIEquipUpgradePanel(Clone)/",
-        Made = "UISecondaryPanelRoot/UIMadeEquipmentPanel(Clone)/", New = "UIFirstPanelRoot/UINewEquipBasePanel(Clone)/Base/BasePanel/Grid/",
+    const string Top = "UITopBarPanelRoot/UiMainTopPanel(Clone)/", Menu = "UIFirstPanelRoot/UIEquipMenuPanel(Clone)/FunctionBtn/Guide_Equip_Equip",
+        Forge = "UIFirstPanelRoot/UIEquipBasePanel(Clone)/", Up = "UISecondaryPanelRoot/UIEquipUpgradePanel(Clone)/",
+        Made = "UISecondaryPanelRoot/UIMadeEquipmentPanel(Clone)/", New = "UIFirstPanelRoot/UINewEquipBasePanel(Clone)/Base/BasePanel/Grid/Guide_Equip_MadeItem0",
         Card = "UIFirstPanelRoot/UICardPanel(Clone)/", Change = "UISecondaryPanelRoot/UIChangeEquipPanel(Clone)/";
 
     static EquipTests() { RuntimeHelpers.RunClassConstructor(typeof(ConfigTests).TypeHandle); }
 
-    internal static List<string> Listen()
-    {
-        var log = new List<string>();
-        GameSession.Server.Log += line => { lock (log) if (line.StartsWith("tcp <- ")) log.Add(line.Substring(7)); };
-        return log;
-    }
-
-    internal static void Asked(List<string> log, params string[] requests)
-    {
-        lock (log)
-            foreach (string request in requests)
-                Assert.Contains(request, log);
-    }
-
-    internal static void Close(GameSession game, string text)
+    static void Close(GameSession game, string text)
     {
         game.WaitFor("Label label \"" + text + "\"");
         game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Close");
     }
 
-    static void Menu(GameSession game, string button)
+    static void Open(GameSession game, string topButton, string function)
     {
-        game.Do("click UITopBarPanelRoot/UiMainTopPanel(Clone)/MainMenu/Guide_TopBar_MenuBtn");
-        game.Do("click UITopBarPanelRoot/UiMainTopPanel(Clone)/MainMenu/Center/" + button);
+        game.Do("click " + Top + "MainMenu/Guide_TopBar_MenuBtn");
+        game.Do("click " + Top + "MainMenu/Center/" + topButton);
+        if (function != null) game.Click(Menu + function);
     }
 
     [Fact]
-    public void TheForgeUpgradesAtTheChosenRateMakesBreaksThroughDecomposesAndACardWearsTheMadeSword()
+    public void MadeUpgradedBrokenThroughDecomposedAndWornByACard()
     {
-        var log = Listen();
+        var log = Requests.Listen();
         using (var game = GameSession.MainCity())
         {
-            Menu(game, "Guide_TopBar_EquipBtn");
-            game.Click("UIFirstPanelRoot/UIEquipMenuPanel(Clone)/FunctionBtn/Guide_Equip_EquipMadeBtn");
-            game.WaitFor(New + "Guide_Equip_MadeItem0/Prompt");
-            game.Do("click " + New + "Guide_Equip_MadeItem0");
+            Open(game, "Guide_TopBar_EquipBtn", "MadeBtn");
+            game.WaitFor(New + "/Prompt");
+            game.Do("click " + New);
             game.WaitFor(Made + "Materials/Material1/StockNum label \"Owned: 3\"");
             game.Do("click " + Made + "Guide_Equip_OnMadeBtn");
             Close(game, "Made successfully");
@@ -57,12 +44,12 @@ public class EquipTests
             Assert.Contains("Material1/StockNum label \"Owned: 1\"", screen);
             Assert.DoesNotContain("MadeItem0/Prompt", screen);
             game.Do("click " + Made + "Guide_Equip_MadeCloseBtn");
-            game.Do("click UITopBarPanelRoot/UiMainTopPanel(Clone)/TopLeft/HomeBtn/BackBtn");
 
-            game.Click("UIFirstPanelRoot/UIEquipMenuPanel(Clone)/FunctionBtn/Guide_Equip_EquipStrengthenBtn");
+            game.Do("click " + Top + "TopLeft/HomeBtn/BackBtn");
+            game.Click(Menu + "StrengthenBtn");
             game.Click(Forge + "Base/BasePanel/Grid/PART_Full_Equip(Clone)[2]");
             game.Do("click " + Forge + "FunctionButton/Guide_Equip_ForgingBtn");
-            Assert.Contains("RatioNum label \"Success rate: 40%\"", game.WaitFor(Up + "NeededItems/Item0/Num/Label label \"7/1\""));
+            Assert.Contains("RatioNum label \"Success rate: 40%\"", game.WaitFor("NeededItems/Item0/Num/Label label \"7/1\""));
             game.Do("click " + Up + "Function/strengthen/Guide_Equip_strengthenBtn");
             game.Click("UISecondaryPanelRoot/UIStrengthenNotePanel(Clone)/YesBtn");
             Close(game, "Upgrade failed");
@@ -72,7 +59,6 @@ public class EquipTests
             Close(game, "Upgrade succeeded");
             Assert.Contains("DiamondVal label \"618\"", game.WaitFor("ThisLv label \"LV 2\""));
             game.Do("click " + Up + "CloseBtn");
-
             game.Click(Forge + "Base/BasePanel/Grid/PART_Full_Equip(Clone)[0]");
             game.Do("click " + Forge + "FunctionButton/Guide_Equip_ForgingBtn");
             game.Click(Up + "Function/Breach/BreachBtn");
@@ -82,8 +68,8 @@ public class EquipTests
             Assert.DoesNotContain(Up + "SelectedEquipInfo/Equip/EquipStar/Star1\n", screen);
             game.Do("click " + Up + "CloseBtn");
 
-            game.Do("click UITopBarPanelRoot/UiMainTopPanel(Clone)/TopLeft/HomeBtn/BackBtn");
-            game.Click("UIFirstPanelRoot/UIEquipMenuPanel(Clone)/FunctionBtn/Guide_Equip_EquipDecomposeBtn");
+            game.Do("click " + Top + "TopLeft/HomeBtn/BackBtn");
+            game.Click(Menu + "DecomposeBtn");
             game.Click(Forge + "EquipClassif/Btn_1");
             game.WaitFor("SelectedEquipInfor/EquipName label \"Tiger Helmet\"");
             game.Do("click " + Forge + "FunctionButton/DecomposeBtn");
@@ -92,7 +78,7 @@ public class EquipTests
             Close(game, "Decomposed");
             game.WaitFor("BagMaxNum/Number label \"Equipment: 3/10\"");
 
-            Menu(game, "Guide_TopBar_CardsBtn");
+            Open(game, "Guide_TopBar_CardsBtn", null);
             game.Click("UIFirstPanelRoot/UICardLibraryPanel(Clone)/Scroll View/Grid/Guide_Card_CardItem0");
             game.Click(Card + "BottomPart/Panel/Guide_CardInfo_Bottom_Btn2");
             game.Do("click " + Card + "RightPart/PopRobotEquip/Equip0");
@@ -104,21 +90,16 @@ public class EquipTests
             game.Do("click " + Change + "UnloadBtn");
             Close(game, "Unequipped");
         }
-        Asked(log, "Equipment(8)/3 {\"equipUId\":\"e1\",\"upSuccess_p\":0.4}", "Equipment(8)/3 {\"equipUId\":\"e1\",\"upSuccess_p\":1.0}",
-            "Equipment(8)/4 {\"equipUId\":\"e2\"}", "Equipment(8)/5 {\"equipUId\":\"e3\"}", "Equipment(8)/2 {\"equipId\":101}",
-            "Equipment(8)/7 {\"uid\":\"e4\",\"slots\":0,\"CardId\":1}", "Equipment(8)/7 {\"uid\":\"\",\"slots\":0,\"CardId\":1}");
+        Requests.Asked(log, "Equipment(8)/", "2 {\"equipId\":101}", "3 {\"equipUId\":\"e1\",\"upSuccess_p\":0.4}", "3 {\"equipUId\":\"e1\",\"upSuccess_p\":1.0}",
+            "4 {\"equipUId\":\"e2\"}", "5 {\"equipUId\":\"e3\"}", "7 {\"uid\":\"e4\",\"slots\":0,\"CardId\":1}", "7 {\"uid\":\"\",\"slots\":0,\"CardId\":1}");
     }
 
     [Fact]
     public void EquipmentIsOrderedByQualityThenLevelAndWornPiecesAreNotDecomposable()
     {
         var equips = new UIEquipDataMgr();
-        equips.SetEquipmentData(new List<Equipment>
-        {
-            new Equipment { uid = "helmet", equipId = 102, lv = 9, slot = EEquipSlot.Helmet },
-            new Equipment { uid = "low", equipId = 101, lv = 1, isEquip = true, cardId = 1 },
-            new Equipment { uid = "high", equipId = 101, lv = 10 },
-        });
+        equips.SetEquipmentData(new List<Equipment> { new Equipment { uid = "helmet", equipId = 102, lv = 9 },
+            new Equipment { uid = "low", equipId = 101, lv = 1, isEquip = true }, new Equipment { uid = "high", equipId = 101, lv = 10 } });
         Assert.Equal(new[] { "high", "low", "helmet" }, equips.equipAllList.ConvertAll(a => a.uid));
         Assert.Equal(new[] { "high", "helmet" }, equips.NotEquipList.ConvertAll(a => a.uid));
         equips.RemoveItem("helmet");

@@ -21,7 +21,7 @@ public class SettingTests
     [Fact]
     public void NameAndPortraitChangeAndMusicSoundAndLanguageAreKeptForTheNextStart()
     {
-        var log = EquipTests.Listen();
+        var log = Requests.Listen();
         string data;
         using (var game = GameSession.MainCity())
         {
@@ -61,14 +61,16 @@ public class SettingTests
         }
         using (var again = new GameSession(data))
         {
-            again.Click("UIFixedPanelRoot/UiLoginPanel(Clone)/LoginBtn");
+            again.WaitFor("UiLoginPanel(Clone)/ReChoice");
+            again.Do("click UIFixedPanelRoot/UiLoginPanel(Clone)/LoginBtn");
             again.Click("UITopBarPanelRoot/UiMainTopPanel(Clone)/TopLeft/PlayerHead/Icon&Seting");
             again.Click(Set + "ToggleButton/Btn_1");
             string screen = again.WaitFor("MusicSet/Open/Percent label \"30%\"");
             Assert.Contains("SoundSet/Open/Percent label \"60%\"", screen);
             Assert.Contains("SetBtn/Label label \"简体中文\"", screen);
         }
-        EquipTests.Asked(log, "Role(2)/7 {\"name\":\"Cao Cao\"}", "Role(2)/7 {\"name\":\"Meng De\"}", "Role(2)/8 {\"icon\":\"head_2\"}", "Account(1)/2 {\"language\":1}");
+        Requests.Asked(log, "Role(2)/", "7 {\"name\":\"Cao Cao\"}", "7 {\"name\":\"Meng De\"}", "8 {\"icon\":\"head_2\"}");
+        Requests.Asked(log, "Account(1)/", "2 {\"language\":1}");
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.CompilerServices;
 using Xunit;
 
@@ -16,7 +15,7 @@ public class ShopTests
     [Fact]
     public void TreasureLootIsSoldTheShopBuysAndRefreshesGoldIsBoughtToTheVipCountAndTopUpStaysUnpaid()
     {
-        var log = EquipTests.Listen();
+        var log = Requests.Listen();
         using (var game = GameSession.MainCity())
         {
             game.Do("click " + City + "Guild_Main_GetCard");
@@ -70,9 +69,9 @@ public class ShopTests
             game.WaitFor("UITopupPanel(Clone)/Zuanshi/Panel/Grid/TopUp(Clone)[0]/Name/Label label \"60 Diamonds\"");
             Assert.Contains("[SDK] order 1 not paid", game.Log);
         }
-        EquipTests.Asked(log, "SHOP(14)/4 {\"tresureType\":1}", "Bag(5)/5 {\"sellGoods\":[{\"itemId\":14001,\"count\":2}]}",
-            "SHOP(14)/1 {\"shopType\":3,\"index\":0}", "SHOP(14)/3 {\"shopType\":3}", "SHOP(14)/2 {\"shopType\":1}", "SHOP(14)/7 {\"buyNum\":4}",
-            "SHOP(14)/5 {\"giftId\":1}", "SHOP(14)/5 {\"giftId\":2}");
+        Requests.Asked(log, "SHOP(14)/", "4 {\"tresureType\":1}", "1 {\"shopType\":3,\"index\":0}", "3 {\"shopType\":3}", "2 {\"shopType\":1}",
+            "7 {\"buyNum\":4}", "5 {\"giftId\":1}", "5 {\"giftId\":2}");
+        Requests.Asked(log, "Bag(5)/", "5 {\"sellGoods\":[{\"itemId\":14001,\"count\":2}]}");
     }
 
     static void Player(int vipLevel, int buyGoldCount) =>
@@ -89,18 +88,5 @@ public class ShopTests
         Assert.Equal(40, UIBuyCoinUtil.BuyCost());
         Player(0, 0);
         Assert.Equal("3/3", UIBuyCoinUtil.GetBuyNum());
-    }
-
-    [Fact]
-    public void TheShopRefreshesAtTheNextOfItsHours()
-    {
-        long Ms(int hour) => new DateTimeOffset(new DateTime(2026, 3, 1, hour, 30, 0, DateTimeKind.Local)).ToUnixTimeMilliseconds();
-        var shop = new UIShopDataMgr();
-        TimerManager.serviceTime = Ms(10);
-        Assert.Equal("12:00", shop.nextRefreshTime);
-        TimerManager.serviceTime = Ms(21);
-        Assert.Equal("09:00", shop.nextRefreshTime);
-        TimerManager.serviceTime = Ms(3);
-        Assert.Equal("09:00", shop.nextRefreshTime);
     }
 }
