@@ -61,6 +61,7 @@ public class UISevenSignView : UIOperateBaseView,IDispose
             ColorUtil.Gray(GetBtn,true);
         }
 
+        RewardItem.Clear();
         var tempArry = WorldRule.seven_day_reward.Split(new char[] { '|' });
         foreach (var item in tempArry)
         {
