@@ -1,0 +1,57 @@
+using Xunit;
+
+[TestCaseOrderer("InOrder", "Game.Tests")]
+public class ActivityTests : IClassFixture<Player>
+{
+    const string T = "UISecondaryPanelRoot/UIActivityTimeTreasurePanel(Clone)/", Score = T + "UI_Reward/jifenPanel/Grid/PART_ActJifen(Clone)[";
+    readonly Player p;
+
+    public ActivityTests(Player player) { p = player; }
+
+    string Show()
+    {
+        if (!p.Game.Screen().Contains(T))
+            p.Game.Click("UIMainCityPanelRoot/UiMainCityPanel(Clone)/TopupActivityPanel/Grid/Activity2");
+        return p.WaitFor(T + "MyPointsLabel");
+    }
+
+    [Fact]
+    public void RankListAndRewardsShow()
+    {
+        string screen = Show();
+        Assert.Contains("MyPointsLabel label \"My points: 1200\"", screen);
+        Assert.Contains("MyRankLabel label \"My rank: 3\"", screen);
+        Assert.Contains("PART_PointsList(Clone)[0]/NameLabel label \"[ff0000]1. Lu Bu\"", screen);
+        Assert.DoesNotContain(T + "UI_Reward", screen);
+        p.Do(T + "CheckReward");
+        screen = p.WaitFor("PART_ActPaiming(Clone)[1]/Label label \"Rank 2-3\"");
+        Assert.Contains("PART_ActPaiming(Clone)[0]/RewardGrid/PART_Item0/ItemNum label \"3★\"", screen);
+        Assert.Contains(Score + "1]/Label label \"2000 points\"", screen);
+    }
+
+    [Fact]
+    public void ScoreRewardIsTakenOnlyWithEnoughPoints()
+    {
+        Show();
+        p.Do(T + "CheckReward");
+        p.Game.Click(Score + "1]/GetBtn");
+        p.WaitFor("label \"Not enough points\"");
+        p.Do(Player.Dialog + "/Dialog");
+        p.Do(Score + "0]/GetBtn");
+        p.Request("ACTIVITY(17)/4 {\"scoreRewardId\":1}");
+        p.WaitFor(Score + "0]/GetBtn/Label label \"Taken\"");
+        p.Do(T + "UI_Reward/ClosedBtn");
+    }
+
+    [Fact]
+    public void DrawRaisesTheScoreAndTheRank()
+    {
+        Show();
+        p.Do(T + "GetOne/GetOneBtn");
+        p.Request("ACTIVITY(17)/3 {\"treasureType\":17001}");
+        string screen = p.WaitFor("MyPointsLabel label \"My points: 2600\"");
+        Assert.Contains("MyRankLabel label \"My rank: 2\"", screen);
+        Assert.Contains("PART_PointsList(Clone)[1]/NameLabel label \"[ff8000]2. Cao Cao\"", screen);
+        Assert.Contains("DiamondVal label \"578\"", screen);
+    }
+}

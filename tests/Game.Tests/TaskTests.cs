@@ -1,0 +1,33 @@
+using Xunit;
+
+public class TaskTests : IClassFixture<Player>
+{
+    const string M = "UIFirstPanelRoot/UITaskMissionPanel(Clone)/", Item = M + "MissionPanel/Grid/Guide_Achievement_TaskItem0[";
+    readonly Player p;
+
+    public TaskTests(Player player) { p = player; }
+
+    [Fact]
+    public void AchievementIsClaimedAndPushesUpdateTheList()
+    {
+        p.Game.Click("UITopBarPanelRoot/UiMainTopPanel(Clone)/MainMenu/Guide_TopBar_MenuBtn");
+        p.Game.Click("UITopBarPanelRoot/UiMainTopPanel(Clone)/MainMenu/Center/Guide_TopBar_SuccessBtn");
+        string screen = p.WaitFor(M + "DescribeLabel label \"Reach level 5\"");
+        Assert.Contains(Item + "0]/Signal sprite 感叹号", screen);
+        Assert.Contains(Item + "2]/Signal sprite 成就-领取-勾", screen);
+        Assert.Contains("Moneys/Golds/Label label \"+2000\"", screen);
+        p.Do(Item + "1]");
+        p.WaitFor(M + "Schedule label \"12345/14000\"");
+        p.Do(M + "MissionReward/Guide_Achievement_GetBtn");
+        p.WaitFor("label \"Not finished yet\"");
+        p.Do(Player.Dialog + "/Dialog");
+        p.Do(Item + "0]");
+        p.Do(M + "MissionReward/Guide_Achievement_GetBtn");
+        p.Request("TASK(16)/2 {\"taskId\":15001}");
+        p.Request("TASK(16)/1 {\"type\":2,\"all\":false}");
+        screen = p.WaitFor(Item + "0]/MissionName label \"Famed Lord\"");
+        Assert.Contains(Item + "1]/Signal sprite 感叹号", screen);
+        Assert.Contains(M + "Schedule label \"5/10\"", screen);
+        Assert.Contains("GoldVal label \"14345\"", screen);
+    }
+}
