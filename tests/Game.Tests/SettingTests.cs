@@ -74,7 +74,7 @@ public class SettingTests
     }
 
     [Fact]
-    public void ANameMustHaveOneToTwelveCharactersBesidesSpaces()
+    public void ANameIsCheckedForItsLengthWithoutItsSpaces()
     {
         int min = WorldRule.player_change_name_shortLength, max = WorldRule.player_change_name_longLength;
         Assert.False(VerifyInputUtil.VerifyInputLength("   ", min, max));
