@@ -23,10 +23,12 @@ public class UITeamCopyLogic : UIBaseLogic<UITeamCopyPanel>
         panel.AddObserver = () =>
         {
             MessageCenter.AddMessage(EMessage.Bag_List_Refresh, panel.RefreshNum);
+            MessageCenter.AddMessage(EMessage.TeamCopy_Coupon_Refresh, panel.RefreshEnterNum);
         };
         panel.RemoveObserver = () =>
         {
             MessageCenter.RemoveMessage(EMessage.Bag_List_Refresh, panel.RefreshNum);
+            MessageCenter.RemoveMessage(EMessage.TeamCopy_Coupon_Refresh, panel.RefreshEnterNum);
         };
     }
 }
