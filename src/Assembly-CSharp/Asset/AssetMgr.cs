@@ -71,7 +71,7 @@ public class AssetMgr : PureSingleton<AssetMgr>
 
     public static void UnloadCard(string assetPath)
     {
-        PureSingleton<AssetBundleLoad>.instance.UnloadAssetBundle(ResRule.CARD_PATH + assetPath, AssetBundleType.Multi);
+        PureSingleton<AssetBundleLoad>.instance.UnloadAssetBundle(ResRule.CARD_PATH + assetPath + ResRule.PREFAB, AssetBundleType.Multi);
     }
 
     public static GameObject LoadFx(string assetPath)

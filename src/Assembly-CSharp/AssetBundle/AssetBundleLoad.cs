@@ -77,10 +77,10 @@ public class AssetBundleLoad : PureSingleton<AssetBundleLoad>
         if (manifestData == null)
             return;
 
-        if (CacheAb.ContainsKey(abName))
+        if (CacheAb.ContainsKey(manifestData.abName))
         {
-            CacheAb[abName].Unload(false);
-            CacheAb.Remove(abName);
+            CacheAb[manifestData.abName].Unload(false);
+            CacheAb.Remove(manifestData.abName);
         }
 
         List<string> dependencies = manifestData.dependencies;
