@@ -50,6 +50,29 @@ public class GameHost
         Player.AddScene("Start", BuildStart);
         Player.AddScene("Login", () => new GameObject("GameLogin").AddComponent<GameLogin>());
         Player.AddScene("Main", () => { });
+        Player.AddScene("TestSkillEffect", BuildSkillPreview);
+    }
+
+    /// <summary>The skill-effect preview as its editor scene holds it: a camera rig, the attacker and the defender
+    /// with the card and skill effect set in their inspectors, and the preview's main object. The editor reads the
+    /// resources already under the data path (no update runs), so their manifest is read first.</summary>
+    static void BuildSkillPreview()
+    {
+        GameFramework.AssetBundleManager.instance.RecoverManifestDataFromLocal();
+        new GameObject("Main Camera").AddComponent<Camera>().transform.parent = new GameObject("CameraParent").transform;
+        TestSkillConfigMain attack = new GameObject("Attack").AddComponent<TestSkillConfigMain>();
+        attack.技能效果配置ID = "2801";
+        Place(attack, "card_1001", 3, EDirection.Right);
+        Place(new GameObject("Defense").AddComponent<TestSkillConfigBase>(), "card_1002", 5, EDirection.Left);
+        new GameObject("TestSkillEffectMain").AddComponent<battle.TestSkillEffectMain>();
+    }
+
+    static void Place(TestSkillConfigBase actor, string card, int x, EDirection d)
+    {
+        actor.配置ID = card;
+        actor.x = x;
+        actor.y = 3;
+        actor.d = d;
     }
 
     void BuildStart()

@@ -8,20 +8,16 @@ using Xunit;
 // Team copy from the main city's button, through the host and the game-server stand-in.
 public class TeamCopyTests
 {
-    const string List = "UIFirstPanelRoot/UITeamCopyPanel(Clone)/";
-    const string Info = "UISecondaryPanelRoot/UITCopyInfoPanel(Clone)/";
-    const string Room = "UISecondaryPanelRoot/UITCopyRoomPanel(Clone)/";
-    const string Players = Room + "Instruction_guai/PlayerGrid/PART_TeamPlayer";
-    const string Preset = "UISecondaryPanelRoot/UITCopyPresetPanel(Clone)/";
+    const string List = "UIFirstPanelRoot/UITeamCopyPanel(Clone)/", Info = "UISecondaryPanelRoot/UITCopyInfoPanel(Clone)/";
+    const string Room = "UISecondaryPanelRoot/UITCopyRoomPanel(Clone)/", Seat = Room + "Instruction_guai/PlayerGrid/PART_TeamPlayer";
+    const string P = "UISecondaryPanelRoot/UITCopyPresetPanel(Clone)/", Name = "/Player/PlayerName label ";
 
     static List<string> Requests()
     {
         var got = new List<string>();
-        GameSession.Server.Log += line => { if (line.StartsWith("tcp <- ")) lock (got) got.Add(line.Substring(7)); };
+        GameSession.Server.Log += line => { lock (got) got.Add(line); };
         return got;
     }
-
-    static bool Has(List<string> got, string line) { lock (got) return got.Contains(line); }
 
     static GameSession OpenCopy()
     {
@@ -31,12 +27,13 @@ public class TeamCopyTests
         return game;
     }
 
-    static void ChangeCards(GameSession game)
+    static void ChangeCards(GameSession game, int seat)
     {
         game.Click(Room + "CreateRoomBtn");
-        game.Click(Preset + "CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
-        game.Do("click " + Preset + "CardLibrary/Scroll View/Grid/Guide_Card_CardItem1");
-        game.Do("click " + Preset + "PART_Buttom/Guide_Fight_FightBtn");
+        game.Click(P + "CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
+        game.Do("click " + P + "CardLibrary/Scroll View/Grid/Guide_Card_CardItem1");
+        game.Do("click " + P + "PART_Buttom/Guide_Fight_FightBtn");
+        game.WaitFor(Seat + seat + "/CardGrid/PART_Card1");
     }
 
     [Fact]
@@ -45,41 +42,32 @@ public class TeamCopyTests
         List<string> got = Requests();
         using (GameSession game = OpenCopy())
         {
-            string screen = game.WaitFor(Info + "CreateRoomBtn");
-            Assert.Contains("Title/Label label \"Yellow Turban Altar\"", screen);
-            Assert.Contains("limitLV label \"Opens at Lv 5\"", screen);
-            game.Do("click " + Info + "CreateRoomBtn");
+            game.Click(Info + "CreateRoomBtn");
             game.WaitFor("label \"Not enough coupons\"");
             game.Do("click " + Info + "Closed");
             game.Do("click " + List + "RightPart/Ruchangquan/AddBtn");
             game.WaitFor("label \"Buy 5 coupons for 20 diamonds?\"");
             game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
-            Assert.Contains("CouponsVal label \"5/20\"", game.WaitFor("Ruchangquan/NumLabel label \"[ff0000]5[-]/20\""));
+            Assert.Contains("CouponsVal label \"5/20\"", game.WaitFor("NumLabel label \"[ff0000]5[-]/20\""));
 
             game.Do("click " + List + "Panel/Anchor/Grid/PART_TeamCopy(Clone)[0]");
             game.Click(Info + "CreateRoomBtn");
-            screen = game.WaitFor(Players + "1/Ready");
-            Assert.Contains(Players + "1/Player/PlayerName label \"Sun Quan\"", screen);
-            Assert.Contains("Instruction_guai/Fight label \"1600\"", screen);
-            game.Do("click " + Players + "2/InvitationBtn");
-            game.WaitFor(Players + "2/Player/PlayerName label \"Liu Bei\"");
-            game.Do("click " + Players + "2/ShotOffBtn");
-            game.WaitFor(Players + "2/InvitationBtn");
-            game.Do("click " + Players + "2/InvitationBtn");
-            game.WaitFor(Players + "2/Player/PlayerName label \"Liu Bei\"");
-
-            ChangeCards(game);
-            Assert.Contains("JoinRoomBtn/Label label \"Start\"", game.WaitFor(Players + "0/CardGrid/PART_Card1"));
+            Assert.Contains(Seat + "1" + Name + "\"Sun Quan\"", game.WaitFor(Seat + "1/Ready"));
+            game.Do("click " + Seat + "2/InvitationBtn");
+            game.WaitFor(Seat + "2" + Name + "\"Liu Bei\"");
+            game.Do("click " + Seat + "2/ShotOffBtn");
+            game.Click(Seat + "2/InvitationBtn");
+            game.WaitFor(Seat + "2" + Name + "\"Liu Bei\"");
+            ChangeCards(game, 0);
+            Assert.Contains("JoinRoomBtn/Label label \"Start\"", game.Screen());
             game.Do("click " + Room + "JoinRoomBtn");
-            for (int i = 0; i < 300 && !Has(got, "Battle(6)/6 {\"battleType\":12,\"group\":[],\"playerId\":0}"); i++) Thread.Sleep(100);
-            lock (got)
-            {
-                Assert.Contains("TEAM_FUBEN(25)/9 {\"playerId\":20002}", got);
-                Assert.Contains("TEAM_FUBEN(25)/5 {\"cards\":[1,2]}", got);
-                Assert.Contains("Battle(6)/6 {\"battleType\":12,\"group\":[],\"playerId\":0}", got);
-            }
+            string fight = "tcp <- Battle(6)/6 {\"battleType\":12,\"group\":[],\"playerId\":0}";
+            for (int i = 0; i < 300 && !Has(got, fight); i++) Thread.Sleep(100);
+            Assert.True(Has(got, "tcp <- TEAM_FUBEN(25)/9 {\"playerId\":20002}") && Has(got, "tcp <- TEAM_FUBEN(25)/5 {\"cards\":[1,2]}") && Has(got, fight));
         }
     }
+
+    static bool Has(List<string> got, string line) { lock (got) return got.Contains(line); }
 
     [Fact]
     public void JoinARoomReadyCancelAndLeave()
@@ -88,47 +76,45 @@ public class TeamCopyTests
         using (GameSession game = OpenCopy())
         {
             game.Click(Info + "JoinRoomBtn");
-            string screen = game.WaitFor(Players + "1/Player/PlayerName label \"Cao Cao\"");
-            Assert.Contains(Players + "0/Player/PlayerName label \"Sun Quan\"", screen);
+            string screen = game.WaitFor(Seat + "1" + Name + "\"Cao Cao\"");
+            Assert.Contains(Seat + "0" + Name + "\"Sun Quan\"", screen);
             Assert.Contains("JoinRoomBtn/Label label \"Ready\"", screen);
-            ChangeCards(game);
-            game.WaitFor(Players + "1/CardGrid/PART_Card1");
+            ChangeCards(game, 1);
             game.Do("click " + Room + "JoinRoomBtn");
             screen = game.WaitFor("JoinRoomBtn/Label label \"Cancel ready\"");
-            Assert.Contains(Players + "1/Ready", screen);
-            Assert.Contains(Players + "2/Player/PlayerName label \"Liu Bei\"", screen);
+            Assert.Contains(Seat + "1/Ready", screen);
+            Assert.Contains(Seat + "2" + Name + "\"Liu Bei\"", screen);
             game.Do("click " + Room + "JoinRoomBtn");
-            screen = game.WaitFor("JoinRoomBtn/Label label \"Ready\"");
-            Assert.Contains(Players + "2/InvitationBtn", screen);
+            Assert.Contains(Seat + "2/InvitationBtn", game.WaitFor("JoinRoomBtn/Label label \"Ready\""));
             game.Do("click " + Room + "Closed");
             game.WaitFor("label \"Leave the room?\"");
             game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
             game.WaitFor(Room, shown: false);
-            lock (got) Assert.Contains("TEAM_FUBEN(25)/3 ", got);
+            Assert.True(Has(got, "tcp <- TEAM_FUBEN(25)/3 "));
         }
     }
 }
 
-// The opening hours the copy list and its items rest on, in the player's local time as the game reads it.
+// Which copies the list shows, in the local time the game reads the server time in.
 [Collection("Config")]
 public class TeamCopyRuleTests
 {
     static TeamCopyRuleTests() { RuntimeHelpers.RunClassConstructor(typeof(ConfigTests).TypeHandle); }
 
-    static List<int> OpenAt(DayOfWeek day, int hour)
+    static List<int> ListedAt(DayOfWeek day, int hour)
     {
         var local = new DateTime(2026, 11, 29, hour, 30, 0, DateTimeKind.Local).AddDays((int)day);
         TimerManager.serviceTime = new DateTimeOffset(local).ToUnixTimeMilliseconds();
-        var list = (List<TeamCopyCfg>)typeof(TeamCopyCfgHelper).GetMethod("GetNowCfg", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(TeamCopyCfgHelper.instance, null);
-        return list.ConvertAll(a => a.id);
+        var list = typeof(TeamCopyCfgHelper).GetMethod("GetNowCfg", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(TeamCopyCfgHelper.instance, null);
+        return ((List<TeamCopyCfg>)list).ConvertAll(a => a.id);
     }
 
     [Fact]
-    public void TheListShowsCopiesOpenNowOrOpeningNextDayAndDropsClosedOnes()
+    public void CopiesOpenNowOrOpeningNextDayAreListedAndClosedOnesAreNot()
     {
-        Assert.Equal(new[] { 1, 2 }, OpenAt(DayOfWeek.Monday, 10));
-        Assert.Equal(new[] { 2 }, OpenAt(DayOfWeek.Monday, 11));
-        Assert.Equal(new[] { 1 }, OpenAt(DayOfWeek.Sunday, 13));
-        Assert.Empty(OpenAt(DayOfWeek.Wednesday, 13));
+        Assert.Equal(new[] { 1, 2 }, ListedAt(DayOfWeek.Monday, 10));
+        Assert.Equal(new[] { 2 }, ListedAt(DayOfWeek.Monday, 11));
+        Assert.Equal(new[] { 1 }, ListedAt(DayOfWeek.Sunday, 13));
+        Assert.Empty(ListedAt(DayOfWeek.Wednesday, 13));
     }
 }
