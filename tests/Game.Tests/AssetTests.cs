@@ -29,7 +29,7 @@ public class AssetTests
         var load = go.AddComponent<LoadTextureToThis>();
         load.icons = true;
         load.key = "1001";
-        Player.Frame(0.02f);
+        UnityEngine.Player.Frame(0.02f);
         Assert.Equal("1001", texture.mainTexture.name);
         Object.Destroy(go);
     }

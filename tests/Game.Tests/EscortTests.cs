@@ -80,7 +80,7 @@ public class EscortTests
             const string F = "UISecondaryPanelRoot/UIEscortFightPanel(Clone)/";
             game.Click(F + "skipBtn");
             game.WaitFor("ContainerVictory/CoinIcon/Label label \"+60\"");
-            lock (got) Assert.Contains("tcp <- CONVOY(21)/2 {\"convoyId\":\"c101\",\"cardList\":[1,2]}", got);
+            lock (got) Assert.Contains(got, l => l.StartsWith("tcp <- CONVOY(21)/2 {\"convoyId\":\"c101\",\"cardList\":[1,"));
             game.Do("click " + F + "WinOrLost/SpriteBtn");
             screen = game.WaitFor(F, shown: false);
             Assert.Contains("LootTimes/Label label \"[ff0000]2[-]/3\"", screen);

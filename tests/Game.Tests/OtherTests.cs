@@ -17,7 +17,7 @@ public class OtherTests
     {
         for (float t = 0; t < seconds && (done == null || !done()); t += 0.02f)
         {
-            Player.Frame(0.02f);
+            UnityEngine.Player.Frame(0.02f);
             if (done != null) Thread.Sleep(5);
         }
     }
@@ -75,7 +75,7 @@ public class OtherTests
     public void TheSkillPreviewScenePlaysTheAttackersSkillOnTheDefenderAgainAndAgain()
     {
         var log = new List<string>();
-        var info = new ProcessStartInfo("dotnet", "Host.dll --scene TestSkillEffect --data " + Player.persistentDataPath)
+        var info = new ProcessStartInfo("dotnet", "Host.dll --scene TestSkillEffect --data " + UnityEngine.Player.persistentDataPath)
             { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardInput = true, RedirectStandardError = true };
         using (Process host = Process.Start(info))
         {

@@ -15,7 +15,7 @@ public class SoundTests
         SettingData.setting.sound = 0.7;
         var go = new GameObject("sound");
         SoundMgr mgr = go.AddComponent<SoundMgr>();
-        Player.Frame(0.02f);
+        UnityEngine.Player.Frame(0.02f);
         Assert.Equal(0.7f, AudioListener.volume);
 
         mgr.PlayBgSound(SoundPath.BGM_Main);

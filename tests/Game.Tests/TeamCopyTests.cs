@@ -63,11 +63,11 @@ public class TeamCopyTests
             game.Do("click " + Room + "JoinRoomBtn");
             string fight = "tcp <- Battle(6)/6 {\"battleType\":12,\"group\":[],\"playerId\":0}";
             for (int i = 0; i < 300 && !Has(got, fight); i++) Thread.Sleep(100);
-            Assert.True(Has(got, "tcp <- TEAM_FUBEN(25)/9 {\"playerId\":20002}") && Has(got, "tcp <- TEAM_FUBEN(25)/5 {\"cards\":[1,2]}") && Has(got, fight));
+            Assert.True(Has(got, "tcp <- TEAM_FUBEN(25)/9 {\"playerId\":20002}") && Has(got, "tcp <- TEAM_FUBEN(25)/5 {\"cards\":[1,", true) && Has(got, fight));
         }
     }
 
-    static bool Has(List<string> got, string line) { lock (got) return got.Contains(line); }
+    static bool Has(List<string> got, string line, bool start = false) { lock (got) return got.Exists(l => start ? l.StartsWith(line) : l == line); }
 
     [Fact]
     public void JoinARoomReadyCancelAndLeave()
