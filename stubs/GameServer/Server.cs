@@ -5,7 +5,8 @@
 //   <ENetModule name>.json: {"<cmd>": [{"when": {subset of the request body}?, "send": [{"module": "<ENetModule name>"?, "cmd": N, "body": {...}?}]}]}
 //   The first case whose "when" matches answers the request with its "send" messages, in order; module defaults to the request's.
 //   A case may also name "session": a subset of every field the connection's requests have sent so far (the last value wins),
-//   e.g. {"user": "newbie"} after that account's login. The string "$now" in a body is sent as the current Unix time in ms.
+//   e.g. {"user": "newbie"} after that account's login. The string "$now" in a body is sent as the current Unix time in ms,
+//   "$now+MS" / "$now-MS" as that time plus or minus MS.
 // A TCP frame, both ways: int32 len (16 + body) | int64 ID | int32 module | int32 cmd | UTF-8 JSON body; big-endian.
 using System;
 using System.Buffers.Binary;
@@ -21,6 +22,7 @@ using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace GameServer
@@ -275,7 +277,8 @@ namespace GameServer
             foreach (var m in hit["send"].AsArray())
             {
                 int sendModule = m["module"] == null ? module : Array.IndexOf(Modules, (string)m["module"]), sendCmd = (int)m["cmd"];
-                string text = m["body"]?.ToJsonString(Plain).Replace("\"$now\"", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString()) ?? "";
+                string text = m["body"] == null ? "" : Regex.Replace(m["body"].ToJsonString(Plain), "\"\\$now([+-][0-9]+)?\"",
+                    t => (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + (t.Groups[1].Success ? long.Parse(t.Groups[1].Value) : 0)).ToString());
                 Print("tcp -> " + Name(sendModule) + "/" + sendCmd + " " + text);
                 byte[] b = Encoding.UTF8.GetBytes(text), frame = new byte[20 + b.Length];
                 BinaryPrimitives.WriteInt32BigEndian(frame, 16 + b.Length);

@@ -95,7 +95,7 @@ public class TeamCopyTests
     }
 }
 
-// Which copies the list shows, in the local time the game reads the server time in.
+// Which copies the list shows (one opens each day), in the local time the game reads the server time in.
 [Collection("Config")]
 public class TeamCopyRuleTests
 {
@@ -110,11 +110,9 @@ public class TeamCopyRuleTests
     }
 
     [Fact]
-    public void CopiesOpenNowOrOpeningNextDayAreListedAndClosedOnesAreNot()
+    public void TodaysAndTomorrowsCopiesAreListedTodaysFirst()
     {
-        Assert.Equal(new[] { 1, 2 }, ListedAt(DayOfWeek.Monday, 10));
-        Assert.Equal(new[] { 2 }, ListedAt(DayOfWeek.Monday, 11));
-        Assert.Equal(new[] { 1 }, ListedAt(DayOfWeek.Sunday, 13));
-        Assert.Empty(ListedAt(DayOfWeek.Wednesday, 13));
+        Assert.Equal(new[] { 2, 3 }, ListedAt(DayOfWeek.Monday, 10));
+        Assert.Equal(new[] { 7, 1 }, ListedAt(DayOfWeek.Saturday, 23));
     }
 }
