@@ -49,11 +49,28 @@ public sealed class GameSession : IDisposable
     /// <summary>What the player logged (standard error).</summary>
     public string Log { get { lock (log) return log.ToString(); } }
 
-    /// <summary>Sends one command and returns its one-line answer.</summary>
+    /// <summary>Sends one command and returns its one-line answer; a click or a typing waits (up to 30 s) for its object to show.</summary>
     public string Do(string command)
     {
-        host.StandardInput.WriteLine(command);
-        return host.StandardOutput.ReadLine();
+        DateTime end = DateTime.Now.AddSeconds(30);
+        while (true)
+        {
+            host.StandardInput.WriteLine(command);
+            string answer = host.StandardOutput.ReadLine();
+            if (answer == null || !answer.StartsWith("no active object") || DateTime.Now > end) return answer;
+            Thread.Sleep(200);
+        }
+    }
+
+    /// <summary>Waits until the player's log shows the text.</summary>
+    public void WaitForLog(string text, int seconds = 30)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!Log.Contains(text))
+        {
+            if (DateTime.Now > end) throw new TimeoutException("the log never showed " + text + ":\n" + Log);
+            Thread.Sleep(100);
+        }
     }
 
     public string Screen()

@@ -67,7 +67,7 @@ public class ShopTests
             game.Do("click " + Vip + "TopUpBtn");
             game.Click("UISecondaryPanelRoot/UITopupPanel(Clone)/Zuanshi/Panel/Grid/TopUp(Clone)[0]");
             game.WaitFor("UITopupPanel(Clone)/Zuanshi/Panel/Grid/TopUp(Clone)[0]/Name/Label label \"60 Diamonds\"");
-            Assert.Contains("[SDK] order 1 not paid", game.Log);
+            game.WaitForLog("[SDK] order 1 not paid");
         }
         Requests.Asked(log, "SHOP(14)/", "4 {\"tresureType\":1}", "1 {\"shopType\":3,\"index\":0}", "3 {\"shopType\":3}", "2 {\"shopType\":1}",
             "7 {\"buyNum\":4}", "5 {\"giftId\":1}", "5 {\"giftId\":2}");
