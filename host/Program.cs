@@ -50,6 +50,15 @@ public class GameHost
         Player.AddScene("Start", BuildStart);
         Player.AddScene("Login", () => new GameObject("GameLogin").AddComponent<GameLogin>());
         Player.AddScene("Main", () => { });
+        Player.AddScene("Battle", BuildBattle);
+    }
+
+    static void BuildBattle()
+    {
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        camera.transform.parent = new GameObject("CameraParent").transform;
+        new GameObject("BattleMap").AddComponent<BoxCollider>().size = new Vector3(100f, 0f, 100f);
     }
 
     void BuildStart()
@@ -61,6 +70,7 @@ public class GameHost
         Engine engine = root.AddComponent<Engine>();
         if (master != null) engine.intranetAddress = master;
         root.AddComponent<SoundMgr>();
+        root.AddComponent<MyUICamera>();
     }
 
     /// <summary>Runs frames from the first scene on, taking one command whenever no wait is pending.</summary>

@@ -67,11 +67,16 @@ namespace UnityEngine
         public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        public Component AddComponent(Type type) { return AddComponent(type, false); }
+        /// <summary>A component that a placeholder holds also holds its prefab references: each GameObject field is a blank placeholder named after it.</summary>
+        Component AddComponent(Type type, bool onPrefab)
         {
             if (type == typeof(Transform)) return transform;
             var c = (Component)Activator.CreateInstance(type);
             c.Attach(this);
+            if (onPrefab)
+                foreach (var f in type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+                    if (f.FieldType == typeof(GameObject) && f.GetValue(c) == null) f.SetValue(c, CreatePlaceholder(f.Name));
             components.Add(c);
             foreach (object a in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type req in ((RequireComponent)a).types)
@@ -86,7 +91,7 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             if (placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
-                return AddComponent(type);
+                return AddComponent(type, true);
             return null;
         }
         public Component GetComponent(string type)
