@@ -124,7 +124,7 @@ public class BattleTests
             game.Click("UIFirstPanelRoot/UIJJCMenuPanel(Clone)/PaimingJJC");
             game.Click("UIFirstPanelRoot/UIJJCRankingPanel(Clone)/RecordBtn");
             game.Click("UISecondaryPanelRoot/UIJJCBattlefieldPanel(Clone)/BattlefieldPanel/Grid/PART_Battlefield(Clone)/BTns/rePlayBtn");
-            Assert.Contains("Label label \"Cao Cao defeated Yellow Turbans\"", game.WaitFor("UIOneBtnDialogPanel(Clone)/Grid/Btn_0"));
+            Assert.Contains("Label label \"Sun Quan defeated Cao Cao\"", game.WaitFor("UIOneBtnDialogPanel(Clone)/Grid/Btn_0"));
             Assert.Contains("BitmapFont label \"300\"", game.Screen());
             game.Do("click UIDialogPanelRoot/UIOneBtnDialogPanel(Clone)/Grid/Btn_0");
             game.WaitFor("scene Main");
