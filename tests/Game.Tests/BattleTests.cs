@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Threading;
+using battle;
 using Xunit;
 
 // Battles through the host and the stand-in: the new player's first fight after the world view, a copy's fight from the
@@ -129,5 +131,74 @@ public class BattleTests
             game.Do("click UIDialogPanelRoot/UIOneBtnDialogPanel(Clone)/Grid/Btn_0");
             game.WaitFor("scene Main");
         }
+    }
+}
+
+/// <summary>The rules the battle's moves and damage rest on, in process on map 1 (6x6, barriers at 3,1 and 3,2, a hill at 5,5).</summary>
+[Collection("Config")]
+public class BattleRules
+{
+    static BattleRules() { RuntimeHelpers.RunClassConstructor(typeof(ConfigTests).TypeHandle); }
+
+    /// <summary>A copy battle on map 1 whose acting card stands at x,y with a movement of 2.</summary>
+    static HBattleActorInfo Acting(int x, int y)
+    {
+        var card = new BattleCardVo { cardId = 1, baseCardId = 9101, groupId = 1, x = x, y = y, movement = 2, jump = 1, configSource = EConfigSource.Card };
+        var wave = new BattleWageCardVo();
+        wave.cardSVos.Add(card);
+        var init = new BattleInitPushSVo { battleType = EBattleType.Main, battleSceneId = 1, currWave = 1, ourarmy = new BattleGroupSVo { groupId = 1 }, enemy = new BattleGroupSVo { groupId = 2 } };
+        init.ourarmy.cardSVos.Add(wave);
+        HBattleDataMgr.instance.mapInfo = new HBattleMapInfo(init);
+        HBattleDataMgr.instance.SetActivityActor(HBattleDataMgr.instance.mapInfo.roleList[0], false);
+        return HBattleDataMgr.instance.curActorInfo;
+    }
+
+    static string Path(List<Point2> path) { return string.Join(" ", path.ConvertAll(p => p.x + "," + p.y)); }
+
+    static string Path(int x, int y, int tx, int ty, EActorCamp camp, float jump = 1, int movement = HAStar.MAX_MOVEMENT, bool ourPass = true, NodeType ally = NodeType.Empty)
+    {
+        var nodes = HBattleNodeUtil.instance.GetActorNodes();
+        nodes[1][2].type = ally;
+        return Path(HAStar.SeekRoad(nodes, x, y, tx, ty, camp, jump, movement, ourPass));
+    }
+
+    [Fact]
+    public void AStarGoesAroundBarriersAndHillsAndStopsAtTheMovement()
+    {
+        Acting(1, 1);
+        Assert.Equal("2,1 2,2 2,3 3,3 4,3 4,2 4,1", Path(2, 1, 4, 1, EActorCamp.Our));
+        Assert.Equal("2,1 2,2 2,3", Path(2, 1, 4, 1, EActorCamp.Our, movement: 2));
+        Assert.Equal("", Path(5, 3, 5, 5, EActorCamp.Our));
+        Assert.Equal("5,3 5,4 5,5", Path(5, 3, 5, 5, EActorCamp.Our, jump: 2));
+    }
+
+    [Fact]
+    public void OnlyOwnCampPassesThroughItsCards()
+    {
+        Acting(1, 1);
+        Assert.Equal("1,1 1,2 1,3", Path(1, 1, 1, 3, EActorCamp.Our, ally: NodeType.Charactor));
+        Assert.Equal("1,1 2,1 2,2 2,3 1,3", Path(1, 1, 1, 3, EActorCamp.Enemy, ally: NodeType.Charactor));
+        Assert.Equal("1,1 2,1 2,2 2,3 1,3", Path(1, 1, 1, 3, EActorCamp.Our, ourPass: false, ally: NodeType.Charactor));
+        Assert.Equal("1,1 1,2 1,3", Path(1, 1, 1, 3, EActorCamp.Enemy, ally: NodeType.Enemy));
+    }
+
+    [Fact]
+    public void MoveTilesAreTheEndsOfPathsWithinTheMovement()
+    {
+        var tiles = HBattleMoveUtil.GetMoveNode(Acting(2, 2)).ConvertAll(v => v.x + "," + v.y);
+        tiles.Sort();
+        Assert.Equal(new[] { "1,1", "1,2", "1,3", "2,1", "2,3", "2,4", "3,3" }, tiles);
+    }
+
+    [Fact]
+    public void ElementsRestrainInACircleAndLightAndDarkEachOther()
+    {
+        Assert.Equal(0.2f, HMapAttributeMgr.instance.GetElementAttition(EElementType.Water, EElementType.Fire));
+        Assert.Equal(-0.2f, HMapAttributeMgr.instance.GetElementAttition(EElementType.Fire, EElementType.Water));
+        Assert.Equal(0.2f, HMapAttributeMgr.instance.GetElementAttition(EElementType.Thunder, EElementType.Water));
+        Assert.Equal(0.2f, HMapAttributeMgr.instance.GetElementAttition(EElementType.Dark, EElementType.Light));
+        Assert.Equal(0f, HMapAttributeMgr.instance.GetElementAttition(EElementType.Water, EElementType.Wood));
+        Assert.Equal(EElementRestrainType.Wood_Thunder, HActorElementUtil.GetRestrainType(EElementType.Wood, EElementType.Thunder));
+        Assert.Equal(EElementRestrainType.None, HActorElementUtil.GetRestrainType(EElementType.Thunder, EElementType.Wood));
     }
 }
