@@ -51,6 +51,7 @@ public class GameHost
         Player.AddScene("Login", () => new GameObject("GameLogin").AddComponent<GameLogin>());
         Player.AddScene("Main", () => { });
         Player.AddScene("Battle", BuildBattle);
+        Player.AddScene("TestSkillEffect", BuildSkillPreview);
     }
 
     static void BuildBattle()
@@ -59,6 +60,28 @@ public class GameHost
         camera.AddComponent<Camera>();
         camera.transform.parent = new GameObject("CameraParent").transform;
         new GameObject("BattleMap").AddComponent<BoxCollider>().size = new Vector3(100f, 0f, 100f);
+    }
+
+    /// <summary>The skill-effect preview as its editor scene holds it: a camera rig, the attacker and the defender
+    /// with the card and skill effect set in their inspectors, and the preview's main object. The editor reads the
+    /// resources already under the data path (no update runs), so their manifest is read first.</summary>
+    static void BuildSkillPreview()
+    {
+        GameFramework.AssetBundleManager.instance.RecoverManifestDataFromLocal();
+        new GameObject("Main Camera").AddComponent<Camera>().transform.parent = new GameObject("CameraParent").transform;
+        TestSkillConfigMain attack = new GameObject("Attack").AddComponent<TestSkillConfigMain>();
+        attack.技能效果配置ID = "2801";
+        Place(attack, "card_1001", 3, EDirection.Right);
+        Place(new GameObject("Defense").AddComponent<TestSkillConfigBase>(), "card_1002", 5, EDirection.Left);
+        new GameObject("TestSkillEffectMain").AddComponent<battle.TestSkillEffectMain>();
+    }
+
+    static void Place(TestSkillConfigBase actor, string card, int x, EDirection d)
+    {
+        actor.配置ID = card;
+        actor.x = x;
+        actor.y = 3;
+        actor.d = d;
     }
 
     void BuildStart()

@@ -11,7 +11,6 @@ public class BattleTests
 {
     const string Set = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleSet/Grid/";
     const string Action = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleAction/BJD/";
-    const string Damage = "UIBattleDamagePanel/PART_Damage(Clone)";
     static readonly List<string> requests = new List<string>();
 
     static BattleTests()
@@ -83,7 +82,7 @@ public class BattleTests
             game.Do("click " + Action + "Guide_IdleBtn");
             game.WaitFor(Action + "3Battom/Guide_ActiveSkillBtn/skillType sprite 技能底1");
             ClickUntil(game, Action + "3Battom/Guide_ActiveSkillBtn", () => Logged("tcp <- Battle(6)/2 {\"attacks\":[{\"cardId\":102,\"skillType\":2,\"attackType\":1}],\"x\":1,\"y\":2,\"groupId\":1}"));
-            game.WaitFor(Damage + "/damagePrefab(Clone)/BitmapFont label \"120\"");
+            game.WaitFor("UIBattleDamagePanel/PART_Damage(Clone)/damagePrefab(Clone)/BitmapFont label \"120\"");
             WaitForServer("tcp <- Battle(6)/1 {\"groupId\":2,\"cardId\":201,\"paths\":[{\"x\":4,\"y\":3},{\"x\":3,\"y\":3},{\"x\":2,\"y\":3},{\"x\":2,\"y\":2}],\"isMove\":true}");
             game.WaitFor("BitmapFont label \"80\"");
 
@@ -117,6 +116,7 @@ public class BattleTests
             game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
             game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
             game.Click("UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
+            WaitForServer("tcp <- Battle(6)/6 {\"battleType\":1,\"group\":[1],\"playerId\":0}");
             game.Click("UILoadingPanelRoot/UIBattleSkipPanel(Clone)/Top/Btn_Skip");
             WaitForServer("tcp <- Battle(6)/9 ");
             ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
