@@ -1,5 +1,5 @@
 // The Unity player's part of the program: builds each scene's root objects as the scenes would hold them, runs frames,
-// and reads the user's commands (click, type, screen, wait, quit) on standard input.
+// and reads the user's commands (click, hold, type, screen, wait, quit) on standard input.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -38,6 +38,8 @@ public class GameHost
     readonly string master;
     double waitUntil;
     bool mouseHeld;
+    GameObject held;
+    double releaseAt;
     readonly Stopwatch clock = Stopwatch.StartNew();
 
     public GameHost(string master, string dataPath)
@@ -79,6 +81,11 @@ public class GameHost
                 Input.SetMouseButton(0, false);
                 mouseHeld = false;
             }
+            if (held != null && now >= releaseAt)
+            {
+                held.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+                held = null;
+            }
             string line;
             if (now >= waitUntil && commands.TryTake(out line, 15))
             {
@@ -108,13 +115,20 @@ public class GameHost
                 GameObject target = Find(line.Substring(6).Trim());
                 Input.SetMouseButton(0, mouseHeld = true);
                 return UICamera.Click(target) ? "clicked " + Path(target) + "\n" : "no active object at " + line.Substring(6).Trim() + "\n";
+            case "hold":
+                int cut = line.LastIndexOf(' ');
+                held = cut > 5 ? Find(line.Substring(5, cut - 5).Trim()) : null;
+                if (held == null) return "no active object at " + line.Substring(5).Trim() + "\n";
+                releaseAt = clock.Elapsed.TotalSeconds + double.Parse(line.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
+                held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+                return "holding " + Path(held) + "\n";
             case "type":
                 GameObject input = parts.Length > 1 ? Find(parts[1]) : null;
                 if (input == null) return "no active object at " + (parts.Length > 1 ? parts[1] : "") + "\n";
                 input.GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : "";
                 return "typed into " + Path(input) + "\n";
             default:
-                return "commands: click PATH, type PATH TEXT, screen, wait SECONDS, quit\n";
+                return "commands: click PATH, hold PATH SECONDS, type PATH TEXT, screen, wait SECONDS, quit\n";
         }
     }
 

@@ -89,7 +89,7 @@ public class UICardLibraryPanel : UIBasePanel
     public override void InitData(PanelData panelData)
     {
         GotoCareerTable(EUICareerType.All);
-        GotoCardTable(EUICardType.Card);
+        GotoCardTable(panelData == null ? EUICardType.Card : (EUICardType)panelData.data);
     }
 
     protected override void OnShowPanel()
