@@ -1,5 +1,5 @@
 /// <summary> 背包类型 </summary>
 public enum EBagType
 {
-    Fragment = 1,
+    Fragment = 2,
 }
