@@ -238,3 +238,23 @@ public class CardTests
         game.Do("click " + Second + "UICardIntroduceView(Clone)/Closebtn");
     }
 }
+
+// The card list's order (level, then fighting power, highest first), kept when the server changes a card.
+[Collection("Config")]
+public class CardDataTests
+{
+    static CardVo Card(long id, int level, int fighting) => new CardVo { cardId = id, level = level, fighting = fighting, career = ECareerType.Cane };
+
+    [Fact]
+    public void ChangedCardsKeepTheirPlaceByLevelThenFighting()
+    {
+        var cards = new UICardDataMgr();
+        cards.SetCardData(new List<CardVo> { Card(1, 2, 900), Card(2, 3, 100), Card(3, 2, 1000), Card(4, 1, 50) });
+        Assert.Equal(new long[] { 2, 3, 1, 4 }, cards.cardAllList.ConvertAll(c => c.cardId));
+        cards.GetByCareerList(EUICareerType.Cane);
+        cards.ChangeCard(Card(4, 2, 950), false);
+        Assert.Equal(new long[] { 2, 3, 4, 1 }, cards.cardLibliryList.ConvertAll(c => c.cardId));
+        Assert.Equal(3, cards.GetCardLibliryIndex(Card(1, 0, 0)));
+        Assert.Same(cards.GetCard(4), cards.GetCardLibliryNextIndex(cards.GetCard(3)));
+    }
+}
