@@ -158,7 +158,10 @@ public class CardTests
         OpenCard(5, 1);
         game.Click(Card + "/BottomPart/Guide_Card_TF_Btn");
         const string Talent = Second + "UICardTalentPanel(Clone)";
-        game.Click(Talent + "/MyFoodPanel/Grid/PART_Item(Clone)");
+        string screen = game.WaitFor(Talent + "/MyFoodPanel/Grid/PART_Item(Clone)");
+        int peachBuns = 0;
+        while (peachBuns < 9 && !screen.Contains("PART_Item(Clone)[" + peachBuns + "]/ItemNum label \"6\"")) peachBuns++;
+        game.Do("click " + Talent + "/MyFoodPanel/Grid/PART_Item(Clone)[" + peachBuns + "]");
         int mark = w.Mark();
         game.Do("click " + Talent + "/Guide_CardTalent_Feed");
         Assert.Equal("Card(4)/13 {\"cardId\":101,\"itemId\":55501}", w.Sent(mark, "Card(4)/13"));
