@@ -176,13 +176,13 @@ public class CardTests
         const string Groups = Card + "/RightPart/PopJingneng/Scroll View/jingneng/CardJingneng", Rune = Second + "UICardEquipRunePanel(Clone)";
         game.Click(Groups + "0/3Grid/Item0");
         game.Click(Rune + "/Scroll View/Grid/PART_Item(Clone)");
-        game.WaitFor("AfterInfo/FixedAttribute/Label label \"P.Atk+12");
+        game.WaitFor("AfterInfo/FixedAttribute/Label label \"Attack+12");
         int mark = w.Mark();
         game.Do("click " + Rune + "/Btn_Up");
         Assert.Equal("Card(4)/11 {\"cardId\":101,\"area\":1,\"grid\":0,\"itemId\":55401}", w.Sent(mark, "Card(4)/11"));
         game.WaitFor("CardJingneng0/Promotion/Attribute0/Value label \"12\"");
         game.Click(Groups + "1/3Grid/Item0");
-        game.WaitFor("NowInfo/FixedAttribute/Label label \"P.Def+10");
+        game.WaitFor("NowInfo/FixedAttribute/Label label \"Defense+10");
         game.Do("click " + Rune + "/Btn_Down");
         Assert.Equal("Card(4)/12 {\"cardId\":101,\"area\":2,\"grid\":0}", w.Sent(mark, "Card(4)/12"));
         game.WaitFor("CardJingneng1/Promotion/Attribute0/Value label \"0\"");
