@@ -70,7 +70,7 @@ public class BagTests
         game.Do("click " + Bag + "/ItemSynthesisPanel/SynthesisBtn");
         Assert.Equal("Bag(5)/6 {\"targetGoodsId\":55401,\"targetNum\":1}", w.Sent(mark, "Bag(5)/6"));
         Assert.Contains("EquipmentNum label \"3\"", game.WaitFor("Label label \"Synthesis successful\""));
-        game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Close");
+        game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Dialog");
     }
 
     [Fact]

@@ -198,7 +198,7 @@ public class CardTests
         game.Click(Second + "UICardChangePiecePanel(Clone)/ChangeOneBtn");
         Assert.Equal("Bag(5)/6 {\"targetGoodsId\":55007,\"targetNum\":1}", w.Sent(mark, "Bag(5)/6"));
         game.WaitFor("Piece/Num/Label label \"13/10\"");
-        game.Click("UIDialogPanelRoot/UIDialogPanel(Clone)/Close");
+        game.Click("UIDialogPanelRoot/UIDialogPanel(Clone)/Dialog");
         game.Do("click " + Second + "UICardChangePiecePanel(Clone)/CloseBtn");
         game.Do("click " + Lib + "/Scroll View/Grid/Guide_Card_PieceItem0/Guide_Card_PieceItemBtn0");
         Assert.Equal("Card(4)/9 {\"itemId\":55007}", w.Sent(mark, "Card(4)/9"));
