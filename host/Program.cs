@@ -146,8 +146,14 @@ public class GameHost
                 return Screen();
             case "click":
                 GameObject target = Find(line.Substring(6).Trim());
+                if (target == null) return "no active object at " + line.Substring(6).Trim() + "\n";
+                bool ui = target.transform.root.gameObject == UIRootObject();
+                // A UI click presses the mouse far above the screen, where no ray from the camera meets the map: the UI has no
+                // colliders for MyUICamera.IsOverUI to hit, and this keeps what it is for (a tap on the UI is no tap on the map).
+                Input.mousePosition = ui ? new Vector3(0f, 1e6f, 0f) : Camera.main.WorldToScreenPoint(target.transform.position);
                 Input.SetMouseButton(0, mouseHeld = true);
-                return UICamera.Click(target) ? "clicked " + Path(target) + "\n" : "no active object at " + line.Substring(6).Trim() + "\n";
+                if (ui) UICamera.Click(target);
+                return "clicked " + Path(target) + "\n";
             case "hold":
                 int cut = line.LastIndexOf(' ');
                 held = cut > 5 ? Find(line.Substring(5, cut - 5).Trim()) : null;
@@ -169,11 +175,19 @@ public class GameHost
 
     static GameObject UIRootObject() { return GameObject.Find(UIBaseManager.UIRootName); }
 
-    /// <summary>A path of names from UI Root; "Name[i]" is the i-th (from 0) of the siblings that share a name.</summary>
+    /// <summary>A path of names from UI Root, else from another root of the scene (its name first); "Name[i]" is the
+    /// i-th (from 0) of the siblings that share a name.</summary>
     static GameObject Find(string path)
     {
         GameObject root = UIRootObject();
-        Transform t = root == null ? null : root.transform;
+        Transform t = root == null ? null : Find(root.transform, path);
+        foreach (Transform other in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t == null && other.parent == null && path.StartsWith(other.name + "/")) t = Find(other, path.Substring(other.name.Length + 1));
+        return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+    }
+
+    static Transform Find(Transform t, string path)
+    {
         foreach (string part in path.Split('/'))
         {
             if (t == null) return null;
@@ -186,7 +200,7 @@ public class GameHost
                 if (child.name == name && index-- == 0) { next = child; break; }
             t = next;
         }
-        return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+        return t;
     }
 
     static string Name(Transform t)
@@ -210,13 +224,16 @@ public class GameHost
         return path;
     }
 
-    /// <summary>Every active object under UI Root: its path, and what its label, sprite, input or toggle shows.</summary>
+    /// <summary>Every active object under UI Root: its path, and what its label, sprite, input or toggle shows; then those
+    /// on the battle map (cards, move and attack tiles), each placed one with its tile as the game counts it.</summary>
     static string Screen()
     {
         var text = new StringBuilder("scene " + Player.sceneName + "\n");
         GameObject root = UIRootObject();
         if (root != null)
             foreach (Transform child in root.transform) List(child, Name(child), text);
+        GameObject map = GameObject.Find("BattleMap");
+        if (map != null) List(map.transform, map.name, text);
         return text.Append('\n').ToString();
     }
 
@@ -231,6 +248,7 @@ public class GameHost
             else if (c is UIInput input) text.Append(" input \"" + input.value + "\"");
             else if (c is UIToggle toggle) text.Append(" toggle " + (toggle.value ? "on" : "off"));
         }
+        if (t.root.name == "BattleMap" && t.localPosition != Vector3.zero) text.Append(" at " + ((int)t.position.x + 1) + "," + ((int)t.position.z + 1));
         text.Append('\n');
         foreach (Transform child in t) List(child, path + "/" + Name(child), text);
     }

@@ -6,7 +6,7 @@ using battle;
 using Xunit;
 
 // Battles through the host and the stand-in: the new player's first fight after the world view, a copy's fight from the
-// preset team, a replay from the ranked arena's records.
+// preset team (skipped, or played by tapping the map's tiles and cards), a replay from the ranked arena's records.
 public class BattleTests
 {
     const string Set = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleSet/Grid/";
@@ -53,6 +53,46 @@ public class BattleTests
         Assert.Contains("Condition label \"Defeat all enemies within 30 rounds", game.WaitFor("UIReadyFightPanel(Clone)/ReadyFight"));
         game.Do("click UISecondaryPanelRoot/UIReadyFightPanel(Clone)/ReadyFight");
         return game.WaitFor("UIReadyFightPanel", shown: false);
+    }
+
+    /// <summary>The path of the object on the battle map whose line holds the text, once the screen shows it at the tile ("x,z").</summary>
+    static string OnTile(GameSession game, string text, string tile)
+    {
+        DateTime end = DateTime.Now.AddSeconds(30);
+        string line;
+        while ((line = Array.Find(game.Screen().Split('\n'), l => l.Contains(text) && l.EndsWith(" at " + tile))) == null)
+        {
+            if (DateTime.Now > end) throw new TimeoutException("the map never showed " + text + " at " + tile + ":\n" + game.Screen());
+            Thread.Sleep(200);
+        }
+        return line.Substring(0, line.Length - tile.Length - 4);
+    }
+
+    static void CopyFightFromThePresetTeam(GameSession game)
+    {
+        game.Do("click UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuLeft/Guide_Main_CopyBtn");
+        game.Click("UIFirstPanelRoot/UICopyPanel(Clone)/MapAndEnter/SroryMap/Guide_Copy_ThreadEnter");
+        game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
+        game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
+        game.Click("UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
+    }
+
+    [Fact]
+    public void PlayerMovesACardByTappingATileAndAttacksTheEnemyCard()
+    {
+        using (var game = GameSession.MainCity())
+        {
+            CopyFightFromThePresetTeam(game);
+            ReadyFight(game);
+            game.Do("click " + Action + "Guide_IdleBtn");
+            game.WaitFor("BattleTargetFlag(Clone)/actorSelect at 1,2");
+            game.Do("click " + Action + "Button/Guide_MoveBtn");
+            ClickUntil(game, OnTile(game, "Quad(Clone)", "3,3"), () => Logged("tcp <- Battle(6)/1 {\"groupId\":1,\"cardId\":102,\"paths\":[{\"x\":1,\"y\":2},{\"x\":2,\"y\":2},{\"x\":2,\"y\":3},{\"x\":3,\"y\":3}],\"isMove\":true}"));
+            game.WaitFor("ID(102)_组(1) at 3,3");
+            game.Do("click " + Action + "3Battom/Guide_AttackSkillBtn");
+            ClickUntil(game, OnTile(game, "ID(201)", "4,3"), () => Logged("tcp <- Battle(6)/2 {\"attacks\":[{\"cardId\":102,\"skillType\":1,\"attackType\":1}],\"x\":4,\"y\":3,\"groupId\":1}"));
+            game.WaitFor("BitmapFont label \"90\"");
+        }
     }
 
     [Fact]
@@ -111,11 +151,7 @@ public class BattleTests
     {
         using (var game = GameSession.MainCity())
         {
-            game.Do("click UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuLeft/Guide_Main_CopyBtn");
-            game.Click("UIFirstPanelRoot/UICopyPanel(Clone)/MapAndEnter/SroryMap/Guide_Copy_ThreadEnter");
-            game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
-            game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
-            game.Click("UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
+            CopyFightFromThePresetTeam(game);
             WaitForServer("tcp <- Battle(6)/6 {\"battleType\":1,\"group\":[1],\"playerId\":0}");
             game.Click("UILoadingPanelRoot/UIBattleSkipPanel(Clone)/Top/Btn_Skip");
             WaitForServer("tcp <- Battle(6)/9 ");
