@@ -54,6 +54,7 @@ public class GameHost
         Player.AddScene("Main", () => { });
         Player.AddScene("Battle", BuildBattle);
         Player.AddScene("TestSkillEffect", BuildSkillPreview);
+        Player.AddScene("PlotEditor", BuildPlotEditor);
     }
 
     static void BuildBattle()
@@ -84,6 +85,26 @@ public class GameHost
         actor.x = x;
         actor.y = 3;
         actor.d = d;
+    }
+
+    /// <summary>The plot editor as its scene holds it: the UI root with the Engine in plot mode and the editor's panel
+    /// (its layout is not shipped: a placeholder), the sound manager (started after the editor has read the settings),
+    /// and the battle scene's camera and map.</summary>
+    void BuildPlotEditor()
+    {
+        var root = new GameObject(UIBaseManager.UIRootName);
+        root.AddComponent<UIRoot>();
+        root.AddComponent<UICamera>();
+        root.AddComponent<UIManager>();
+        Engine engine = root.AddComponent<Engine>();
+        engine.isPlot = true;
+        if (master != null) engine.intranetAddress = master;
+        root.AddComponent<MyUICamera>();
+        GameObject editor = GameObject.CreatePlaceholder("UIPlotEdit");
+        editor.transform.parent = root.transform;
+        editor.AddComponent<UIPlotEditFile>();
+        new GameObject("SoundMgr").AddComponent<SoundMgr>();
+        BuildBattle();
     }
 
     void BuildStart()
@@ -156,11 +177,20 @@ public class GameHost
                 held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
                 return "holding " + Path(held) + "\n";
             case "type":
-                GameObject input = parts.Length > 1 ? Find(parts[1]) : null;
-                if (input == null) return "no active object at " + (parts.Length > 1 ? parts[1] : "") + "\n";
-                UIProgressBar bar = Array.Find(input.GetComponents<Component>(), c => c is UIProgressBar) as UIProgressBar;
-                if (bar != null) bar.value = float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture);
-                else input.GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : "";
+                string rest = line.Substring(4).Trim(), text = "";
+                GameObject input = Find(rest);
+                for (int at = rest.Length; input == null && (at = rest.LastIndexOf(' ', at - 1)) > 0; )
+                {
+                    input = Find(rest.Substring(0, at));
+                    text = rest.Substring(at + 1);
+                }
+                if (input == null) return "no active object at " + rest + "\n";
+                Component[] comps = input.GetComponents<Component>();
+                UIProgressBar bar = Array.Find(comps, c => c is UIProgressBar) as UIProgressBar;
+                UILabel shown = Array.Find(comps, c => c is UILabel) as UILabel;
+                if (bar != null) bar.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                else if (shown != null && !Array.Exists(comps, c => c is UIInput)) shown.text = text;
+                else input.GetComponent<UIInput>().value = text;
                 return "typed into " + Path(input) + "\n";
             default:
                 return "commands: click PATH, hold PATH SECONDS, type PATH TEXT, screen, wait SECONDS, quit\n";

@@ -69,6 +69,12 @@ public class UIPlotEditFile : UIPlotEditData
 
     private void OnLoadPlot(GameObject go)
     {
+        plotCfg = BaseCfgHelper<PlotCfgHelper, PlotCfg>.instance.GetEditorCfg(_FileNameLabel.text);
+        if (plotCfg != null)
+        {
+            plotCfgDictionary = plotCfg.GetCfgDic();
+            InitOrderPopupList();
+        }
     }
 
     protected override void SaveToLocal()
