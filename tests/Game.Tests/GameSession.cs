@@ -30,11 +30,11 @@ public sealed class GameSession : IDisposable
     public readonly string DataDir;
 
     /// <summary>Starts the host on a player data folder (a new one unless given, to start as a first install),
-    /// pointed at the shared stand-in server unless another is given.</summary>
-    public GameSession(string dataDir = null, Server server = null)
+    /// pointed at the shared stand-in server unless another is given, in the logo scene unless another is named.</summary>
+    public GameSession(string dataDir = null, Server server = null, string scene = "Logo")
     {
         DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        var info = new ProcessStartInfo("dotnet", $"Host.dll --master {(server ?? Server).MasterAddress} --data {DataDir}")
+        var info = new ProcessStartInfo("dotnet", $"Host.dll --master {(server ?? Server).MasterAddress} --data {DataDir} --scene {scene}")
         {
             WorkingDirectory = AppContext.BaseDirectory,
             RedirectStandardInput = true,
