@@ -12,10 +12,10 @@ public class TaskTests : IClassFixture<Player>
     {
         p.Game.Click("UITopBarPanelRoot/UiMainTopPanel(Clone)/MainMenu/Guide_TopBar_MenuBtn");
         p.Game.Click("UITopBarPanelRoot/UiMainTopPanel(Clone)/MainMenu/Center/Guide_TopBar_SuccessBtn");
-        string screen = p.WaitFor(M + "DescribeLabel label \"Reach level 5\"");
-        Assert.Contains(Item + "0]/Signal sprite 感叹号", screen);
-        Assert.Contains(Item + "2]/Signal sprite 成就-领取-勾", screen);
-        Assert.Contains("Moneys/Golds/Label label \"+2000\"", screen);
+        p.WaitFor(M + "DescribeLabel label \"Reach level 5\"");
+        p.WaitFor(Item + "0]/Signal sprite 感叹号");
+        p.WaitFor(Item + "2]/Signal sprite 成就-领取-勾");
+        p.WaitFor("Moneys/Golds/Label label \"+2000\"");
         p.Do(Item + "1]");
         p.WaitFor(M + "Schedule label \"12345/14000\"");
         p.Do(M + "MissionReward/Guide_Achievement_GetBtn");
@@ -25,9 +25,9 @@ public class TaskTests : IClassFixture<Player>
         p.Do(M + "MissionReward/Guide_Achievement_GetBtn");
         p.Request("TASK(16)/2 {\"taskId\":15001}");
         p.Request("TASK(16)/1 {\"type\":2,\"all\":false}");
-        screen = p.WaitFor(Item + "0]/MissionName label \"Famed Lord\"");
-        Assert.Contains(Item + "1]/Signal sprite 感叹号", screen);
-        Assert.Contains(M + "Schedule label \"5/10\"", screen);
-        Assert.Contains("GoldVal label \"14345\"", screen);
+        p.WaitFor(Item + "0]/MissionName label \"Famed Lord\"");
+        p.WaitFor(Item + "1]/Signal sprite 感叹号");
+        p.WaitFor(M + "Schedule label \"5/10\"");
+        p.WaitFor("GoldVal label \"14345\"");
     }
 }
