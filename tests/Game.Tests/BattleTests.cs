@@ -96,6 +96,23 @@ public class BattleTests
     }
 
     [Fact]
+    public void ASuperSkillShowsItsCutInWhileTheMapHidesThenHitsAndTheEnemyPlays()
+    {
+        using (var game = GameSession.MainCity())
+        {
+            CopyFightFromThePresetTeam(game);
+            ReadyFight(game);
+            game.Do("click " + Action + "Guide_IdleBtn");
+            game.WaitFor("BattleTargetFlag(Clone)/actorSelect at 1,2");
+            ClickUntil(game, Action + "3Battom/Guide_SuperSkillBtn", () => Logged("tcp <- Battle(6)/2 {\"attacks\":[{\"cardId\":102,\"skillType\":4,\"attackType\":1}],\"x\":1,\"y\":2,\"groupId\":1}"));
+            Assert.DoesNotContain("BitmapFont label \"120\"", game.WaitFor("UISecondaryPanelRoot/UIBattleBigSuperPanel(Clone)/Attacker/HeroBigTexture"));
+            game.WaitFor("UIBattleBigSuperPanel", shown: false);
+            game.WaitFor("BitmapFont label \"120\"");
+            OnTile(game, "ID(201)", "2,2");
+        }
+    }
+
+    [Fact]
     public void NewPlayerFightsCopyOneAfterTheWorldViewThenGivesUpTheNext()
     {
         using (var game = new GameSession())

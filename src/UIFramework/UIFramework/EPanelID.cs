@@ -8,6 +8,8 @@ namespace UIFramework
         Bag,
         BattleActorHp,
         BattleBackMenu,
+        BattleBigMerge,
+        BattleBigSuper,
         BattleCourse,
         BattleDamage,
         BattleFail,

@@ -14,6 +14,8 @@ public static class UIViewPath
         { EPanelID.Bag, "UI_Bag/UIBagPanel" },
         { EPanelID.BattleActorHp, "UI_Battle/Sceen_Element/UIBattleActorHpPanel" },
         { EPanelID.BattleBackMenu, "UI_Battle/Fiexd/UIBattleMenuPanel" },
+        { EPanelID.BattleBigMerge, "UI_Battle/PopUp/UIBattleBigMergePanel" },
+        { EPanelID.BattleBigSuper, "UI_Battle/PopUp/UIBattleBigSuperPanel" },
         { EPanelID.BattleCourse, "UI_Battle/Course/UIBattleCoursePanel" },
         { EPanelID.BattleDamage, "UI_Battle/Sceen_Element/UIBattleDamagePanel" },
         { EPanelID.BattleFail, "UI_Battle/PopUp/UIBattleFailPanel" },

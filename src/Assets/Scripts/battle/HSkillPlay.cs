@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using UIFramework;
 using UnityEngine;
 
 namespace battle
@@ -23,7 +24,29 @@ namespace battle
             PureSingleton<HBattleDataMgr>.instance.actorActive = true;
             PureSingleton<HBattleQuadMgr>.instance.ClearAll();
             MessageCenter.PostMessage(EMessage.Battle_Clear_TargetFlag);
-            PlayNext();
+            if (pushVo.attackSkillType == ESkillType.Super || pushVo.attackSkillType == ESkillType.Merge)
+                PlayBig();
+            else
+                PlayNext();
+        }
+
+        /// <summary>
+        /// 必杀/组合技先放大招特写：拉近镜头、隐藏地图，施放前停顿后恢复再出手
+        /// </summary>
+        private void PlayBig()
+        {
+            EPanelID panelId = pushVo.attackSkillType == ESkillType.Super ? EPanelID.BattleBigSuper : EPanelID.BattleBigMerge;
+            SkillCfg cfgSkill = pushVo.attackSVolist[0].attackDamgeVo.SkillCfg();
+            MessageCenter.PostMessage(EMessage.Open_View, panelId, new PanelData(pushVo));
+            MessageCenter.PostMessage(EMessage.Battle_Big_Camera, HTouchCamera.EBigCamera.ZoomIn);
+            MessageCenter.PostMessage(EMessage.Battle_ShowOrHideMap, false);
+            HBattleMap.scaleTimeMgr.DoOnce(cfgSkill == null || cfgSkill.cfgEffect == null ? 0 : Ms(cfgSkill.cfgEffect.preSkillInterval), () =>
+            {
+                MessageCenter.PostMessage(EMessage.Hide_View, panelId);
+                MessageCenter.PostMessage(EMessage.Battle_Big_Camera, HTouchCamera.EBigCamera.ZoomOut);
+                MessageCenter.PostMessage(EMessage.Battle_ShowOrHideMap, true);
+                PlayNext();
+            }, false);
         }
 
         private void PlayNext()
@@ -80,6 +103,11 @@ namespace battle
                 actor.actorAnimator.HpState(info.hpRatio);
             if (info.hp == 0 && !deadList.Contains(actor))
                 deadList.Add(actor);
+        }
+
+        private static int Ms(double seconds)
+        {
+            return (int)(seconds * 1000);
         }
 
         /// <summary>
@@ -216,11 +244,6 @@ namespace battle
             {
                 if (!string.IsNullOrEmpty(sound))
                     SoundMgr.instance.PlayBattleEffectSound(sound);
-            }
-
-            private static int Ms(double seconds)
-            {
-                return (int)(seconds * 1000);
             }
         }
     }
