@@ -22,7 +22,14 @@ public class UIJJCRecodePanel : UIBasePanel
     protected override void AddDelegate()
     {
         MyEventListener.Get(PaiZi).onClick = g => TakeReward();
-        MyEventListener.Get(GameObjectUtil.FindChildGO(transform, "ClosedBtn")).onClick = g => Hide();
+        MyEventListener.Get(GameObjectUtil.FindChildGO(transform, "ClosedBtn")).onClick = g =>
+        {
+            Hide();
+            if (PureSingleton<battle.HBattleDataMgr>.instance.IsBattleScene)//排位赛战后关闭即回主城
+            {
+                battle.HBattleExitUtil.ExitBattle();
+            }
+        };
     }
 
     protected override void OnShowPanel()
