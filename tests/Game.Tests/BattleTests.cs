@@ -7,10 +7,11 @@ using Xunit;
 
 // Battles through the host and the stand-in: the new player's first fight after the world view, a copy's fight from the
 // preset team (skipped, or played by tapping the map's tiles and cards), a replay from the ranked arena's records.
+// A branch stage of two waves, and the battle courses from the main city and the battle menu.
 public class BattleTests
 {
     const string Set = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleSet/Grid/";
-    const string Action = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleAction/BJD/";
+    internal const string Action = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleAction/BJD/";
     static readonly List<string> requests = new List<string>();
 
     static BattleTests()
@@ -21,6 +22,11 @@ public class BattleTests
     static bool Logged(string line)
     {
         lock (requests) return requests.Contains(line);
+    }
+
+    internal static bool Sent(string part)
+    {
+        lock (requests) return requests.Exists(l => l.Contains(part));
     }
 
     /// <summary>Waits until the stand-in got or sent the line.</summary>
@@ -35,7 +41,7 @@ public class BattleTests
     }
 
     /// <summary>Clicks until it is done: result panels close only after a while, and the action buttons wait for the move tiles.</summary>
-    static void ClickUntil(GameSession game, string path, Func<bool> done)
+    internal static void ClickUntil(GameSession game, string path, Func<bool> done)
     {
         game.WaitFor(path);
         DateTime end = DateTime.Now.AddSeconds(30);
@@ -56,7 +62,7 @@ public class BattleTests
     }
 
     /// <summary>The path of the object on the battle map whose line holds the text, once the screen shows it at the tile ("x,z").</summary>
-    static string OnTile(GameSession game, string text, string tile)
+    internal static string OnTile(GameSession game, string text, string tile)
     {
         DateTime end = DateTime.Now.AddSeconds(30);
         string line;
@@ -75,6 +81,51 @@ public class BattleTests
         game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
         game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
         game.Click("UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
+    }
+
+    [Fact]
+    public void BranchFightsSecondWaveComesWhenTheFirstFallsAndItsFallWins()
+    {
+        using (var game = GameSession.MainCity())
+        {
+            game.Do("click UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuLeft/Guide_Main_CopyBtn");
+            game.Click("UIFirstPanelRoot/UICopyPanel(Clone)/MapAndEnter/SroryMap/Guide_Copy_BranchEnter1");
+            game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
+            game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
+            ReadyFight(game);
+            OnTile(game, "ID(201)", "2,2");
+            ClickUntil(game, Action + "3Battom/Guide_ActiveSkillBtn", () => Sent("\"cardId\":201,\"skillId\":9003,\"dhp\":90,"));
+            WaitForServer("tcp -> Battle(6)/10012 {\"wave\":2}");
+            Assert.DoesNotContain("ID(201)", game.WaitFor("BattleTargetFlag(Clone)/actorSelect at 1,5"));
+            string enemy = OnTile(game, "ID(202)", "2,5");
+            game.Do("click " + Action + "3Battom/Guide_ActiveSkillBtn");
+            ClickUntil(game, enemy, () => Sent("\"cardId\":202,\"skillId\":9002,\"dhp\":120,"));
+            game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"800\"");
+            ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
+        }
+    }
+
+    [Fact]
+    public void CoursesArePagedFromTheMainCityAndTheBattleMenu()
+    {
+        const string Course = "UISecondaryPanelRoot/UIBattleCoursePanel(Clone)/", Menu = "UISecondaryPanelRoot/UIBattleMenuPanel(Clone)/";
+        using (var game = GameSession.MainCity())
+        {
+            game.Do("click UIMainCityPanelRoot/UiMainCityPanel(Clone)/CourseBtn");
+            Assert.DoesNotContain(Course + "Btn/LiftBtn", game.WaitFor(Course + "Panel/PART_Course_1(Clone)"));
+            game.Do("click " + Course + "Btn/RightBtn");
+            Assert.Contains(Course + "Btn/LiftBtn", game.WaitFor(Course + "Panel/PART_Course_2(Clone)"));
+            game.Do("click " + Course + "BattleCourse_CloseBtn");
+            game.WaitFor("UIBattleCoursePanel", shown: false);
+
+            CopyFightFromThePresetTeam(game);
+            ReadyFight(game);
+            game.Click(Set + "SetBtn");
+            game.Click(Menu + "TapBtn/Btn3");
+            Assert.DoesNotContain(Menu + "Tap3/LorRbtn/L_Btn", game.WaitFor(Menu + "Tap3/Panel/PART_Course_1(Clone)"));
+            game.Do("click " + Menu + "Tap3/LorRbtn/R_Btn");
+            Assert.DoesNotContain("Tap1/ExitBtn", game.WaitFor(Menu + "Tap3/Panel/PART_Course_2(Clone)"));
+        }
     }
 
     [Fact]

@@ -118,6 +118,18 @@ public class JJCTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
         p.WaitFor("UIJJCEnterBattlePanel(Clone)/Enemy/Label label \"Moves second\"");
     }
 
+    /// <summary>Goes on with the match above: one attack fells the rival's card; the result shows the dan and score of the end push.</summary>
+    [Fact]
+    public void ArenaFightWonShowsTheDanAndScoreOfTheEnd()
+    {
+        const string Result = "UISecondaryPanelRoot/UIJJCBattleResultPanel(Clone)";
+        Win(p, "ID(21)", "\"cardId\":21,\"skillId\":9001,\"dhp\":850,");
+        string screen = p.WaitFor(Result + "/Settle/MoneyReward/PART_MoneyItem(Clone)/Num label \"2\"");
+        Assert.Contains("JJCRank/RankName label \"Bronze II\"", screen);
+        Assert.Contains(Result + "/WinOrLost/Win", screen);
+        BattleTests.ClickUntil(p.Game, Result + "/JJCBattleResult", () => p.Game.Screen().Contains(JJC + "/PlayerRank"));
+    }
+
     [Fact]
     public void RankedChallengeAsksForTheFight()
     {
@@ -125,6 +137,25 @@ public class JJCTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
         r.Do(Rival + "1/BTN/ChallengeBtn");
         r.Request("RANK_ARENA(28)/3 {\"rank\":11,\"playerId\":20001}");
         r.Request("Battle(6)/6 {\"battleType\":13,\"group\":[1,2,3,4,5]");
+    }
+
+    /// <summary>Goes on with the challenge above: the won fight opens the record, whose card gives the reward by itself; closing it leaves the battle.</summary>
+    [Fact]
+    public void RankedFightWonOpensTheRecordAndLeavesTheBattle()
+    {
+        Win(r, "ID(31)", "\"cardId\":31,\"skillId\":9001,\"dhp\":800,");
+        Assert.Contains("ItemNum label \"20\"", r.CloseReward());
+        r.Do("UISecondaryPanelRoot/UIJJCRecodePanel(Clone)/ClosedBtn");
+        r.WaitFor(Ranking + "/MyRank label \"My rank: 12\"");
+    }
+
+    /// <summary>The first card, standing next to the rival's, attacks it once the fight starts.</summary>
+    static void Win(Player player, string enemy, string damage)
+    {
+        string card = BattleTests.OnTile(player.Game, enemy, "2,1");
+        player.WaitFor("actorSelect at 1,1");
+        player.Do(BattleTests.Action + "3Battom/Guide_AttackSkillBtn");
+        BattleTests.ClickUntil(player.Game, card, () => BattleTests.Sent(damage));
     }
 
     class Card : EmbattleItemDrag
