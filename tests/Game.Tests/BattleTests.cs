@@ -7,7 +7,7 @@ using Xunit;
 
 // Battles through the host and the stand-in: the new player's first fight after the world view, a copy's fight from the
 // preset team (skipped, or played by tapping the map's tiles and cards), a replay from the ranked arena's records.
-// A branch stage of two waves, and the battle courses from the main city and the battle menu.
+// A branch stage of two waves, a guild boss fight, and the battle courses from the main city and the battle menu.
 public class BattleTests
 {
     const string Set = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleSet/Grid/";
@@ -125,6 +125,38 @@ public class BattleTests
             Assert.DoesNotContain(Menu + "Tap3/LorRbtn/L_Btn", game.WaitFor(Menu + "Tap3/Panel/PART_Course_1(Clone)"));
             game.Do("click " + Menu + "Tap3/LorRbtn/R_Btn");
             Assert.DoesNotContain("Tap1/ExitBtn", game.WaitFor(Menu + "Tap3/Panel/PART_Course_2(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void GuildBossFightEndsWithTheDamageDealtAndTheLastBlow()
+    {
+        const string Dialog = "UIDialogPanelRoot/UIDialogPanel(Clone)/", Boss = "UIFirstPanelRoot/UIGuildBossPanel(Clone)/CenterPart/";
+        using (var game = GameSession.MainCity())
+        {
+            game.Do("click UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuCenter/Grid/Guide_Main_Guild");
+            game.Click("UIFirstPanelRoot/UIGuildJoinPanel(Clone)/CreateGuildBtn");
+            game.Do("type UISecondaryPanelRoot/UIGuildCreatePanel(Clone)/InputName Wei");
+            game.Do("click UISecondaryPanelRoot/UIGuildCreatePanel(Clone)/ChuanGuildBtn");
+            game.Click(Dialog + "Grid/Btn_0");
+            game.WaitFor("label \"Guild founded\"");
+            game.Do("click " + Dialog + "Close");
+            game.Click("UIFirstPanelRoot/UIGuildPanel(Clone)/TapBtnPanel/Grid/Btn4");
+            game.Click("UIFirstPanelRoot/UIGuildActivityPanel(Clone)/Grid/GBoss");
+            game.WaitFor("Call/NeedRongyao label \"Honor needed: 500\"");
+            game.Do("click " + Boss + "Call/CallBtn");
+            game.Click(Dialog + "Grid/Btn_0");
+            game.Click(Boss + "Fight/CallBtn");
+            game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
+            game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
+            string boss = OnTile(game, "ID(401)", "2,5");
+            game.WaitFor("actorSelect at 1,5");
+            game.Do("click " + Action + "3Battom/Guide_AttackSkillBtn");
+            ClickUntil(game, boss, () => Sent("\"cardId\":401,\"skillId\":9001,\"dhp\":1200,"));
+            string screen = game.WaitFor("Label label \"You dealt 1200 damage to Yellow Turban Brute");
+            Assert.Contains("Xiahou Dun struck the last blow on Yellow Turban Brute", screen);
+            game.Do("click UIDialogPanelRoot/UIOneBtnDialogPanel(Clone)/Grid/Btn_0");
+            game.WaitFor("UIGuildBossPanel(Clone)/GuildBoss");
         }
     }
 
