@@ -7,11 +7,12 @@ using Xunit;
 
 // Battles through the host and the stand-in: the new player's first fight after the world view, a copy's fight from the
 // preset team (skipped, or played by tapping the map's tiles and cards), a replay from the ranked arena's records.
-// A branch stage of two waves, a guild boss fight, and the battle courses from the main city and the battle menu.
+// A branch stage of two waves, a guild boss fight, the battle courses from the main city and the battle menu, and the
+// terrain effect of the tile the acting card stands on (green at 1,5).
 public class BattleTests
 {
     const string Set = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleSet/Grid/";
-    internal const string Action = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleAction/BJD/";
+    const string Action = "UITopBarPanelRoot/UIBattleFiexdPanel(Clone)/UI_BattleAction/BJD/";
     static readonly List<string> requests = new List<string>();
 
     static BattleTests()
@@ -51,6 +52,12 @@ public class BattleTests
             game.Do("click " + path);
             Thread.Sleep(300);
         }
+    }
+
+    /// <summary>Picks the acting card's skill button (taps count once its move tiles show).</summary>
+    internal static void Choose(GameSession game, string button)
+    {
+        ClickUntil(game, Action + "3Battom/" + button, () => game.Screen().Contains(button + "/SelectedSprite"));
     }
 
     /// <summary>Starts the fight at once from the ready screen, which shows the win condition.</summary>
@@ -98,7 +105,7 @@ public class BattleTests
             WaitForServer("tcp -> Battle(6)/10012 {\"wave\":2}");
             Assert.DoesNotContain("ID(201)", game.WaitFor("BattleTargetFlag(Clone)/actorSelect at 1,5"));
             string enemy = OnTile(game, "ID(202)", "2,5");
-            game.Do("click " + Action + "3Battom/Guide_ActiveSkillBtn");
+            Choose(game, "Guide_ActiveSkillBtn");
             ClickUntil(game, enemy, () => Sent("\"cardId\":202,\"skillId\":9002,\"dhp\":120,"));
             game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"800\"");
             ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
@@ -106,7 +113,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void CoursesArePagedFromTheMainCityAndTheBattleMenu()
+    public void CoursesArePagedFromTheMainCityAndTheBattleMenuWhereTheActingCardsTerrainShows()
     {
         const string Course = "UISecondaryPanelRoot/UIBattleCoursePanel(Clone)/", Menu = "UISecondaryPanelRoot/UIBattleMenuPanel(Clone)/";
         using (var game = GameSession.MainCity())
@@ -120,6 +127,10 @@ public class BattleTests
 
             CopyFightFromThePresetTeam(game);
             ReadyFight(game);
+            game.WaitFor("HTerrainEffectPanel/FX_shuxing03(Clone)");
+            game.Do("click " + Action + "Guide_IdleBtn");
+            game.WaitFor("BattleTargetFlag(Clone)/actorSelect at 1,2");
+            game.WaitFor("FX_shuxing03", shown: false);
             game.Click(Set + "SetBtn");
             game.Click(Menu + "TapBtn/Btn3");
             Assert.DoesNotContain(Menu + "Tap3/LorRbtn/L_Btn", game.WaitFor(Menu + "Tap3/Panel/PART_Course_1(Clone)"));
@@ -150,8 +161,7 @@ public class BattleTests
             game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
             game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
             string boss = OnTile(game, "ID(401)", "2,5");
-            game.WaitFor("actorSelect at 1,5");
-            game.Do("click " + Action + "3Battom/Guide_AttackSkillBtn");
+            Choose(game, "Guide_AttackSkillBtn");
             ClickUntil(game, boss, () => Sent("\"cardId\":401,\"skillId\":9001,\"dhp\":1200,"));
             string screen = game.WaitFor("Label label \"You dealt 1200 damage to Yellow Turban Brute");
             Assert.Contains("Xiahou Dun struck the last blow on Yellow Turban Brute", screen);

@@ -153,8 +153,7 @@ public class JJCTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
     static void Win(Player player, string enemy, string damage)
     {
         string card = BattleTests.OnTile(player.Game, enemy, "2,1");
-        player.WaitFor("actorSelect at 1,1");
-        player.Do(BattleTests.Action + "3Battom/Guide_AttackSkillBtn");
+        BattleTests.Choose(player.Game, "Guide_AttackSkillBtn");
         BattleTests.ClickUntil(player.Game, card, () => BattleTests.Sent(damage));
     }
 
