@@ -9,7 +9,7 @@ public class BlessTests
     [Fact]
     public void FragmentsAreExchangedAndAnAltarIsBuilt()
     {
-        var log = Sent.Listen();
+        var log = Requests.Listen();
         using (var game = GameSession.MainCity())
         {
             game.Click("UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuCenter/Grid/Guide_Main_TeamCopy");
@@ -35,6 +35,6 @@ public class BlessTests
             screen = game.WaitFor(Altar + "/Partt/LV/Label label \"Lv 1\"");
             Assert.Contains("GoldVal label \"11345\"", screen);
         }
-        Sent.Has(log, "BLESS(26)/", "3 {\"itemId\":26001,\"num\":1}", "1 {\"element\":2}", "2 {\"itemId\":26002}");
+        Requests.Has(log, "BLESS(26)/", "3 {\"itemId\":26001,\"num\":1}", "1 {\"element\":2}", "2 {\"itemId\":26002}");
     }
 }

@@ -51,21 +51,3 @@ public class ChatTests
         Assert.False(chats.GetRedPoint());
     }
 }
-
-/// <summary>The requests (module(id)/cmd body) the shared stand-in server gets from now on.</summary>
-static class Requests
-{
-    public static List<string> Listen()
-    {
-        var log = new List<string>();
-        GameSession.Server.Log += line => { lock (log) if (line.StartsWith("tcp <- ")) log.Add(line.Substring(7)); };
-        return log;
-    }
-
-    public static void Asked(List<string> log, string module, params string[] requests)
-    {
-        lock (log)
-            foreach (string request in requests)
-                Assert.Contains(module + request, log);
-    }
-}

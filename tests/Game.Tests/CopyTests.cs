@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
@@ -19,22 +18,18 @@ public class InOrder : ITestCaseOrderer
 public class Player : IDisposable
 {
     public const string Dialog = "UIDialogPanelRoot/UIDialogPanel(Clone)", Reward = "UISecondaryPanelRoot/UIGetRewardPanel(Clone)";
-    public readonly GameSession Game = GameSession.MainCity();
-    readonly List<string> requests = new List<string>();
+    public readonly GameSession Game;
+    readonly List<string> requests;
 
-    public Player() { GameSession.Server.Log += Add; }
+    public Player() : this("tester") { }
 
-    void Add(string line) { lock (requests) requests.Add(line); }
-
-    public void Request(string text)
+    protected Player(string user)
     {
-        for (DateTime end = DateTime.Now.AddSeconds(30); ; Thread.Sleep(100))
-        {
-            lock (requests)
-                if (requests.Exists(a => a.StartsWith("tcp <- " + text))) return;
-            if (DateTime.Now > end) throw new TimeoutException("the server never got " + text);
-        }
+        Game = GameSession.MainCity(user);
+        requests = Requests.Listen();
     }
+
+    public void Request(string text) { Requests.WaitFor(requests, text); }
 
     /// <summary>Home to the main city, then a click on one of its buttons.</summary>
     public void Open(string button)
@@ -64,7 +59,6 @@ public class Player : IDisposable
 
     public void Dispose()
     {
-        GameSession.Server.Log -= Add;
         Game.Dispose();
     }
 }

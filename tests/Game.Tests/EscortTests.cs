@@ -8,13 +8,6 @@ public class EscortTests
     const string Husong = "UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuCenter/Grid/Guide_Main_Husong";
     const string Library = "CardLibrary/Scroll View/Grid/Guide_Card_CardItem", Fight = "PART_Buttom/Guide_Fight_FightBtn";
 
-    static List<string> Requests()
-    {
-        var got = new List<string>();
-        GameSession.Server.Log += line => { lock (got) got.Add(line); };
-        return got;
-    }
-
     static GameSession Open()
     {
         GameSession game = GameSession.MainCity();
@@ -26,7 +19,7 @@ public class EscortTests
     [Fact]
     public void RefreshChooseACarPresetTheTeamStartFollowTheLogAndTakeTheReward()
     {
-        List<string> got = Requests();
+        List<string> got = Requests.Listen();
         using (GameSession game = Open())
         {
             Assert.Contains("LootTimes/Label label \"3/3\"", game.WaitFor(Cars + "[0]/BType/chensheng1"));
@@ -42,7 +35,7 @@ public class EscortTests
             game.WaitFor("CardGrid/PART_Card[0]/Level/Label label \"LV 5\"");
             game.Do("click " + P + Fight);
             game.WaitFor("/AType/chensheng2");
-            lock (got) Assert.Contains("tcp <- CONVOY(21)/5 {\"type\":1,\"cardId\":[1]}", got);
+            Requests.Asked(got, "CONVOY(21)/", "5 {\"type\":1,\"cardId\":[1]}");
 
             game.Do("click " + E + "LookLog");
             game.WaitFor("PART_Event(Clone)/Label label \"Sun Quan robbed your convoy of 60 gold\"");
@@ -53,14 +46,14 @@ public class EscortTests
             game.WaitFor("baoxiang/Label label \"1\"");
             game.Do("click " + E + "gongnengPanel/baoxiang/xiangBtn");
             Assert.Contains("GoldVal label \"12445\"", game.WaitFor("baoxiang/Label label \"0\""));
-            lock (got) Assert.Contains("tcp <- CONVOY(21)/3 {\"convoyId\":\"c1\"}", got);
+            Requests.Asked(got, "CONVOY(21)/", "3 {\"convoyId\":\"c1\"}");
         }
     }
 
     [Fact]
     public void LootAnotherEscortWithAPresetTeamAndSeeTheFightResult()
     {
-        List<string> got = Requests();
+        List<string> got = Requests.Listen();
         using (GameSession game = Open())
         {
             game.Do("click " + Cars + "[1]");
@@ -80,7 +73,7 @@ public class EscortTests
             const string F = "UISecondaryPanelRoot/UIEscortFightPanel(Clone)/";
             game.Click(F + "skipBtn");
             game.WaitFor("ContainerVictory/CoinIcon/Label label \"+60\"");
-            lock (got) Assert.Contains(got, l => l.StartsWith("tcp <- CONVOY(21)/2 {\"convoyId\":\"c101\",\"cardList\":[1,"));
+            Requests.Has(got, "CONVOY(21)/", "2 {\"convoyId\":\"c101\",\"cardList\":[1,");
             game.Do("click " + F + "WinOrLost/SpriteBtn");
             screen = game.WaitFor(F, shown: false);
             Assert.Contains("LootTimes/Label label \"[ff0000]2[-]/3\"", screen);

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Threading;
 using GameServer;
+using Xunit;
 
 /// <summary>The program as a user starts it: the game-server stand-in (one for the test run) and the host, driven by its commands.</summary>
 public sealed class GameSession : IDisposable
@@ -124,5 +126,42 @@ public sealed class GameSession : IDisposable
     {
         try { host.StandardInput.WriteLine("quit"); } catch (IOException) { }
         if (!host.WaitForExit(10000)) host.Kill();
+    }
+}
+
+/// <summary>The requests (module(id)/cmd body) the shared stand-in server gets, from the moment a test listens.</summary>
+public static class Requests
+{
+    public static List<string> Listen()
+    {
+        var log = new List<string>();
+        GameSession.Server.Log += line => { if (line.StartsWith("tcp <- ")) lock (log) log.Add(line.Substring(7)); };
+        return log;
+    }
+
+    /// <summary>Each request was got to the letter.</summary>
+    public static void Asked(List<string> log, string module, params string[] requests)
+    {
+        lock (log)
+            foreach (string request in requests)
+                Assert.Contains(module + request, log);
+    }
+
+    /// <summary>A request that starts with the text was got, waiting for it.</summary>
+    public static void WaitFor(List<string> log, string request)
+    {
+        for (int i = 0; i < 300 && !Contains(log, request); i++) Thread.Sleep(100);
+        Has(log, "", request);
+    }
+
+    /// <summary>For each text, a request that starts with it was got.</summary>
+    public static void Has(List<string> log, string module, params string[] requests)
+    {
+        foreach (string request in requests) Assert.True(Contains(log, module + request), module + request + " was not sent");
+    }
+
+    static bool Contains(List<string> log, string request)
+    {
+        lock (log) return log.Exists(l => l.StartsWith(request));
     }
 }

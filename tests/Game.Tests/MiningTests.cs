@@ -25,7 +25,7 @@ public class MiningTests
     [Fact]
     public void TheMineIsDugProjectsRunBombsBlowUpABossAndAResetMineBringsOneToFight()
     {
-        var log = Sent.Listen();
+        var log = Requests.Listen();
         using (var game = OpenMine())
         {
             game.Do("click " + Field(0));
@@ -89,9 +89,9 @@ public class MiningTests
             game.Do("click " + Field(3));
             game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
             game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
-            Sent.WaitFor(log, "Battle(6)/6");
+            Requests.WaitFor(log, "Battle(6)/6");
         }
-        Sent.Has(log, "MINING(13)/", "2 {\"index\":0,\"isUseBomb\":false}", "8 ", "3 ", "10 ",
+        Requests.Has(log, "MINING(13)/", "2 {\"index\":0,\"isUseBomb\":false}", "8 ", "3 ", "10 ",
             "9 {\"index\":2}", "7 {\"index\":1,\"sweepId\":1301}", "11 {\"index\":3}",
             "4 {\"buyNum\":10}", "12 {\"index\":2}", "5 ", "6 {\"index\":3}");
     }
@@ -110,32 +110,5 @@ public class MiningTests
         mgr.getMining.Add(new MiningElementVo { index = 16, isGet = true });
         Assert.Equal(2, mgr.GetMaxDeep());
         Assert.Equal(5, MiningCfgHelper.instance.GetDeedLine(2));
-    }
-}
-
-/// <summary>What the shared stand-in server received, from the moment a test listens.</summary>
-static class Sent
-{
-    public static List<string> Listen()
-    {
-        var log = new List<string>();
-        GameSession.Server.Log += line => { if (line.StartsWith("tcp <- ")) lock (log) log.Add(line.Substring(7)); };
-        return log;
-    }
-
-    public static void WaitFor(List<string> log, string request)
-    {
-        for (int i = 0; i < 300 && !Contains(log, request); i++) System.Threading.Thread.Sleep(100);
-        Has(log, "", request);
-    }
-
-    public static void Has(List<string> log, string module, params string[] requests)
-    {
-        foreach (string request in requests) Assert.True(Contains(log, module + request), module + request + " was not sent");
-    }
-
-    static bool Contains(List<string> log, string request)
-    {
-        lock (log) return log.Exists(l => l.StartsWith(request));
     }
 }

@@ -10,7 +10,7 @@ public class MiracleTests
     [Fact]
     public void BossesAreSearchedEscapedWaitedForAndFought()
     {
-        var log = Sent.Listen();
+        var log = Requests.Listen();
         using (var game = GameSession.MainCity())
         {
             game.Click("UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuCenter/Grid/Guide_Main_Miracle");
@@ -34,11 +34,11 @@ public class MiracleTests
             game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
             game.Click(Battle + "/3Btn/searchBtn");
             game.Click(Finded + "/FightBtn");
-            Sent.WaitFor(log, "Battle(6)/6 {\"battleType\":6,\"group\":[1]");
+            Requests.WaitFor(log, "Battle(6)/6 {\"battleType\":6,\"group\":[1]");
             screen = game.WaitFor(Battle + "/3Btn/ClosedBtn/Label label \"Closed\"");
             Assert.Contains("Marther/Number label \"0/10\"", screen);
             Assert.DoesNotContain(Battle + "/3Btn/searchBtn", screen);
         }
-        Sent.Has(log, "MIRACLE(20)/", "2 ", "4 {\"isKill\":false}", "5 ", "4 {\"isKill\":true}");
+        Requests.Has(log, "MIRACLE(20)/", "2 ", "4 {\"isKill\":false}", "5 ", "4 {\"isKill\":true}");
     }
 }

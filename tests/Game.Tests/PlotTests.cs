@@ -10,18 +10,6 @@ public class PlotTests
 {
     const string Dialogue = "UIFixedPanelRoot/UIPlotDialoguePanel(Clone)/", Black = "UIFixedPanelRoot/UIPlotBlackScenePanel(Clone)/";
     const string Guide = "UIGuidePanelRoot/UIGuidePanel(Clone)/", Grid = "UIPlotEdit/Content/Scroll View/Grid/";
-    static readonly List<string> requests = new List<string>();
-
-    static PlotTests()
-    {
-        GameSession.Server.Log += line => { lock (requests) requests.Add(line); };
-    }
-
-    static bool Got(string line)
-    {
-        lock (requests) return requests.Contains(line);
-    }
-
     static void ClickUntil(GameSession game, string path, Func<string, bool> done)
     {
         DateTime end = DateTime.Now.AddSeconds(30);
@@ -43,6 +31,7 @@ public class PlotTests
     [Fact]
     public void LevelTwosPlotsPlayAroundTheWinAndTheGuideThenLeadsBackToTheCopy()
     {
+        List<string> requests = Requests.Listen();
         using (var game = GameSession.MainCity("pupil"))
         {
             game.Do("click UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuLeft/Guide_Main_CopyBtn");
@@ -62,7 +51,7 @@ public class PlotTests
 
             screen = game.WaitFor(Dialogue + "Right/LabelText label \"The rebels are routed. Well done, my lord!\"");
             Assert.Contains(Dialogue + "Right/LabelName/Label label \"Xu Chu\"", screen);
-            Assert.True(Got("tcp <- Role(2)/9 {\"guide\":\"9001\"}"));
+            Requests.Asked(requests, "Role(2)/", "9 {\"guide\":\"9001\"}");
             game.Do("click " + Dialogue + "Bg");
             game.WaitFor(Black + "Grid");
             ReadBlackScene(game, "After this battle, Cao's army was feared far and wide.");
@@ -73,10 +62,10 @@ public class PlotTests
             game.Do("click " + Guide + "Mask/CenterCircle");
             game.WaitFor(Guide + "Gukuang/Label label \"Tap here to enter the story stage.\"");
             Assert.Contains("UICopyPanel(Clone)/MapAndEnter/SroryMap/Guide_Copy_ThreadEnter", game.Screen());
-            Assert.False(Got("tcp <- Role(2)/9 {\"guide\":\"0\"}"));
+            lock (requests) Assert.DoesNotContain("Role(2)/9 {\"guide\":\"0\"}", requests);
             game.Do("click " + Guide + "Mask/CenterCircle");
             Assert.DoesNotContain("UIGuidePanel(Clone)", game.WaitFor("UIPresetTeamPanel(Clone)"));
-            Assert.True(Got("tcp <- Role(2)/9 {\"guide\":\"0\"}"));
+            Requests.Asked(requests, "Role(2)/", "9 {\"guide\":\"0\"}");
         }
     }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Threading;
 using Xunit;
 
 // Team copy from the main city's button, through the host and the game-server stand-in.
@@ -11,13 +10,6 @@ public class TeamCopyTests
     const string List = "UIFirstPanelRoot/UITeamCopyPanel(Clone)/", Info = "UISecondaryPanelRoot/UITCopyInfoPanel(Clone)/";
     const string Room = "UISecondaryPanelRoot/UITCopyRoomPanel(Clone)/", Seat = Room + "Instruction_guai/PlayerGrid/PART_TeamPlayer";
     const string P = "UISecondaryPanelRoot/UITCopyPresetPanel(Clone)/", Name = "/Player/PlayerName label ";
-
-    static List<string> Requests()
-    {
-        var got = new List<string>();
-        GameSession.Server.Log += line => { lock (got) got.Add(line); };
-        return got;
-    }
 
     static GameSession OpenCopy()
     {
@@ -39,7 +31,7 @@ public class TeamCopyTests
     [Fact]
     public void BuyCouponsCreateARoomInviteKickChangeCardsAndStartTheFight()
     {
-        List<string> got = Requests();
+        List<string> got = Requests.Listen();
         using (GameSession game = OpenCopy())
         {
             game.Click(Info + "CreateRoomBtn");
@@ -61,18 +53,15 @@ public class TeamCopyTests
             ChangeCards(game, 0);
             Assert.Contains("JoinRoomBtn/Label label \"Start\"", game.Screen());
             game.Do("click " + Room + "JoinRoomBtn");
-            string fight = "tcp <- Battle(6)/6 {\"battleType\":12,\"group\":[],\"playerId\":0}";
-            for (int i = 0; i < 300 && !Has(got, fight); i++) Thread.Sleep(100);
-            Assert.True(Has(got, "tcp <- TEAM_FUBEN(25)/9 {\"playerId\":20002}") && Has(got, "tcp <- TEAM_FUBEN(25)/5 {\"cards\":[1,", true) && Has(got, fight));
+            Requests.WaitFor(got, "Battle(6)/6 {\"battleType\":12,\"group\":[],\"playerId\":0}");
+            Requests.Has(got, "TEAM_FUBEN(25)/", "9 {\"playerId\":20002}", "5 {\"cards\":[1,");
         }
     }
-
-    static bool Has(List<string> got, string line, bool start = false) { lock (got) return got.Exists(l => start ? l.StartsWith(line) : l == line); }
 
     [Fact]
     public void JoinARoomReadyCancelAndLeave()
     {
-        List<string> got = Requests();
+        List<string> got = Requests.Listen();
         using (GameSession game = OpenCopy())
         {
             game.Click(Info + "JoinRoomBtn");
@@ -90,7 +79,7 @@ public class TeamCopyTests
             game.WaitFor("label \"Leave the room?\"");
             game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
             game.WaitFor(Room, shown: false);
-            Assert.True(Has(got, "tcp <- TEAM_FUBEN(25)/3 "));
+            Requests.Has(got, "TEAM_FUBEN(25)/", "3 ");
         }
     }
 }

@@ -1,33 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using Xunit;
 
 /// <summary>A player whose clock reads 21:23, when the evening sign-in is open and the morning and afternoon ones can be made up.</summary>
-public class NightOwl : IDisposable
+public class NightOwl : Player
 {
-    public readonly GameSession Game = GameSession.MainCity("nightowl");
-    readonly List<string> requests = new List<string>();
-
-    public NightOwl() { GameSession.Server.Log += Add; }
-
-    void Add(string line) { lock (requests) requests.Add(line); }
-
-    public void Request(string text)
-    {
-        for (DateTime end = DateTime.Now.AddSeconds(30); ; Thread.Sleep(100))
-        {
-            lock (requests)
-                if (requests.Exists(a => a.StartsWith("tcp <- " + text))) return;
-            if (DateTime.Now > end) throw new TimeoutException("the server never got " + text);
-        }
-    }
-
-    public void Dispose()
-    {
-        GameSession.Server.Log -= Add;
-        Game.Dispose();
-    }
+    public NightOwl() : base("nightowl") { }
 }
 
 [TestCaseOrderer("InOrder", "Game.Tests")]

@@ -10,7 +10,7 @@ public class WorkShopTests
     [Fact]
     public void MachinesProduceFriendsAreHelpedRecordsShownAndFoodCooked()
     {
-        var log = Sent.Listen();
+        var log = Requests.Listen();
         using (var game = GameSession.MainCity())
         {
             game.Click("UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuLeft/Guide_Main_Workshop");
@@ -61,7 +61,7 @@ public class WorkShopTests
             Assert.Contains("Complete/GetItem/PART_Item0/ItemNum label \"1\"", screen);
             Assert.DoesNotContain(Cook + "/Complete/Faild", screen);
         }
-        Sent.Has(log, "WORK_SHOP(24)/", "5 {\"playerId\":10001,\"machineId\":1}", "4 {\"playerId\":10001,\"machineId\":2}",
+        Requests.Has(log, "WORK_SHOP(24)/", "5 {\"playerId\":10001,\"machineId\":1}", "4 {\"playerId\":10001,\"machineId\":2}",
             "3 {\"itemId\":24101,\"machineId\":3}", "6 {\"buyNum\":1}", "2 ",
             "5 {\"playerId\":10005,\"machineId\":1}", "4 {\"playerId\":10005,\"machineId\":2}", "8 ",
             "7 {\"itemId1\":24201,\"itemId2\":24202,\"addCookExp\":0,\"addSuccessRatio\":0}");
