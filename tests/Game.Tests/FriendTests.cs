@@ -61,6 +61,25 @@ public class FriendTests
             "5 {\"playerId\":2004,\"agree\":true}", "6 {\"playerId\":2003}");
     }
 
+    /// <summary>A friend's challenge reaches the player online; accepted, the duel loads next to the rival, whom one attack fells.</summary>
+    [Fact]
+    public void AcceptedDuelIsWonByOneAttackAndShowsTheWinnerThenTheFriends()
+    {
+        var log = Requests.Listen();
+        using (var game = GameSession.MainCity("duelist"))
+        {
+            game.WaitFor(Dialog + "/Label label \"Diao Chan challenges you to a duel\"");
+            game.Do("click " + Dialog + "/Grid/Btn_0");
+            string rival = BattleTests.OnTile(game, "ID(21)", "2,1");
+            BattleTests.Choose(game, "Guide_AttackSkillBtn");
+            BattleTests.ClickUntil(game, rival, () => BattleTests.Sent("\"cardId\":21,\"skillId\":9001,\"dhp\":900,"));
+            game.WaitFor("UIOneBtnDialogPanel(Clone)/Label label \"Cao Cao defeated Diao Chan\"");
+            game.Do("click UIDialogPanelRoot/UIOneBtnDialogPanel(Clone)/Grid/Btn_0");
+            Assert.StartsWith("scene Main", game.WaitFor(Item + "[0]/FirendInfor/FriendName label \"Diao Chan\""));
+        }
+        Requests.Asked(log, "FRIEND(10)/", "11 {\"isAccept\":true,\"playerId\":2002}");
+    }
+
     [Fact]
     public void TheListPutsOnlineFriendsFirstThenTheLatestToLeave()
     {
