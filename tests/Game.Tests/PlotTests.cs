@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Threading;
 using battle;
 using Xunit;
 
@@ -10,21 +8,11 @@ public class PlotTests
 {
     const string Dialogue = "UIFixedPanelRoot/UIPlotDialoguePanel(Clone)/", Black = "UIFixedPanelRoot/UIPlotBlackScenePanel(Clone)/";
     const string Guide = "UIGuidePanelRoot/UIGuidePanel(Clone)/", Grid = "UIPlotEdit/Content/Scroll View/Grid/";
-    static void ClickUntil(GameSession game, string path, Func<string, bool> done)
-    {
-        DateTime end = DateTime.Now.AddSeconds(30);
-        while (!done(game.Screen()))
-        {
-            if (DateTime.Now > end) throw new TimeoutException("clicking " + path + " did nothing:\n" + game.Screen());
-            game.Do("click " + path);
-            Thread.Sleep(300);
-        }
-    }
 
     /// <summary>Clicks through a black scene (a click shows the next line at once); it closes by itself after its last line.</summary>
     static void ReadBlackScene(GameSession game, string lastLine)
     {
-        ClickUntil(game, Black + "BlackScene", s => s.Contains("Text label \"" + lastLine + "\""));
+        BattleTests.ClickUntil(game, Black + "BlackScene", () => game.Screen().Contains("Text label \"" + lastLine + "\""));
         game.WaitFor("UIPlotBlackScenePanel", shown: false);
     }
 
@@ -56,7 +44,7 @@ public class PlotTests
             game.WaitFor(Black + "Grid");
             ReadBlackScene(game, "After this battle, Cao's army was feared far and wide.");
             game.WaitFor("UIBattleRecodePanel(Clone)/BattleRecode");
-            ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", s => s.StartsWith("scene Main"));
+            BattleTests.ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
 
             Assert.DoesNotContain("UICopyPanel", game.WaitFor(Guide + "Gukuang/Label label \"Victory! Tap here to open the copy map.\""));
             game.Do("click " + Guide + "Mask/CenterCircle");
