@@ -5,7 +5,8 @@
 //   <ENetModule name>.json: {"<cmd>": [{"when": {subset of the request body}?, "send": [{"module": "<ENetModule name>"?, "cmd": N, "body": {...}?}]}]}
 //   The first case whose "when" matches answers the request with its "send" messages, in order; module defaults to the request's.
 //   A case may also name "session": a subset of every field the connection's requests have sent so far (the last value wins),
-//   e.g. {"user": "newbie"} after that account's login. The string "$now" (or "$now+N", "$now-N") in a body is sent as the current Unix time in ms (plus or minus N ms).
+//   e.g. {"user": "newbie"} after that account's login. The string "$now" (or "$now+N", "$now-N") in a body is sent as the current Unix time in ms (plus or minus N ms);
+//   the string "$request.F" (F a field, or a dotted path into one) as the value the connection's requests last sent for F, this request's own first.
 // A TCP frame, both ways: int32 len (16 + body) | int64 ID | int32 module | int32 cmd | UTF-8 JSON body; big-endian.
 using System;
 using System.Buffers.Binary;
@@ -277,6 +278,8 @@ namespace GameServer
                 int sendModule = m["module"] == null ? module : Array.IndexOf(Modules, (string)m["module"]), sendCmd = (int)m["cmd"];
                 string text = m["body"] == null ? "" : System.Text.RegularExpressions.Regex.Replace(m["body"].ToJsonString(Plain), "\"\\$now([+-][0-9]+)?\"",
                     t => (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + (t.Groups[1].Success ? long.Parse(t.Groups[1].Value) : 0)).ToString());
+                text = System.Text.RegularExpressions.Regex.Replace(text, "\"\\$request\\.([^\"]+)\"",
+                    t => t.Groups[1].Value.Split('.').Aggregate((JsonNode)session, (node, key) => node?[key])?.ToJsonString(Plain) ?? "null");
                 Print("tcp -> " + Name(sendModule) + "/" + sendCmd + " " + text);
                 byte[] b = Encoding.UTF8.GetBytes(text), frame = new byte[20 + b.Length];
                 BinaryPrimitives.WriteInt32BigEndian(frame, 16 + b.Length);
