@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 [TestCaseOrderer("InOrder", "Game.Tests")]
@@ -53,5 +54,22 @@ public class ActivityTests : IClassFixture<Player>
         Assert.Contains("MyRankLabel label \"My rank: 2\"", screen);
         Assert.Contains("PART_PointsList(Clone)[1]/NameLabel label \"[ff8000]2. Cao Cao\"", screen);
         Assert.Contains("DiamondVal label \"578\"", screen);
+    }
+
+    [Fact]
+    public void FlashSaleShowsItsRewardsAndBuyStaysUnpaid()
+    {
+        const string D = "UISecondaryPanelRoot/UIActivityDiscountPanel(Clone)/";
+        p.Game.Click("UIMainCityPanelRoot/UiMainCityPanel(Clone)/TopupActivityPanel/Grid/Activity1");
+        string screen = p.WaitFor("des2Label label \"One purchase per player while the sale lasts\"");
+        Assert.Matches("DeleteTime/Label label \"[12][0-9]:[0-5][0-9]\"", screen);
+        Assert.Contains("Grid/PART_Card0/Stars/Star3\n", screen);
+        Assert.Contains("Grid/PART_Item0/ItemNum label \"300\"", screen);
+        Assert.Contains("Grid/PART_Item1/ItemNum label \"50000\"", screen);
+        Assert.DoesNotContain("Grid/PART_Item2", screen);
+        p.Do(D + "BuyBtn");
+        p.Game.WaitForLog("[SDK] order 1 not paid");
+        p.Do(D + "ClosedBtn");
+        Assert.Contains(Regex.Match(screen, "DiamondVal label \"[0-9]+\"").Value, p.Game.WaitFor("UIActivityDiscountPanel", shown: false));
     }
 }

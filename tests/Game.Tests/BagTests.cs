@@ -100,7 +100,8 @@ public class BagTests
         game.Do("click " + Evolution + "/CloseBtn");
         Select(0, "Dragon Scale");
         game.Do("click " + Storage + "/ActivePositions/Position1/BtnJump");
-        game.WaitFor("UIActivityDiscountPanel(Clone)");
+        game.WaitFor("des1Label label \"Today only: a 3-star Zhuge Liang, with diamonds and gold\"");
         game.Do("click UISecondaryPanelRoot/UIActivityDiscountPanel(Clone)/ClosedBtn");
+        game.WaitFor("UIActivityDiscountPanel(Clone)", shown: false);
     }
 }
