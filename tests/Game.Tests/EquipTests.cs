@@ -37,10 +37,11 @@ public class EquipTests
             Open(game, "Guide_TopBar_EquipBtn", "MadeBtn");
             game.WaitFor(New + "/Prompt");
             game.Do("click " + New);
-            game.WaitFor(Made + "Materials/Material1/StockNum label \"Owned: 3\"");
+            string screen = game.WaitFor(Made + "Materials/Material1/StockNum label \"Owned: 3\"");
+            Assert.Contains("FixedGrid/PART_EquipAttribute0/AttributeNum/AddNum label \"+10\"", screen);
             game.Do("click " + Made + "Guide_Equip_OnMadeBtn");
             Close(game, "Made successfully");
-            string screen = game.WaitFor("HaveEquipNum label \"Owned: 3\"");
+            screen = game.WaitFor("HaveEquipNum label \"Owned: 3\"");
             Assert.Contains("Material1/StockNum label \"Owned: 1\"", screen);
             Assert.DoesNotContain("MadeItem0/Prompt", screen);
             game.Do("click " + Made + "Guide_Equip_MadeCloseBtn");

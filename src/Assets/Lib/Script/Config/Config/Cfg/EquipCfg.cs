@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 
 //装备
 public class EquipCfg : ICfg
@@ -30,7 +31,12 @@ public class EquipCfg : ICfg
 
     public List<AttributeValue> FixedAttributeValues
     {
-        get { return fixedAttribute.ConvertAll(a => new AttributeValue { AttributeID = a }); }
+        get { return fixedAttribute.ConvertAll(a => new AttributeValue { AttributeID = a, lv_p = Growth(a, "_lv_p"), star_p = Growth(a, "_star_p") }); }
+    }
+
+    private double Growth(EEquipAttribute attribute, string suffix)
+    {
+        return (double)GetType().GetField(attribute + suffix, BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.Instance).GetValue(this);
     }
 
     public string GetKey()
