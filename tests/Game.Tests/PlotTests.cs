@@ -80,6 +80,13 @@ public class PlotTests
             screen = game.WaitFor("UIPlotDialoguePanel", shown: false);
             Assert.DoesNotContain("PART_BattleActorHp", screen);
             Assert.DoesNotContain("UIPlotBlackScenePanel", screen);
+
+            game.Do("type " + Grid + "CreateButton/FileName/Label 1_1");
+            game.Do("click " + Grid + "PlayButton/LoadButton");
+            game.Do("click " + Grid + "PlayButton");
+            game.WaitFor("PART_BattleActorHp(Clone)[2]");
+            Assert.DoesNotContain("Monster Config is null", game.Log);
+            Assert.DoesNotContain("Load Failed Prefabs/Sounds", game.Log);
         }
     }
 }
