@@ -34,6 +34,8 @@ public class BagTests
         game.Do("click " + Bag + "/Content/ThreePanels/StorageTab/Btn_1");
         Assert.Contains(Grid + "[0] sprite 图标碎片底框", game.WaitFor("ItemName label \"Universal Piece\""));
         Assert.DoesNotContain("Peach Bun", game.Screen());
+        Select(0, "Zhao Yun fragment");
+        Assert.DoesNotContain(Storage + "/BtnUse", game.Screen());
     }
 
     [Fact]
