@@ -116,6 +116,10 @@ public class CardTests
         game.WaitFor("NameLabel label \"Huang Zhong, Veteran\"");
 
         OpenCard(5, 3);
+        game.Click(Card + "/RightPart/PopRobotEvolve/RobotPiece/Grid/Piece0");
+        game.Click(Second + "UICardChangePiecePanel(Clone)/ChangeManyBtn");
+        Assert.StartsWith("Bag(5)/6 {\"targetGoodsId\":55001,", w.Sent(mark, "Bag(5)/6"));
+        game.Do("click " + Second + "UICardChangePiecePanel(Clone)/CloseBtn");
         game.Click(Card + "/RightPart/PopRobotEvolve/RobotPiece/BtnAddStar");
         Assert.Equal("Card(4)/2 {\"card\":101}", w.Sent(mark, "Card(4)/2"));
         game.WaitFor(Card + "/CenterPart/StarsAndName/Stars/Star1");
@@ -166,6 +170,11 @@ public class CardTests
         game.Do("click " + Talent + "/Guide_CardTalent_Feed");
         Assert.Equal("Card(4)/13 {\"cardId\":101,\"itemId\":55501}", w.Sent(mark, "Card(4)/13"));
         game.WaitFor("Taste_0/Valuejindu/ValueLabel label \"70/100\"");
+        game.Do("click " + Talent + "/Closebtn");
+
+        OpenCard(4, 1);
+        game.Click(Card + "/BottomPart/Guide_Card_TF_Btn");
+        Assert.Contains("Talent/ProjnameLabel label \"Talent Lv 1\"", game.WaitFor("Talent/AddLabel/Value label \"Defense+20\""));
         game.Do("click " + Talent + "/Closebtn");
     }
 
