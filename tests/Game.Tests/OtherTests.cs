@@ -75,7 +75,9 @@ public class OtherTests
     public void TheSkillPreviewScenePlaysTheAttackersSkillOnTheDefenderAgainAndAgain()
     {
         var log = new List<string>();
-        var info = new ProcessStartInfo("dotnet", "Host.dll --scene TestSkillEffect --data " + UnityEngine.Player.persistentDataPath)
+        string data;
+        using (var start = new GameSession()) { start.WaitFor("UISelectLanguagePanel"); data = start.DataDir; }
+        var info = new ProcessStartInfo("dotnet", "Host.dll --scene TestSkillEffect --data " + data)
             { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardInput = true, RedirectStandardError = true };
         using (Process host = Process.Start(info))
         {
