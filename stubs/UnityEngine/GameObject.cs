@@ -12,6 +12,7 @@ namespace UnityEngine
         internal bool activeSelfValue = true;
         internal bool keepOnLoad;
         internal bool placeholder;
+        internal Dictionary<string, string> values;
         public int layer;
         public string tag = "Untagged";
 
@@ -31,7 +32,7 @@ namespace UnityEngine
         }
 
         /// <summary>A stand-in for a prefab: blank, or with the children its layout lists, one path a line
-        /// ("-" before a path: that object starts inactive).</summary>
+        /// ("-" before a path: that object starts inactive; "Component.field=value": that field's value on its component).</summary>
         public static GameObject CreatePlaceholder(string name, string layout = "")
         {
             var go = new GameObject(name, false) { placeholder = true };
@@ -39,6 +40,8 @@ namespace UnityEngine
             {
                 string path = line.Trim();
                 if (path.Length == 0) continue;
+                int eq = path.IndexOf('=');
+                if (eq > 0) { (go.values ??= new Dictionary<string, string>())[path.Substring(0, eq)] = path.Substring(eq + 1); continue; }
                 Transform t = go.transform.Find(path.TrimStart('-'));
                 if (path[0] == '-') t.gameObject.activeSelfValue = false;
             }
@@ -77,6 +80,7 @@ namespace UnityEngine
             if (onPrefab)
                 foreach (var f in type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
                     if (f.FieldType == typeof(GameObject) && f.GetValue(c) == null) f.SetValue(c, CreatePlaceholder(f.Name));
+                    else if (values != null && values.TryGetValue(type.Name + "." + f.Name, out string v)) f.SetValue(c, v);
             components.Add(c);
             foreach (object a in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type req in ((RequireComponent)a).types)
@@ -225,6 +229,7 @@ namespace UnityEngine
             {
                 activeSelfValue = original.activeSelfValue,
                 placeholder = original.placeholder,
+                values = original.values,
                 layer = original.layer,
                 tag = original.tag
             };

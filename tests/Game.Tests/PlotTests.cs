@@ -54,6 +54,7 @@ public class PlotTests
             game.Do("click " + Guide + "Mask/CenterCircle");
             Assert.DoesNotContain("UIGuidePanel(Clone)", game.WaitFor("UIPresetTeamPanel(Clone)"));
             Requests.Asked(requests, "Role(2)/", "9 {\"guide\":\"0\"}");
+            Assert.DoesNotContain("Load Failed Prefabs/Sounds", game.Log);
         }
     }
 

@@ -68,6 +68,7 @@ public class StartTests
             game.Do("type UISecondaryPanelRoot/UICreateRolePanel(Clone)/NameInput Liu Bei");
             game.Do("click UISecondaryPanelRoot/UICreateRolePanel(Clone)/CreateBtn");
             game.Click("UI_Shijieguan(Clone)/Bottom/closed");
+            Assert.DoesNotContain("Load Failed Prefabs/Sounds", game.Log);
         }
     }
 }
