@@ -58,6 +58,7 @@ public class TrainingCampTests : IClassFixture<Player>
         const string Team = "UIFirstPanelRoot/UIPresetTeamCampPanel(Clone)";
         p.WaitFor(Team + "/PART_Buttom/Guide_Fight_FightBtn/Label label \"Confirm\"");
         p.WaitFor("StateSp_1/Label label \"In battle\"");
+        p.WaitFor(Team + "/PART_Buttom/MyRanks/RanksPanel/CardGrid/PART_Card[0]/HPnMP/HP/Label label \"500\"");
         p.Do(Team + "/CardLibrary/Scroll View/Grid/Guide_Card_CardItem4");
         p.WaitFor("StateSp_2/Label label \"In battle\"");
         p.Do(Team + "/PART_Buttom/Guide_Fight_FightBtn");
