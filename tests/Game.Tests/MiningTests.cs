@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Xunit;
 
-// Mining from the main city: the mine field (digging, bombs, the boss), projects, power and reset; the field's rules in process.
+// Mining from the main city: the mine field (digging, bombs, the boss and its fight), projects, power and reset; the field's rules in process.
 [Collection("Config")]
 public class MiningTests
 {
@@ -23,7 +23,7 @@ public class MiningTests
     }
 
     [Fact]
-    public void TheMineIsDugProjectsRunBombsBlowUpABossAndAResetMineBringsOneToFight()
+    public void TheMineIsDugProjectsRunBombsBlowUpABossAndAResetMinesBossIsBeatenInAFight()
     {
         var log = Requests.Listen();
         using (var game = OpenMine())
@@ -89,7 +89,12 @@ public class MiningTests
             game.Do("click " + Field(3));
             game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
             game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
-            Requests.WaitFor(log, "Battle(6)/6");
+            string boss = BattleTests.OnTile(game, "ID(301)", "2,1");
+            BattleTests.Choose(game, "Guide_AttackSkillBtn");
+            BattleTests.ClickUntil(game, boss, () => BattleTests.Sent("\"cardId\":301,\"skillId\":9001,\"dhp\":2000,"));
+            game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"5\"");
+            BattleTests.ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
+            Assert.DoesNotContain(Field(3) + "/Field sprite 田_999", game.WaitFor("BOSSBtn/LvLabel label \"Lv3\""));
         }
         Requests.Has(log, "MINING(13)/", "2 {\"index\":0,\"isUseBomb\":false}", "8 ", "3 ", "10 ",
             "9 {\"index\":2}", "7 {\"index\":1,\"sweepId\":1301}", "11 {\"index\":3}",

@@ -1,6 +1,6 @@
 using Xunit;
 
-// The otherworld journey (miracle) from the main city: count and status pushes, the team it needs, search, escape and its cool-down, rules, the fight.
+// The otherworld journey (miracle) from the main city: the count push, the team it needs, search, escape and its cool-down, rules, the fight won and back.
 public class MiracleTests
 {
     const string Battle = "UIFirstPanelRoot/UIMiracleBattlePanel(Clone)";
@@ -8,7 +8,7 @@ public class MiracleTests
     const string Team = "UIFirstPanelRoot/UIPresetTeamPanel(Clone)";
 
     [Fact]
-    public void BossesAreSearchedEscapedWaitedForAndFought()
+    public void BossesAreSearchedEscapedWaitedForAndFoughtToTheEnd()
     {
         var log = Requests.Listen();
         using (var game = GameSession.MainCity())
@@ -34,10 +34,12 @@ public class MiracleTests
             game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
             game.Click(Battle + "/3Btn/searchBtn");
             game.Click(Finded + "/FightBtn");
-            Requests.WaitFor(log, "Battle(6)/6 {\"battleType\":6,\"group\":[1]");
-            screen = game.WaitFor(Battle + "/3Btn/ClosedBtn/Label label \"Closed\"");
-            Assert.Contains("Marther/Number label \"0/10\"", screen);
-            Assert.DoesNotContain(Battle + "/3Btn/searchBtn", screen);
+            string boss = BattleTests.OnTile(game, "ID(302)", "2,1");
+            BattleTests.Choose(game, "Guide_AttackSkillBtn");
+            BattleTests.ClickUntil(game, boss, () => BattleTests.Sent("\"cardId\":302,\"skillId\":9001,\"dhp\":3000,"));
+            game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"50\"");
+            BattleTests.ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
+            game.WaitFor(Battle + "/3Btn/searchBtn");
         }
         Requests.Has(log, "MIRACLE(20)/", "2 ", "4 {\"isKill\":false}", "5 ", "4 {\"isKill\":true}");
     }
