@@ -58,6 +58,7 @@ public class TrainingCampTests : IClassFixture<Player>
         const string Team = "UIFirstPanelRoot/UIPresetTeamCampPanel(Clone)";
         p.WaitFor(Team + "/PART_Buttom/Guide_Fight_FightBtn/Label label \"Confirm\"");
         p.WaitFor("StateSp_1/Label label \"In battle\"");
+        p.WaitFor(Team + "/PART_Buttom/MyRanks/RanksPanel/CardGrid/PART_Card[0]/HPnMP/HP/Label label \"500\"");
         p.Do(Team + "/CardLibrary/Scroll View/Grid/Guide_Card_CardItem4");
         p.WaitFor("StateSp_2/Label label \"In battle\"");
         p.Do(Team + "/PART_Buttom/Guide_Fight_FightBtn");
@@ -85,13 +86,18 @@ public class TrainingCampTests : IClassFixture<Player>
     }
 
     [Fact]
-    public void FightIsAskedForTheNextStage()
+    public void NextStagesFightIsWonAndPassesIt()
     {
         OpenCamp();
         p.Do(Camp + "/FightBtn");
         p.WaitFor(Player.Dialog + "/Grid/Btn_1");
         p.Do(Player.Dialog + "/Grid/Btn_1");
         p.Request("TRAINING_CAMP(19)/3 {\"index\":");
-        p.Request("Battle(6)/6 {\"battleType\":8,\"group\":[1,2");
+        string rival = BattleTests.OnTile(p.Game, "ID(104)", "2,1");
+        BattleTests.Choose(p.Game, "Guide_AttackSkillBtn");
+        BattleTests.ClickUntil(p.Game, rival, () => BattleTests.Sent("\"cardId\":104,\"skillId\":9001,\"dhp\":600,"));
+        p.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"300\"");
+        BattleTests.ClickUntil(p.Game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => p.Game.Screen().StartsWith("scene Main"));
+        p.WaitFor(Zone + "0/First/OpenState");
     }
 }
