@@ -5,7 +5,8 @@
 //   <ENetModule name>.json: {"<cmd>": [{"when": {subset of the request body}?, "send": [{"module": "<ENetModule name>"?, "cmd": N, "body": {...}?}]}]}
 //   The first case whose "when" matches answers the request with its "send" messages, in order; module defaults to the request's.
 //   A case may also name "session": a subset of every field the connection's requests have sent so far (the last value wins),
-//   e.g. {"user": "newbie"} after that account's login. The string "$now" (or "$now+N", "$now-N") in a body is sent as the current Unix time in ms (plus or minus N ms);
+//   e.g. {"user": "newbie"} after that account's login, and, under "<module>/<cmd>", the body that request last had.
+//   The string "$now" (or "$now+N", "$now-N") in a body is sent as the current Unix time in ms (plus or minus N ms);
 //   the string "$request.F" (F a field, or a dotted path into one) as the value the connection's requests last sent for F, this request's own first.
 // A TCP frame, both ways: int32 len (16 + body) | int64 ID | int32 module | int32 cmd | UTF-8 JSON body; big-endian.
 using System;
@@ -265,6 +266,7 @@ namespace GameServer
             if (request is JsonObject fields)
                 foreach (var p in fields)
                     session[p.Key] = p.Value?.DeepClone();
+            session[Modules.ElementAtOrDefault(module) + "/" + cmd] = request?.DeepClone();
             string file = Path.Combine(WorldDir, Modules.ElementAtOrDefault(module) + ".json");
             var cases = File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file))[cmd.ToString()]?.AsArray() : null;
             var hit = cases?.FirstOrDefault(c => (c["when"] == null || Matches(c["when"], request)) && (c["session"] == null || Matches(c["session"], session)));
