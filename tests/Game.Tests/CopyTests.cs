@@ -156,7 +156,7 @@ public class CopyTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
     }
 
     [Fact]
-    public void ActivityCopyDifficultyLeadsToItsFight()
+    public void ActivityCopyDifficultyLeadsToItsFightWhoseWinTakesAnAttempt()
     {
         a.Open("MenuCenter/Grid/Guide_Main_AssociationCopy");
         Assert.Contains("[1]/weikaifang", a.WaitFor("CopyNameLabel label \"Yellow Turban Remnants\""));
@@ -166,7 +166,12 @@ public class CopyTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
         a.Do(Level + "0");
         Fight(a, null);
         a.Request("ACTIVITY_FUBEN(23)/2 {\"levelId\":1}");
-        a.Request("Battle(6)/6 {\"battleType\":11,\"group\":[");
+        a.Request("Battle(6)/6 {\"battleType\":11,\"group\":[1]");
+        string enemy = BattleTests.OnTile(a.Game, "ID(61)", "2,1");
+        BattleTests.Choose(a.Game, "Guide_AttackSkillBtn");
+        BattleTests.ClickUntil(a.Game, enemy, () => BattleTests.Sent("\"cardId\":61,\"skillId\":9001,\"dhp\":300,"));
+        a.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)[1]/ItemNum label \"500\"");
+        BattleTests.ClickUntil(a.Game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => a.Game.Screen().Contains("LestTimes label \"Attempts left: 1\""));
     }
 
     [Fact]
