@@ -75,11 +75,11 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// A touch pressed and released on go, as NGUI delivers it: OnPress(true), OnPress(false), the global
-    /// onClick, then OnClick, each sent to every component of go. False when go is missing or inactive.
+    /// onClick, then OnClick, each sent to every component of go. False when go takes no touch.
     /// </summary>
     public static bool Click(GameObject go)
     {
-        if (go == null || !go.activeInHierarchy) return false;
+        if (!Touchable(go)) return false;
         pressed = go;
         try
         {
@@ -90,6 +90,14 @@ public class UICamera : MonoBehaviour
         }
         finally { pressed = null; }
         return true;
+    }
+
+    /// <summary>An active object takes a touch unless its collider is switched off: NGUI's raycast passes it by.</summary>
+    static bool Touchable(GameObject go)
+    {
+        if (go == null || !go.activeInHierarchy) return false;
+        Collider c = go.GetComponent<Collider>();
+        return c == null || c.enabled;
     }
 
     static void Notify(GameObject go, string message, object arg)

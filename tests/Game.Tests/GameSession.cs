@@ -160,6 +160,12 @@ public static class Requests
         foreach (string request in requests) Assert.True(Contains(log, module + request), module + request + " was not sent");
     }
 
+    /// <summary>Only one request that starts with the text was got.</summary>
+    public static void Once(List<string> log, string request)
+    {
+        lock (log) Assert.Single(log, l => l.StartsWith(request));
+    }
+
     static bool Contains(List<string> log, string request)
     {
         lock (log) return log.Exists(l => l.StartsWith(request));

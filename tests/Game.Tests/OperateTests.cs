@@ -24,15 +24,20 @@ public class OperateTests : IClassFixture<Player>
         return line.Substring(0, line.LastIndexOf("/MissionName")) + "/";
     }
 
+    /// <summary>The total reward and the day-2 row stand greyed out: their clicks send nothing, today's row sends the one request.</summary>
     [Fact]
     public void TakesTodaysSevenDayReward()
     {
+        var log = Requests.Listen();
         string screen = Show(0, "jinduLabel (1) label \"Logged in 3 days\"");
         Assert.Contains("TotlePanel/Label label \"Log in on each of your first seven days for a reward\"", screen);
         Assert.DoesNotContain("TotlePanel/3Grid/Item2", screen);
+        p.Do(C + "7Sign/TotlePanel/GetBtn");
+        p.Do(C + "7Sign/ContentPanel/Grid/PART_7Sign(Clone)[0]/GetBtn");
         p.Do(C + "7Sign/ContentPanel/Grid/PART_7Sign(Clone)[1]/GetBtn");
         p.Request("OPERACTIVITIES(22)/2 {\"type\":0}");
         p.Game.WaitFor("MissionName label \"Day 3\"", shown: false);
+        Requests.Once(log, "OPERACTIVITIES(22)/2 ");
         p.Do(Player.Dialog + "/Dialog");
     }
 
@@ -48,24 +53,31 @@ public class OperateTests : IClassFixture<Player>
         Assert.Contains("order 98 not paid", p.Game.Log);
     }
 
+    /// <summary>The unreached row stands greyed out and sends nothing; the reached one is taken.</summary>
     [Fact]
     public void CumulativeRewardIsTakenOnlyOnceItsTargetIsReached()
     {
-        p.Do(Row(Show(2, "MissionName label \"Top up 100 diamonds\""), "Top up 100 diamonds") + "GetBtn");
+        var log = Requests.Listen();
+        string screen = Show(2, "MissionName label \"Top up 500 diamonds\""), far = Row(screen, "Top up 500 diamonds");
+        Assert.Contains(far + "MissionNum label \"60%\"", screen);
+        p.Do(far + "GetBtn");
+        p.Do(Row(screen, "Top up 100 diamonds") + "GetBtn");
         p.Request("OPERACTIVITIES(22)/7 {\"activityId\":1,\"id\":1}");
-        string row = Row(p.Game.WaitFor("Top up 100 diamonds", shown: false), "Top up 500 diamonds");
-        Assert.Contains(row + "MissionNum label \"60%\"", p.Game.Screen());
-        p.Do(row + "GetBtn");
-        p.WaitFor("label \"Target not reached yet\"");
+        p.Game.WaitFor("Top up 100 diamonds", shown: false);
+        Requests.Once(log, "OPERACTIVITIES(22)/7 ");
     }
 
+    /// <summary>The row still short of its items stands greyed out and sends nothing; the full one is traded.</summary>
     [Fact]
     public void CollectedItemsAreTradedForTheReward()
     {
-        string row = Row(Show(4, "MissionName label \"Collect these to win 5000Gold\""), "Collect these to win 5000Gold");
+        var log = Requests.Listen();
+        string screen = Show(4, "MissionName label \"Collect these to win 100Diamonds\""), row = Row(screen, "Collect these to win 5000Gold");
+        p.Do(Row(screen, "Collect these to win 100Diamonds") + "GetBtn");
         p.Do(row + "GetBtn");
         p.Request("OPERACTIVITIES(22)/8 {\"activityId\":4,\"id\":1}");
         p.WaitFor(row + "3Grid/Item0/ItemNum label \"3/2\"");
+        Requests.Once(log, "OPERACTIVITIES(22)/8 ");
     }
 
     [Fact]
