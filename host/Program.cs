@@ -1,5 +1,5 @@
 // The Unity player's part of the program: builds each scene's root objects as the scenes would hold them, runs frames,
-// and reads the user's commands (click, hold, type, screen, wait, quit) on standard input.
+// and reads the user's commands (click, hold, drag, type, screen, wait, quit) on standard input.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -182,6 +182,21 @@ public class GameHost
                 releaseAt = clock.Elapsed.TotalSeconds + double.Parse(line.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
                 held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
                 return "holding " + Path(held) + "\n";
+            case "drag":
+                string what = line.Substring(4).Trim();
+                string[] words = what.Split(' ');
+                var inv = System.Globalization.CultureInfo.InvariantCulture;
+                GameObject dragged = null, surface = null;
+                for (int at = what.IndexOf(' '); at > 0 && surface == null; at = what.IndexOf(' ', at + 1))
+                    surface = (dragged = Find(what.Substring(0, at))) == null ? null : Find(what.Substring(at + 1));
+                Vector2 delta = surface == null ? Vector2.zero : (Vector2)(surface.transform.position - dragged.transform.position);
+                if (surface == null && words.Length > 2 && float.TryParse(words[words.Length - 2], System.Globalization.NumberStyles.Float, inv, out delta.x)
+                    && float.TryParse(words[words.Length - 1], System.Globalization.NumberStyles.Float, inv, out delta.y))
+                    surface = dragged = Find(string.Join(" ", words, 0, words.Length - 2));
+                if (surface == null) return "no active object at " + what + "\n";
+                UICamera.Drag(dragged, delta, surface);
+                Vector3 now = dragged.transform.localPosition;
+                return "dragged " + Path(dragged) + " to " + now.x.ToString("0.##", inv) + "," + now.y.ToString("0.##", inv) + "\n";
             case "type":
                 string rest = line.Substring(4).Trim(), text = "";
                 GameObject input = Find(rest);
@@ -199,7 +214,7 @@ public class GameHost
                 else input.GetComponent<UIInput>().value = text;
                 return "typed into " + Path(input) + "\n";
             default:
-                return "commands: click PATH, hold PATH SECONDS, type PATH TEXT, screen, wait SECONDS, quit\n";
+                return "commands: click PATH, hold PATH SECONDS, drag PATH DX DY, drag PATH TO, type PATH TEXT, screen, wait SECONDS, quit\n";
         }
     }
 

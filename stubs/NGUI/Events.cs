@@ -1,4 +1,4 @@
-// Stand-in for NGUI's event side: EventDelegate, UIEventListener, UIButton and UICamera with its click delivery.
+// Stand-in for NGUI's event side: EventDelegate, UIEventListener, UIButton and UICamera with its click and drag delivery.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -40,6 +40,7 @@ public class UIEventListener : MonoBehaviour
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+    void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 
     public static UIEventListener Get(GameObject go)
     {
@@ -65,6 +66,8 @@ public class UICamera : MonoBehaviour
 
     static readonly List<UICamera> list = new List<UICamera>();
     static GameObject pressed;
+    /// <summary>The object under the touch: the surface a dragged item is dropped on.</summary>
+    internal static GameObject hoveredObject;
 
     public static Camera mainCamera { get { return list.Count > 0 ? list[0].GetComponent<Camera>() : null; } }
     /// <summary>True while a touch is on a UI object.</summary>
@@ -89,6 +92,27 @@ public class UICamera : MonoBehaviour
             Notify(go, "OnClick", null);
         }
         finally { pressed = null; }
+        return true;
+    }
+
+    /// <summary>
+    /// A touch pressed on go, moved by delta and released over surface, as NGUI delivers it: OnPress(true), OnDragStart,
+    /// OnDrag(delta), OnDragEnd (where a UIDragDropItem drops on the surface), OnPress(false); no click. False when go takes no touch.
+    /// </summary>
+    public static bool Drag(GameObject go, Vector2 delta, GameObject surface)
+    {
+        if (!Touchable(go)) return false;
+        pressed = go;
+        try
+        {
+            Notify(go, "OnPress", true);
+            Notify(go, "OnDragStart", null);
+            Notify(go, "OnDrag", delta);
+            hoveredObject = surface;
+            Notify(go, "OnDragEnd", null);
+            Notify(go, "OnPress", false);
+        }
+        finally { pressed = hoveredObject = null; }
         return true;
     }
 

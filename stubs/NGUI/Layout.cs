@@ -141,10 +141,10 @@ public class SpringPanel : MonoBehaviour
     }
 }
 
-/// <summary>An item that can be dragged and dropped; subclasses hook the three steps of a drag.</summary>
+/// <summary>An item that can be dragged and dropped: at the drag's end it is released on the surface under the touch.</summary>
 public class UIDragDropItem : MonoBehaviour
 {
     protected virtual void OnDragStart() { }
-    protected virtual void OnDragEnd() { }
+    protected virtual void OnDragEnd() { OnDragDropRelease(UICamera.hoveredObject); }
     protected virtual void OnDragDropRelease(GameObject surface) { }
 }

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 [TestCaseOrderer("InOrder", "Game.Tests")]
@@ -104,15 +103,19 @@ public class JJCTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
         r.WaitFor("PART_Rank(Clone)[0]/Other/Power/Num label \"2600\"");
     }
 
+    /// <summary>The card of cell 4 is dragged onto cell 7: it shows there and the positions sent carry its new index.</summary>
     [Fact]
     public void EmbattleThenMatchingFindsTheRivalAndEntersTheFight()
     {
+        const string Grid = "UIFirstPanelRoot/UIJJCEmbattlePanel(Clone)/Panel/SimGrid/SimulationGrid_";
         OpenArena();
         p.Do(JJC + "/Guide_Fight_FightBtn");
         p.Game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/EmbattleBtn");
         p.WaitFor("SimGrid/SimulationGrid_4/PART_Card(Clone)/Level/Label label \"LV 2\"");
+        p.Game.Do("drag " + Grid + "4/PART_Card(Clone) " + Grid + "7");
+        p.WaitFor("SimGrid/SimulationGrid_7/PART_Card(Clone)/Level/Label label \"LV 2\"");
         p.Do("UIFirstPanelRoot/UIJJCEmbattlePanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
-        p.Request("JJC(9)/2 {\"cardPoslist\":[{\"cardId\":1,\"index\":0}");
+        p.Request("JJC(9)/2 {\"cardPoslist\":[{\"cardId\":1,\"index\":0},{\"cardId\":2,\"index\":1},{\"cardId\":3,\"index\":2},{\"cardId\":4,\"index\":3},{\"cardId\":5,\"index\":7}]}");
         p.Request("JJC(9)/3");
         Assert.Contains("Enemy/EnemyName label \"Sun Quan\"", p.WaitFor("RandomMap/weather/Label label \"Sunny\""));
         p.WaitFor("UIJJCEnterBattlePanel(Clone)/Enemy/Label label \"Moves second\"");
@@ -155,26 +158,5 @@ public class JJCTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
         string card = BattleTests.OnTile(player.Game, enemy, "2,1");
         BattleTests.Choose(player.Game, "Guide_AttackSkillBtn");
         BattleTests.ClickUntil(player.Game, card, () => BattleTests.Sent(damage));
-    }
-
-    class Card : EmbattleItemDrag
-    {
-        public void Drop(GameObject surface) { OnDragDropRelease(surface); }
-    }
-
-    /// <summary>The embattle drag: a card dropped on a grid cell takes its index; dropped elsewhere, it keeps its own.</summary>
-    [Fact]
-    public void DroppedCardTakesTheIndexOfTheCellItLandsOn()
-    {
-        var cell = new GameObject("SimulationGrid_7");
-        var card = new GameObject("PART_Card").AddComponent<Card>();
-        card.transform.parent = new GameObject("SimulationGrid_2").transform;
-        var pos = new UIJJCNetVo.CardPosVo { cardId = 3, index = 2 };
-        card.UpdateData(pos);
-        card.Drop(new GameObject("ScrollView"));
-        Assert.Equal(2, pos.index);
-        card.Drop(cell);
-        Assert.Equal(7, pos.index);
-        Assert.Same(cell.transform, card.transform.parent);
     }
 }

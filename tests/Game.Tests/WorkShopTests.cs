@@ -11,6 +11,7 @@ public class WorkShopTests
     public void MachinesProduceFriendsAreHelpedRecordsShownAndFoodCooked()
     {
         var log = Requests.Listen();
+        bool exp;
         using (var game = GameSession.MainCity())
         {
             game.Click("UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuLeft/Guide_Main_Workshop");
@@ -56,7 +57,12 @@ public class WorkShopTests
             game.WaitFor("ItemNameLabel label \"Meat cut\"");
             game.Do("click " + Cook + "/AddPart/Consume/Panel/PART_Item1");
             game.Do("click " + Cook + "/BeforCooking/Guide_MiningProject_ConfirmBtn");
-            game.WaitFor("Cooking[1]/Time/BitmapFont");
+            game.WaitFor("Cooking[1]/Time/BitmapFont label \"0\"");
+            game.Do("drag " + Cook + "/Cooking[1]/PANPart/PAN 0 30");
+            game.Do("drag " + Cook + "/Cooking[1]/PANPart/PAN 0 -30");
+            screen = game.Screen();
+            Assert.Matches("PANPart/AddPoit label \"(EXP \\+10|Success \\+5%)\"", screen);
+            exp = screen.Contains("AddPoit label \"EXP +10\"");
             screen = game.WaitFor(Cook + "/Complete/Success");
             Assert.Contains("Complete/GetItem/PART_Item0/ItemNum label \"1\"", screen);
             Assert.DoesNotContain(Cook + "/Complete/Faild", screen);
@@ -64,6 +70,6 @@ public class WorkShopTests
         Requests.Has(log, "WORK_SHOP(24)/", "5 {\"playerId\":10001,\"machineId\":1}", "4 {\"playerId\":10001,\"machineId\":2}",
             "3 {\"itemId\":24101,\"machineId\":3}", "6 {\"buyNum\":1}", "2 ",
             "5 {\"playerId\":10005,\"machineId\":1}", "4 {\"playerId\":10005,\"machineId\":2}", "8 ",
-            "7 {\"itemId1\":24201,\"itemId2\":24202,\"addCookExp\":0,\"addSuccessRatio\":0}");
+            "7 {\"itemId1\":24201,\"itemId2\":24202,\"addCookExp\":" + (exp ? "10,\"addSuccessRatio\":0}" : "0,\"addSuccessRatio\":500}"));
     }
 }
