@@ -32,7 +32,7 @@ namespace UnityEngine
         }
 
         /// <summary>A stand-in for a prefab: blank, or with the children its layout lists, one path a line
-        /// ("-" before a path: that object starts inactive; "Component.field=value": that field's value on its component).</summary>
+        /// ("-" before a path: that object starts inactive; "[path/]Component.field=value": that field's value on its component).</summary>
         public static GameObject CreatePlaceholder(string name, string layout = "")
         {
             var go = new GameObject(name, false) { placeholder = true };
@@ -40,8 +40,9 @@ namespace UnityEngine
             {
                 string path = line.Trim();
                 if (path.Length == 0) continue;
-                int eq = path.IndexOf('=');
-                if (eq > 0) { (go.values ??= new Dictionary<string, string>())[path.Substring(0, eq)] = path.Substring(eq + 1); continue; }
+                int eq = path.IndexOf('='), cut = eq > 0 ? path.LastIndexOf('/', eq) : -1;
+                GameObject owner = cut < 0 ? go : go.transform.Find(path.Substring(0, cut)).gameObject;
+                if (eq > 0) { (owner.values ??= new Dictionary<string, string>())[path.Substring(cut + 1, eq - cut - 1)] = path.Substring(eq + 1); continue; }
                 Transform t = go.transform.Find(path.TrimStart('-'));
                 if (path[0] == '-') t.gameObject.activeSelfValue = false;
             }
@@ -80,7 +81,7 @@ namespace UnityEngine
             if (onPrefab)
                 foreach (var f in type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
                     if (f.FieldType == typeof(GameObject) && f.GetValue(c) == null) f.SetValue(c, CreatePlaceholder(f.Name));
-                    else if (values != null && values.TryGetValue(type.Name + "." + f.Name, out string v)) f.SetValue(c, v);
+                    else if (values != null && values.TryGetValue(type.Name + "." + f.Name, out string v)) f.SetValue(c, Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             components.Add(c);
             foreach (object a in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type req in ((RequireComponent)a).types)

@@ -33,14 +33,14 @@ public class ActivityTests : IClassFixture<Player>
     [Fact]
     public void ScoreRewardIsTakenOnlyWithEnoughPoints()
     {
+        var log = Requests.Listen();
         Show();
         p.Do(T + "CheckReward");
         p.Game.Click(Score + "1]/GetBtn");
-        p.WaitFor("label \"Not enough points\"");
-        p.Do(Player.Dialog + "/Dialog");
         p.Do(Score + "0]/GetBtn");
         p.Request("ACTIVITY(17)/4 {\"scoreRewardId\":1}");
         p.WaitFor(Score + "0]/GetBtn/Label label \"Taken\"");
+        Requests.Once(log, "ACTIVITY(17)/4 ");
         p.Do(T + "UI_Reward/ClosedBtn");
     }
 

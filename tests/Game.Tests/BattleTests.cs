@@ -81,6 +81,21 @@ public class BattleTests
         return line.Substring(0, line.Length - tile.Length - 4);
     }
 
+    /// <summary>The first card, standing next to the enemy's at 2,1, attacks it once the fight starts.</summary>
+    internal static void Win(GameSession game, string enemy, string damage)
+    {
+        string card = OnTile(game, enemy, "2,1");
+        Choose(game, "Guide_AttackSkillBtn");
+        ClickUntil(game, card, () => Sent(damage));
+    }
+
+    /// <summary>The record screen shows the reward, then the battle is left until the screen it came from is back.</summary>
+    internal static void LeaveRecord(GameSession game, string reward, Func<bool> back)
+    {
+        game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/" + reward);
+        ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", back);
+    }
+
     static void CopyFightFromThePresetTeam(GameSession game)
     {
         game.Do("click UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuLeft/Guide_Main_CopyBtn");
@@ -107,8 +122,7 @@ public class BattleTests
             string enemy = OnTile(game, "ID(202)", "2,5");
             Choose(game, "Guide_ActiveSkillBtn");
             ClickUntil(game, enemy, () => Sent("\"cardId\":202,\"skillId\":9002,\"dhp\":120,"));
-            game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"800\"");
-            ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
+            LeaveRecord(game, "PART_Item(Clone)/ItemNum label \"800\"", () => game.Screen().StartsWith("scene Main"));
         }
     }
 

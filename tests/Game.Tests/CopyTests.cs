@@ -97,6 +97,15 @@ public class CopyTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
     }
 
     [Fact]
+    public void MapPansByDraggingWithinItsEdges()
+    {
+        OpenCopy();
+        System.Threading.Thread.Sleep(500);
+        Assert.EndsWith(" to -1780,-1080", p.Game.Do("drag " + Copy + "/MapAndEnter/SroryMap -3000 -3000"));
+        Assert.EndsWith(" to -1480,-980", p.Game.Do("drag " + Copy + "/MapAndEnter/SroryMap 300 100"));
+    }
+
+    [Fact]
     public void IntroListsTheStageRewards()
     {
         OpenCopy();
@@ -167,11 +176,8 @@ public class CopyTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
         Fight(a, null);
         a.Request("ACTIVITY_FUBEN(23)/2 {\"levelId\":1}");
         a.Request("Battle(6)/6 {\"battleType\":11,\"group\":[1]");
-        string enemy = BattleTests.OnTile(a.Game, "ID(61)", "2,1");
-        BattleTests.Choose(a.Game, "Guide_AttackSkillBtn");
-        BattleTests.ClickUntil(a.Game, enemy, () => BattleTests.Sent("\"cardId\":61,\"skillId\":9001,\"dhp\":300,"));
-        a.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)[1]/ItemNum label \"500\"");
-        BattleTests.ClickUntil(a.Game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => a.Game.Screen().Contains("LestTimes label \"Attempts left: 1\""));
+        BattleTests.Win(a.Game, "ID(61)", "\"cardId\":61,\"skillId\":9001,\"dhp\":300,");
+        BattleTests.LeaveRecord(a.Game, "PART_Item(Clone)[1]/ItemNum label \"500\"", () => a.Game.Screen().Contains("LestTimes label \"Attempts left: 1\""));
     }
 
     [Fact]

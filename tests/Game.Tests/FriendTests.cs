@@ -70,9 +70,7 @@ public class FriendTests
         {
             game.WaitFor(Dialog + "/Label label \"Diao Chan challenges you to a duel\"");
             game.Do("click " + Dialog + "/Grid/Btn_0");
-            string rival = BattleTests.OnTile(game, "ID(21)", "2,1");
-            BattleTests.Choose(game, "Guide_AttackSkillBtn");
-            BattleTests.ClickUntil(game, rival, () => BattleTests.Sent("\"cardId\":21,\"skillId\":9001,\"dhp\":900,"));
+            BattleTests.Win(game, "ID(21)", "\"cardId\":21,\"skillId\":9001,\"dhp\":900,");
             game.WaitFor("UIOneBtnDialogPanel(Clone)/Label label \"Cao Cao defeated Diao Chan\"");
             game.Do("click UIDialogPanelRoot/UIOneBtnDialogPanel(Clone)/Grid/Btn_0");
             Assert.StartsWith("scene Main", game.WaitFor(Item + "[0]/FirendInfor/FriendName label \"Diao Chan\""));

@@ -70,7 +70,7 @@ public class JJCTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
         Assert.DoesNotContain(Rival + "1/BTN/SweepBtn", screen);
         r.Do(Rival + "0/BTN/checkBtn");
         r.Request("RANK_ARENA(28)/2 {\"playerId\":20002}");
-        r.WaitFor("FriendName label \"Sun Quan\"");
+        r.WaitFor("FriendName label \"Lu Bu\"");
         r.Do("UISecondaryPanelRoot/UIFriendInfoPanel(Clone)/CloseBtn");
     }
 
@@ -126,7 +126,7 @@ public class JJCTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
     public void ArenaFightWonShowsTheDanAndScoreOfTheEnd()
     {
         const string Result = "UISecondaryPanelRoot/UIJJCBattleResultPanel(Clone)";
-        Win(p, "ID(21)", "\"cardId\":21,\"skillId\":9001,\"dhp\":850,");
+        BattleTests.Win(p.Game, "ID(21)", "\"cardId\":21,\"skillId\":9001,\"dhp\":850,");
         string screen = p.WaitFor(Result + "/Settle/MoneyReward/PART_MoneyItem(Clone)/Num label \"2\"");
         Assert.Contains("JJCRank/RankName label \"Bronze II\"", screen);
         Assert.Contains(Result + "/WinOrLost/Win", screen);
@@ -146,17 +146,9 @@ public class JJCTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
     [Fact]
     public void RankedFightWonOpensTheRecordAndLeavesTheBattle()
     {
-        Win(r, "ID(31)", "\"cardId\":31,\"skillId\":9001,\"dhp\":800,");
+        BattleTests.Win(r.Game, "ID(31)", "\"cardId\":31,\"skillId\":9001,\"dhp\":800,");
         Assert.Contains("ItemNum label \"20\"", r.CloseReward());
         r.Do("UISecondaryPanelRoot/UIJJCRecodePanel(Clone)/ClosedBtn");
         r.WaitFor(Ranking + "/MyRank label \"My rank: 12\"");
-    }
-
-    /// <summary>The first card, standing next to the rival's, attacks it once the fight starts.</summary>
-    static void Win(Player player, string enemy, string damage)
-    {
-        string card = BattleTests.OnTile(player.Game, enemy, "2,1");
-        BattleTests.Choose(player.Game, "Guide_AttackSkillBtn");
-        BattleTests.ClickUntil(player.Game, card, () => BattleTests.Sent(damage));
     }
 }

@@ -89,11 +89,8 @@ public class MiningTests
             game.Do("click " + Field(3));
             game.Click("UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
             game.Do("click UIFirstPanelRoot/UIPresetTeamPanel(Clone)/PART_Buttom/Guide_Fight_FightBtn");
-            string boss = BattleTests.OnTile(game, "ID(301)", "2,1");
-            BattleTests.Choose(game, "Guide_AttackSkillBtn");
-            BattleTests.ClickUntil(game, boss, () => BattleTests.Sent("\"cardId\":301,\"skillId\":9001,\"dhp\":2000,"));
-            game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"5\"");
-            BattleTests.ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
+            BattleTests.Win(game, "ID(301)", "\"cardId\":301,\"skillId\":9001,\"dhp\":2000,");
+            BattleTests.LeaveRecord(game, "PART_Item(Clone)/ItemNum label \"5\"", () => game.Screen().StartsWith("scene Main"));
             Assert.DoesNotContain(Field(3) + "/Field sprite 田_999", game.WaitFor("BOSSBtn/LvLabel label \"Lv3\""));
         }
         Requests.Has(log, "MINING(13)/", "2 {\"index\":0,\"isUseBomb\":false}", "8 ", "3 ", "10 ",

@@ -34,11 +34,8 @@ public class MiracleTests
             game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
             game.Click(Battle + "/3Btn/searchBtn");
             game.Click(Finded + "/FightBtn");
-            string boss = BattleTests.OnTile(game, "ID(302)", "2,1");
-            BattleTests.Choose(game, "Guide_AttackSkillBtn");
-            BattleTests.ClickUntil(game, boss, () => BattleTests.Sent("\"cardId\":302,\"skillId\":9001,\"dhp\":3000,"));
-            game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"50\"");
-            BattleTests.ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().StartsWith("scene Main"));
+            BattleTests.Win(game, "ID(302)", "\"cardId\":302,\"skillId\":9001,\"dhp\":3000,");
+            BattleTests.LeaveRecord(game, "PART_Item(Clone)/ItemNum label \"50\"", () => game.Screen().StartsWith("scene Main"));
             game.WaitFor(Battle + "/3Btn/searchBtn");
         }
         Requests.Has(log, "MIRACLE(20)/", "2 ", "4 {\"isKill\":false}", "5 ", "4 {\"isKill\":true}");

@@ -61,8 +61,6 @@ public class ShopTests
             game.Do("click " + Vip + "RightBtn");
             game.WaitFor("Vipnum label \"VIP 2 privileges\"");
             game.Do("click " + Vip + "VIPPackage/BuyBtn");
-            game.Click(Yes);
-            game.WaitFor("label \"Your VIP level is too low\"");
 
             game.Do("click " + Vip + "TopUpBtn");
             game.Click("UISecondaryPanelRoot/UITopupPanel(Clone)/Zuanshi/Panel/Grid/TopUp(Clone)[0]");
@@ -70,7 +68,8 @@ public class ShopTests
             game.WaitForLog("[SDK] order 1 not paid");
         }
         Requests.Asked(log, "SHOP(14)/", "4 {\"tresureType\":1}", "1 {\"shopType\":3,\"index\":0}", "3 {\"shopType\":3}", "2 {\"shopType\":1}",
-            "7 {\"buyNum\":4}", "5 {\"giftId\":1}", "5 {\"giftId\":2}");
+            "7 {\"buyNum\":4}", "5 {\"giftId\":1}");
+        Requests.Once(log, "SHOP(14)/5 ");
         Requests.Asked(log, "Bag(5)/", "5 {\"sellGoods\":[{\"itemId\":14001,\"count\":2}]}");
     }
 

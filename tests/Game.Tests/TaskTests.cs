@@ -10,6 +10,7 @@ public class TaskTests : IClassFixture<Player>
     [Fact]
     public void AchievementIsClaimedAndPushesUpdateTheList()
     {
+        var log = Requests.Listen();
         p.Game.Click("UITopBarPanelRoot/UiMainTopPanel(Clone)/MainMenu/Guide_TopBar_MenuBtn");
         p.Game.Click("UITopBarPanelRoot/UiMainTopPanel(Clone)/MainMenu/Center/Guide_TopBar_SuccessBtn");
         p.WaitFor(M + "DescribeLabel label \"Reach level 5\"");
@@ -19,8 +20,6 @@ public class TaskTests : IClassFixture<Player>
         p.Do(Item + "1]");
         p.WaitFor(M + "Schedule label \"12345/14000\"");
         p.Do(M + "MissionReward/Guide_Achievement_GetBtn");
-        p.WaitFor("label \"Not finished yet\"");
-        p.Do(Player.Dialog + "/Dialog");
         p.Do(Item + "0]");
         p.Do(M + "MissionReward/Guide_Achievement_GetBtn");
         p.Request("TASK(16)/2 {\"taskId\":15001}");
@@ -29,5 +28,6 @@ public class TaskTests : IClassFixture<Player>
         p.WaitFor(Item + "1]/Signal sprite 感叹号");
         p.WaitFor(M + "Schedule label \"5/10\"");
         p.WaitFor("GoldVal label \"14345\"");
+        Requests.Once(log, "TASK(16)/2 ");
     }
 }

@@ -48,19 +48,15 @@ public class TeamCopyTests
             game.Do("click " + Seat + "2/InvitationBtn");
             game.WaitFor(Seat + "2" + Name + "\"Liu Bei\"");
             game.Do("click " + Seat + "2/ShotOffBtn");
-            game.Click(Seat + "2/InvitationBtn");
-            game.WaitFor(Seat + "2" + Name + "\"Liu Bei\"");
+            game.WaitFor(Seat + "2" + Name + "\"Zhang Fei\"");
             ChangeCards(game, 0);
             Assert.Contains("JoinRoomBtn/Label label \"Start\"", game.Screen());
             game.Do("click " + Room + "JoinRoomBtn");
             Requests.WaitFor(got, "Battle(6)/6 {\"battleType\":12,\"group\":[],\"playerId\":0}");
             Requests.Has(got, "TEAM_FUBEN(25)/", "9 {\"playerId\":20002}", "5 {\"cards\":[1,3]}");
-            string boss = BattleTests.OnTile(game, "ID(71)", "2,1");
             game.WaitFor("ID(3)_组(1) at 1,2");
-            BattleTests.Choose(game, "Guide_AttackSkillBtn");
-            BattleTests.ClickUntil(game, boss, () => BattleTests.Sent("\"cardId\":71,\"skillId\":9001,\"dhp\":3000,"));
-            game.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"800\"");
-            BattleTests.ClickUntil(game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => game.Screen().Contains("UiMainCityPanel(Clone)/BottomBar"));
+            BattleTests.Win(game, "ID(71)", "\"cardId\":71,\"skillId\":9001,\"dhp\":3000,");
+            BattleTests.LeaveRecord(game, "PART_Item(Clone)/ItemNum label \"800\"", () => game.Screen().Contains("UiMainCityPanel(Clone)/BottomBar"));
         }
     }
 

@@ -93,11 +93,8 @@ public class TrainingCampTests : IClassFixture<Player>
         p.WaitFor(Player.Dialog + "/Grid/Btn_1");
         p.Do(Player.Dialog + "/Grid/Btn_1");
         p.Request("TRAINING_CAMP(19)/3 {\"index\":");
-        string rival = BattleTests.OnTile(p.Game, "ID(104)", "2,1");
-        BattleTests.Choose(p.Game, "Guide_AttackSkillBtn");
-        BattleTests.ClickUntil(p.Game, rival, () => BattleTests.Sent("\"cardId\":104,\"skillId\":9001,\"dhp\":600,"));
-        p.WaitFor("UIBattleRecodePanel(Clone)/ContainerItems/Grid/PART_Item(Clone)/ItemNum label \"300\"");
-        BattleTests.ClickUntil(p.Game, "UISecondaryPanelRoot/UIBattleRecodePanel(Clone)/BattleRecode", () => p.Game.Screen().StartsWith("scene Main"));
+        BattleTests.Win(p.Game, "ID(104)", "\"cardId\":104,\"skillId\":9001,\"dhp\":600,");
+        BattleTests.LeaveRecord(p.Game, "PART_Item(Clone)/ItemNum label \"300\"", () => p.Game.Screen().StartsWith("scene Main"));
         p.WaitFor(Zone + "0/First/OpenState");
     }
 }
