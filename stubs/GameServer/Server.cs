@@ -7,7 +7,9 @@
 //   A case may also name "session": a subset of every field the connection's requests have sent so far (the last value wins),
 //   e.g. {"user": "newbie"} after that account's login, and, under "<module>/<cmd>", the body that request last had.
 //   The string "$now" (or "$now+N", "$now-N") in a body is sent as the current Unix time in ms (plus or minus N ms);
-//   the string "$request.F" (F a field, or a dotted path into one) as the value the connection's requests last sent for F, this request's own first.
+//   the string "$request.F" (F a field, or a dotted path into one, an array's element by its index) as the value the connection's
+//   requests last sent for F, this request's own first; "$request.F@T" as the entry of world/T.json ({"<value>": entry}) named by
+//   that value, or, for an array, the array of the entries its values name.
 // A TCP frame, both ways: int32 len (16 + body) | int64 ID | int32 module | int32 cmd | UTF-8 JSON body; big-endian.
 using System;
 using System.Buffers.Binary;
@@ -280,8 +282,8 @@ namespace GameServer
                 int sendModule = m["module"] == null ? module : Array.IndexOf(Modules, (string)m["module"]), sendCmd = (int)m["cmd"];
                 string text = m["body"] == null ? "" : System.Text.RegularExpressions.Regex.Replace(m["body"].ToJsonString(Plain), "\"\\$now([+-][0-9]+)?\"",
                     t => (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + (t.Groups[1].Success ? long.Parse(t.Groups[1].Value) : 0)).ToString());
-                text = System.Text.RegularExpressions.Regex.Replace(text, "\"\\$request\\.([^\"]+)\"",
-                    t => t.Groups[1].Value.Split('.').Aggregate((JsonNode)session, (node, key) => node?[key])?.ToJsonString(Plain) ?? "null");
+                text = System.Text.RegularExpressions.Regex.Replace(text, "\"\\$request\\.([^\"@]+)(@[^\"]+)?\"",
+                    t => Sent(session, t.Groups[1].Value, t.Groups[2].Value.TrimStart('@'))?.ToJsonString(Plain) ?? "null");
                 Print("tcp -> " + Name(sendModule) + "/" + sendCmd + " " + text);
                 byte[] b = Encoding.UTF8.GetBytes(text), frame = new byte[20 + b.Length];
                 BinaryPrimitives.WriteInt32BigEndian(frame, 16 + b.Length);
@@ -291,6 +293,17 @@ namespace GameServer
                 b.CopyTo(frame, 20);
                 await stream.WriteAsync(frame);
             }
+        }
+
+        /// <summary>The value at the dotted path (an array's element by its index) in what the connection sent; with a table,
+        /// each of its values (or the one) replaced by the entry that world/TABLE.json names after it.</summary>
+        JsonNode Sent(JsonObject session, string path, string table)
+        {
+            JsonNode value = path.Split('.').Aggregate((JsonNode)session, (node, key) => node is JsonArray a ? a.ElementAtOrDefault(int.Parse(key)) : node?[key]);
+            if (table.Length == 0 || value == null)
+                return value;
+            var rows = JsonNode.Parse(File.ReadAllText(Path.Combine(WorldDir, table + ".json")));
+            return value is JsonArray ids ? new JsonArray(ids.Select(id => rows[id.ToString()]?.DeepClone()).ToArray()) : rows[value.ToString()]?.DeepClone();
         }
 
         static bool Matches(JsonNode want, JsonNode got) => want is JsonObject o
