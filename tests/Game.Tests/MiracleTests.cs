@@ -1,6 +1,6 @@
 using Xunit;
 
-// The otherworld journey (miracle) from the main city: the count push, the team it needs, search, escape and its cool-down, rules, the fight won and back.
+// The otherworld journey (miracle) from the main city: the count push, the team it needs (both its cards fielded), search, escape and its cool-down, rules, the fight won and back.
 public class MiracleTests
 {
     const string Battle = "UIFirstPanelRoot/UIMiracleBattlePanel(Clone)";
@@ -24,6 +24,7 @@ public class MiracleTests
             game.WaitFor("label \"Send 1 to 5 heroes into battle\"");
             game.Do("click " + Battle + "/ConfigureBtn");
             game.Click(Team + "/CardLibrary/Scroll View/Grid/Guide_Card_CardItem0");
+            game.Do("click " + Team + "/CardLibrary/Scroll View/Grid/Guide_Card_CardItem3");
             game.Do("click " + Team + "/PART_Buttom/Guide_Fight_FightBtn");
 
             game.Click(Battle + "/3Btn/searchBtn");
@@ -34,6 +35,7 @@ public class MiracleTests
             game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Grid/Btn_0");
             game.Click(Battle + "/3Btn/searchBtn");
             game.Click(Finded + "/FightBtn");
+            game.WaitFor("ID(2)_组(1) at 1,3");
             BattleTests.Win(game, "ID(302)", "\"cardId\":302,\"skillId\":9001,\"dhp\":3000,");
             BattleTests.LeaveRecord(game, "PART_Item(Clone)/ItemNum label \"50\"", () => game.Screen().StartsWith("scene Main"));
             game.WaitFor(Battle + "/3Btn/searchBtn");
