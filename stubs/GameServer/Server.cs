@@ -9,7 +9,7 @@
 //   The string "$now" (or "$now+N", "$now-N") in a body is sent as the current Unix time in ms (plus or minus N ms);
 //   the string "$request.F" (F a field, or a dotted path into one, an array's element by its index) as the value the connection's
 //   requests last sent for F, this request's own first; "$request.F@T" as the entry of world/T.json ({"<value>": entry}) named by
-//   that value, or, for an array, the array of the entries its values name.
+//   that value, or, for an array, the array of the entries its values name ("$request.F@T.G": field G of that entry).
 // A TCP frame, both ways: int32 len (16 + body) | int64 ID | int32 module | int32 cmd | UTF-8 JSON body; big-endian.
 using System;
 using System.Buffers.Binary;
@@ -296,14 +296,16 @@ namespace GameServer
         }
 
         /// <summary>The value at the dotted path (an array's element by its index) in what the connection sent; with a table,
-        /// each of its values (or the one) replaced by the entry that world/TABLE.json names after it.</summary>
+        /// each of its values (or the one) replaced by the entry that world/TABLE.json names after it ("TABLE.path": that entry's field).</summary>
         JsonNode Sent(JsonObject session, string path, string table)
         {
             JsonNode value = path.Split('.').Aggregate((JsonNode)session, (node, key) => node is JsonArray a ? a.ElementAtOrDefault(int.Parse(key)) : node?[key]);
             if (table.Length == 0 || value == null)
                 return value;
-            var rows = JsonNode.Parse(File.ReadAllText(Path.Combine(WorldDir, table + ".json")));
-            return value is JsonArray ids ? new JsonArray(ids.Select(id => rows[id.ToString()]?.DeepClone()).ToArray()) : rows[value.ToString()]?.DeepClone();
+            string[] at = table.Split('.', 2);
+            var rows = JsonNode.Parse(File.ReadAllText(Path.Combine(WorldDir, at[0] + ".json")));
+            Func<JsonNode, JsonNode> entry = id => (at.Length > 1 ? Sent(rows[id.ToString()]?.AsObject(), at[1], "") : rows[id.ToString()])?.DeepClone();
+            return value is JsonArray ids ? new JsonArray(ids.Select(entry).ToArray()) : entry(value);
         }
 
         static bool Matches(JsonNode want, JsonNode got) => want is JsonObject o
