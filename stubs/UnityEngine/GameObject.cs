@@ -40,9 +40,14 @@ namespace UnityEngine
             {
                 string path = line.Trim();
                 if (path.Length == 0) continue;
-                int eq = path.IndexOf('='), cut = eq > 0 ? path.LastIndexOf('/', eq) : -1;
-                GameObject owner = cut < 0 ? go : go.transform.Find(path.Substring(0, cut)).gameObject;
-                if (eq > 0) { (owner.values ??= new Dictionary<string, string>())[path.Substring(cut + 1, eq - cut - 1)] = path.Substring(eq + 1); continue; }
+                int eq = path.IndexOf('=');
+                if (eq > 0)
+                {
+                    int cut = path.LastIndexOf('/', eq);
+                    GameObject owner = cut < 0 ? go : go.transform.Find(path.Substring(0, cut)).gameObject;
+                    (owner.values ??= new Dictionary<string, string>())[path.Substring(cut + 1, eq - cut - 1)] = path.Substring(eq + 1);
+                    continue;
+                }
                 Transform t = go.transform.Find(path.TrimStart('-'));
                 if (path[0] == '-') t.gameObject.activeSelfValue = false;
             }
