@@ -173,12 +173,13 @@ public class GameHost
                 // colliders for MyUICamera.IsOverUI to hit, and this keeps what it is for (a tap on the UI is no tap on the map).
                 Input.mousePosition = ui ? new Vector3(0f, 1e6f, 0f) : Camera.main.WorldToScreenPoint(target.transform.position);
                 Input.SetMouseButton(0, mouseHeld = true);
-                if (ui) UICamera.Click(target);
+                if (ui && !UICamera.Click(target)) return "nothing took the click at " + Path(target) + "\n";
                 return "clicked " + Path(target) + "\n";
             case "hold":
                 int cut = line.LastIndexOf(' ');
                 held = cut > 5 ? Find(line.Substring(5, cut - 5).Trim()) : null;
                 if (held == null) return "no active object at " + line.Substring(5).Trim() + "\n";
+                if (!UICamera.Touchable(held)) { string greyed = Path(held); held = null; return "nothing took the press at " + greyed + "\n"; }
                 releaseAt = clock.Elapsed.TotalSeconds + double.Parse(line.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
                 held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
                 return "holding " + Path(held) + "\n";
@@ -194,7 +195,7 @@ public class GameHost
                     && float.TryParse(words[words.Length - 1], System.Globalization.NumberStyles.Float, inv, out delta.y))
                     surface = dragged = Find(string.Join(" ", words, 0, words.Length - 2));
                 if (surface == null) return "no active object at " + what + "\n";
-                UICamera.Drag(dragged, delta, surface);
+                if (!UICamera.Drag(dragged, delta, surface)) return "nothing took the drag at " + Path(dragged) + "\n";
                 Vector3 now = dragged.transform.localPosition;
                 return "dragged " + Path(dragged) + " to " + now.x.ToString("0.##", inv) + "," + now.y.ToString("0.##", inv) + "\n";
             case "type":

@@ -117,7 +117,7 @@ public class UICamera : MonoBehaviour
     }
 
     /// <summary>An active object takes a touch unless its collider is switched off: NGUI's raycast passes it by.</summary>
-    static bool Touchable(GameObject go)
+    public static bool Touchable(GameObject go)
     {
         if (go == null || !go.activeInHierarchy) return false;
         Collider c = go.GetComponent<Collider>();

@@ -19,7 +19,7 @@ public class TaskTests : IClassFixture<Player>
         p.WaitFor("Moneys/Golds/Label label \"+2000\"");
         p.Do(Item + "1]");
         p.WaitFor(M + "Schedule label \"12345/14000\"");
-        p.Do(M + "MissionReward/Guide_Achievement_GetBtn");
+        Assert.StartsWith("nothing took the click", p.Game.Do("click " + M + "MissionReward/Guide_Achievement_GetBtn"));
         p.Do(Item + "0]");
         p.Do(M + "MissionReward/Guide_Achievement_GetBtn");
         p.Request("TASK(16)/2 {\"taskId\":15001}");
