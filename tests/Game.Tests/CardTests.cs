@@ -118,7 +118,9 @@ public class CardTests
         OpenCard(5, 3);
         game.Click(Card + "/RightPart/PopRobotEvolve/RobotPiece/Grid/Piece0");
         game.Click(Second + "UICardChangePiecePanel(Clone)/ChangeManyBtn");
-        Assert.StartsWith("Bag(5)/6 {\"targetGoodsId\":55001,", w.Sent(mark, "Bag(5)/6"));
+        Assert.Equal("Bag(5)/6 {\"targetGoodsId\":55001,\"targetNum\":10}", w.Sent(mark, "Bag(5)/6"));
+        game.WaitFor("Piece/Num/Label label \"18/5\"");
+        game.Click("UIDialogPanelRoot/UIDialogPanel(Clone)/Dialog");
         game.Do("click " + Second + "UICardChangePiecePanel(Clone)/CloseBtn");
         game.Click(Card + "/RightPart/PopRobotEvolve/RobotPiece/BtnAddStar");
         Assert.Equal("Card(4)/2 {\"card\":101}", w.Sent(mark, "Card(4)/2"));
@@ -181,20 +183,20 @@ public class CardTests
     [Fact]
     public void RunesGoInAndComeOut()
     {
-        OpenCard(5, 6);
-        const string Groups = Card + "/RightPart/PopJingneng/Scroll View/jingneng/CardJingneng", Rune = Second + "UICardEquipRunePanel(Clone)";
-        game.Click(Groups + "0/3Grid/Item0");
+        OpenCard(3, 6);
+        const string Slot = Card + "/RightPart/PopJingneng/Scroll View/jingneng/CardJingneng0/3Grid/Item1", Rune = Second + "UICardEquipRunePanel(Clone)";
+        game.Click(Slot);
         game.Click(Rune + "/Scroll View/Grid/PART_Item(Clone)");
         game.WaitFor("AfterInfo/FixedAttribute/Label label \"Attack+12");
         int mark = w.Mark();
         game.Do("click " + Rune + "/Btn_Up");
-        Assert.Equal("Card(4)/11 {\"cardId\":101,\"area\":1,\"grid\":0,\"itemId\":55401}", w.Sent(mark, "Card(4)/11"));
+        Assert.Equal("Card(4)/11 {\"cardId\":102,\"area\":1,\"grid\":1,\"itemId\":55401}", w.Sent(mark, "Card(4)/11"));
         game.WaitFor("CardJingneng0/Promotion/Attribute0/Value label \"12\"");
-        game.Click(Groups + "1/3Grid/Item0");
-        game.WaitFor("NowInfo/FixedAttribute/Label label \"Defense+10");
+        game.Click(Slot);
+        game.WaitFor("NowInfo/FixedAttribute/Label label \"Attack+12");
         game.Do("click " + Rune + "/Btn_Down");
-        Assert.Equal("Card(4)/12 {\"cardId\":101,\"area\":2,\"grid\":0}", w.Sent(mark, "Card(4)/12"));
-        game.WaitFor("CardJingneng1/Promotion/Attribute0/Value label \"0\"");
+        Assert.Equal("Card(4)/12 {\"cardId\":102,\"area\":1,\"grid\":1}", w.Sent(mark, "Card(4)/12"));
+        game.WaitFor("CardJingneng0/Promotion/Attribute0/Value label \"0\"");
     }
 
     [Fact]
