@@ -10,18 +10,19 @@ public class GuildTests
     const string Join = First + "UIGuildJoinPanel(Clone)", Guild = First + "UIGuildPanel(Clone)", Members = Guild + "/Panel/Grid/PART_member(Clone)";
     const string Create = Second + "UIGuildCreatePanel(Clone)", Dialog = "UIDialogPanelRoot/UIDialogPanel(Clone)";
 
-    static GameSession OpenGuild()
+    static GameSession OpenGuild(string user = "tester")
     {
-        var game = GameSession.MainCity();
+        var game = GameSession.MainCity(user);
         game.Do("click UIMainCityPanelRoot/UiMainCityPanel(Clone)/BottomBar/MenuCenter/Grid/Guide_Main_Guild");
         game.WaitFor(Join + "/Panel/Grid/PART_Guild(Clone)[1]/GuildName label \"Wu Navy\"");
         return game;
     }
 
-    static void Found(GameSession game, string name)
+    static void Found(GameSession game, string name, int type = 0)
     {
         game.Click(Join + "/CreateGuildBtn");
         game.Do("type " + Create + "/InputName " + name);
+        game.Do("click " + Create + "/Seting/select" + type);
         game.Do("click " + Create + "/ChuanGuildBtn");
     }
 
@@ -33,11 +34,19 @@ public class GuildTests
         game.Do("click " + Dialog + "/Close");
     }
 
+    // The guild's settings show the choice "approval needed" (select1).
+    static void ApprovalNeeded(GameSession game)
+    {
+        game.Do("click " + Guild + "/GuildInfor/SettingBtn");
+        Assert.DoesNotContain("select1/Normal", game.WaitFor(Create + "/Seting/select1/Selected"));
+        game.Do("click " + Create + "/ClosedBtn");
+    }
+
     [Fact]
     public void AGuildFoundedUnderACheckedNameIsRunByItsLeader()
     {
         var log = Requests.Listen();
-        using (var game = OpenGuild())
+        using (var game = OpenGuild("veteran"))
         {
             Found(game, "W");
             Close(game, "Use 2 to 12 characters");
@@ -45,11 +54,15 @@ public class GuildTests
             Found(game, "Wu Navy");
             Confirm(game);
             game.WaitFor("label \"That guild name is taken\"");
-            Found(game, "Wei");
+            Found(game, "Wei", 1);
             Confirm(game);
-            game.WaitFor("UINoticePanel(Clone)/Border/Panel/Label label \"Cao Cao has founded the guild Wei!\"");
+            game.WaitFor("UINoticePanel(Clone)/Border/Panel/Label label \"Sun Jian has founded the guild Wei!\"");
             Close(game, "Guild founded");
-            Assert.Contains(Members + "[0]/memberzhiwu label \"Leader\"", game.WaitFor(Guild + "/GuildInfor/GuildName label \"Wei\""));
+            var screen = game.WaitFor(Guild + "/GuildInfor/GuildName label \"Wei\"");
+            Assert.Contains(Members + "[0]/memberName label \"Sun Jian\"", screen);
+            Assert.Contains(Members + "[0]/memberLV label \"15\"", screen);
+            Assert.Contains(Members + "[0]/memberzhiwu label \"Leader\"", screen);
+            ApprovalNeeded(game);
 
             game.Do("click " + Members + "[2]/Btn_Management");
             game.Do("click " + Guild + "/Panel/Management/Grid/Btn_PositionUp");
@@ -63,6 +76,7 @@ public class GuildTests
             game.Do("type " + Second + "UIGuildChangeNoticePanel(Clone)/Panel/Input Train hard, brothers!");
             game.Click(Second + "UIGuildChangeNoticePanel(Clone)/ChangeBtn");
             game.WaitFor(Guild + "/gonggao label \"Train hard, brothers!\"");
+            ApprovalNeeded(game);
 
             game.Do("click " + Guild + "/TapBtnPanel/Grid/Btn4");
             game.Click(First + "UIGuildActivityPanel(Clone)/Grid/GBoss");
@@ -77,7 +91,7 @@ public class GuildTests
             game.Click(First + "UIChatPanel(Clone)/Expression/Grid/PART_Chat(Clone)[0]");
             game.WaitFor("PART_ChatItem(Clone)[0]/Expression sprite chat_face_1");
         }
-        Requests.Asked(log, "UNION(18)/", "1 {\"unionName\":\"Wei\",\"unionIcon\":\"公会图标1\",\"type\":0}", "13 {\"playerId\":3002,\"position\":1}",
+        Requests.Asked(log, "UNION(18)/", "1 {\"unionName\":\"Wei\",\"unionIcon\":\"公会图标1\",\"type\":1}", "13 {\"playerId\":3002,\"position\":1}",
             "5 {\"playerId\":3003,\"accept\":true}", "9 {\"notice\":\"Train hard, brothers!\"}", "34 {\"bossId\":1}");
         Requests.Asked(log, "Chat(3)/", "2 {\"channel\":1,\"content\":null,\"expressionId\":3001,\"targetPlayerName\":\"\"}");
     }
