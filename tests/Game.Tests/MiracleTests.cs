@@ -1,6 +1,6 @@
 using Xunit;
 
-// The otherworld journey (miracle) from the main city: the count push, the team it needs (both its cards fielded), search, escape and its cool-down, rules, the fight won and back.
+// The otherworld journey (miracle) from the main city: the count push, the team it needs (both its cards fielded), search, escape and its cool-down, rules, the fight with the boss found won and back.
 public class MiracleTests
 {
     const string Battle = "UIFirstPanelRoot/UIMiracleBattlePanel(Clone)";
@@ -36,7 +36,7 @@ public class MiracleTests
             game.Click(Battle + "/3Btn/searchBtn");
             game.Click(Finded + "/FightBtn");
             game.WaitFor("ID(2)_组(1) at 1,3");
-            BattleTests.Win(game, "ID(302)", "\"cardId\":302,\"skillId\":9001,\"dhp\":3000,");
+            BattleTests.Win(game, "名字(Otherworld Demon King)_ID(302)", "\"cardId\":302,\"skillId\":9001,\"dhp\":3000,");
             BattleTests.LeaveRecord(game, "PART_Item(Clone)/ItemNum label \"50\"", () => game.Screen().StartsWith("scene Main"));
             game.WaitFor(Battle + "/3Btn/searchBtn");
         }

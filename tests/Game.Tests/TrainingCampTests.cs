@@ -86,15 +86,26 @@ public class TrainingCampTests : IClassFixture<Player>
     }
 
     [Fact]
-    public void NextStagesFightIsWonAndPassesIt()
+    public void NextStagesFightIsWonByTheSetTeamWhichTheCampShowsAfter()
     {
         OpenCamp();
+        p.Do(Camp + "/ConfigureBtn");
+        const string Team = "UIFirstPanelRoot/UIPresetTeamCampPanel(Clone)", First = Team + "/PART_Buttom/MyRanks/RanksPanel/CardGrid/PART_Card[0]";
+        p.Do(First);
+        p.WaitFor("StateSp_1/Label label \"Not placed\"");
+        p.Do(First);
+        p.Do(Team + "/CardLibrary/Scroll View/Grid/Guide_Card_CardItem2");
+        p.Do(Team + "/CardLibrary/Scroll View/Grid/Guide_Card_CardItem4");
+        p.Do(Team + "/PART_Buttom/Guide_Fight_FightBtn");
+        p.Request("TRAINING_CAMP(19)/2 {\"cardIds\":[4,101]}");
         p.Do(Camp + "/FightBtn");
         p.WaitFor(Player.Dialog + "/Grid/Btn_1");
         p.Do(Player.Dialog + "/Grid/Btn_1");
         p.Request("TRAINING_CAMP(19)/3 {\"index\":");
+        BattleTests.ClickUntil(p.Game, BattleTests.OnTile(p.Game, "Quad(Clone)", "1,1"), () => BattleTests.Sent("{\"groupId\":1,\"cardId\":4,\"paths\""));
         BattleTests.Win(p.Game, "ID(104)", "\"cardId\":104,\"skillId\":9001,\"dhp\":600,");
         BattleTests.LeaveRecord(p.Game, "PART_Item(Clone)/ItemNum label \"300\"", () => p.Game.Screen().StartsWith("scene Main"));
         p.WaitFor(Zone + "0/First/OpenState");
+        Assert.Contains(Card + "1/Level/Label label \"LV 2\"", p.WaitFor(Card + "0/HP/Label label \"820\""));
     }
 }
