@@ -107,5 +107,6 @@ public class TrainingCampTests : IClassFixture<Player>
         BattleTests.LeaveRecord(p.Game, "PART_Item(Clone)/ItemNum label \"300\"", () => p.Game.Screen().StartsWith("scene Main"));
         p.WaitFor(Zone + "0/First/OpenState");
         Assert.Contains(Card + "1/Level/Label label \"LV 2\"", p.WaitFor(Card + "0/HP/Label label \"820\""));
+        Assert.DoesNotContain("Load Failed Prefabs/Cards", p.Game.Log);
     }
 }
