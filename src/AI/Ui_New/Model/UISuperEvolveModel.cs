@@ -18,7 +18,7 @@ public class UISuperEvolveModel : UIModel
 
         cam.clearFlags = CameraClearFlags.Color;
 
-        cam.cullingMask = (1 << LayerMask.GetMask("UII"));
+        cam.cullingMask = LayerMask.GetMask("UII");
         cam.fieldOfView = 30;
         cam.targetTexture = modelTexture;
         cam.transform.localPosition = new Vector3(index * 20, index * 20); ;
@@ -26,7 +26,7 @@ public class UISuperEvolveModel : UIModel
 
         modelObject = new GameObject("ModelObject");
 
-        modelObject.layer = (1 << LayerMask.GetMask("UII"));
+        modelObject.layer = LayerMask.NameToLayer("UII");
         modelObject.transform.parent = cam.transform;
         modelObject.transform.localPosition = new Vector3(0f, -1.04f, 4.46f);
         modelObject.transform.localRotation = Quaternion.Euler(2f, 180f, 0);
@@ -35,7 +35,7 @@ public class UISuperEvolveModel : UIModel
         {
             GameObject parent = AssetMgr.LoadUIPrefab("UI_Cards/zhantai");
             parent = GameObjectUtil.AddChild(modelObject, parent);
-            parent.layer = (1 << LayerMask.GetMask("UII"));
+            parent.layer = LayerMask.NameToLayer("UII");
             parent.transform.localScale = Vector3.one * 1.25f;
             parent.transform.localPosition = new Vector3(0, -0.57f, 0.8f);
         }
