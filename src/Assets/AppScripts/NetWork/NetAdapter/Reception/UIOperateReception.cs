@@ -14,6 +14,11 @@ public class UIOperateReception : NetBaseReception<UIOperateReception>, INetRece
                 break;
             case OperateCmd.GETSEVENACTIVITYREWARD://七天活动活动领取奖励信息
                 CommonResult sevenResult = Util.ToObject<CommonResult>(json);
+                if (sevenResult.result != 0)
+                {
+                    NetResultCode.TipResult(sevenResult.result);
+                    return;
+                }
                 UIDialog.Show("ui_mail_GetSuccess");
                 PureSingleton<UIOperateDataMgr>.instance.GetSevenReward();
                 break;
