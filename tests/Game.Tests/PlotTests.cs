@@ -88,6 +88,12 @@ public class PlotTests
             game.WaitFor("PART_BattleActorHp(Clone)[2]");
             Assert.DoesNotContain("Monster Config is null", game.Log);
             Assert.DoesNotContain("Load Failed Prefabs/Sounds", game.Log);
+
+            game.Do("type " + Grid + "CreateButton/FileName/Label 2_1");
+            game.Do("click " + Grid + "PlayButton/LoadButton");
+            game.WaitFor(Grid + "Value/Input input \"plot_2_1_3a|plot_2_1_3b\"");
+            game.Do("click " + Grid + "SaveOrderButton/RemoveOrderButton");
+            Assert.Contains(Grid + "CameraFocus/CheckBox toggle on", game.WaitFor(Grid + "Value/Input input \"plot_2_1_2\""));
         }
     }
 }

@@ -321,7 +321,7 @@ public abstract class UIPlotEditData : UIPlotEditBase
         _XLabel.value = plotCfgStep.x.ToString();
         _YLabel.value = plotCfgStep.y.ToString();
         _DLabel.value = plotCfgStep.d.ToString();
-        _CameraFocusLabel.startsActive = plotCfgStep.cameraFocus;
+        _CameraFocusLabel.value = plotCfgStep.cameraFocus;
 		_BaseValueTypeList.value = baseValueTypes[(int)plotCfgStep.baseValueType] as string;
 		_OrderTypeList.value = orderTypes[(int)plotCfgStep.plotType] as string;
 		_Background.value = plotCfgStep.background;
