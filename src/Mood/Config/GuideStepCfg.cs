@@ -75,8 +75,8 @@ public class GuideStepCfg : ICfg
         else
         {
             string[] temp = position.Split(',');
-            positionVec.x = float.Parse(temp[0]);
-            positionVec.y = float.Parse(temp[1]);
+            positionVec.x = float.Parse(temp[0], System.Globalization.CultureInfo.InvariantCulture);
+            positionVec.y = float.Parse(temp[1], System.Globalization.CultureInfo.InvariantCulture);
         }
         if(String.IsNullOrEmpty(offset))
         {
@@ -85,8 +85,8 @@ public class GuideStepCfg : ICfg
         else
         {
             string[] temp = offset.Split(',');
-            offsetVec.x = float.Parse(temp[0]);
-            offsetVec.y = float.Parse(temp[1]);
+            offsetVec.x = float.Parse(temp[0], System.Globalization.CultureInfo.InvariantCulture);
+            offsetVec.y = float.Parse(temp[1], System.Globalization.CultureInfo.InvariantCulture);
             offsetVec.z = 0;
         }
     }

@@ -34,7 +34,7 @@ public class FieldTypeHelper
             }
             else if (type == floatType)
             {
-                return float.Parse(value);
+                return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (type == strType)
             {
@@ -46,7 +46,7 @@ public class FieldTypeHelper
             }
             else if (type == doubleType)
             {
-                return double.Parse(value);
+                return double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (type == longType)
             {
