@@ -231,6 +231,7 @@ public class GameSocket
 				msg.BodyPraseFrom (body);
 		}
 		if (isReturnClientData) {
+			msg.ID = ++Instance.clientMsgId;
 			Instance._clientDataDic [msg.ID] = Util.ToJson (body);
 		}
 		SendMessage (msg);
