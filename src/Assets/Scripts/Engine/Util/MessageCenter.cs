@@ -93,7 +93,7 @@ public class MessageCenter
         {
             keyValue.Value.RemoveAll((Delegate del) =>
             {
-                return (del.IsNullOrEmpty() || del.Target.IsNullOrEmpty());
+                return (del.IsNullOrEmpty() || (!del.Method.IsStatic && del.Target.IsNullOrEmpty()));
             });
         });
     }
