@@ -120,7 +120,7 @@ public class CardLibraryView : IDispose
 			int itemNum = PureSingleton<UIBagDataMgr>.instance.GetItemNum(b.TargetCardCfg.pcs[0]);
 			if (itemNum >= b.num[0])
 			{
-				return 1;
+				return (PureSingleton<UIBagDataMgr>.instance.GetItemNum(a.TargetCardCfg.pcs[0]) >= a.num[0]) ? 0 : 1;
 			}
 			float num = (float)itemNum / (float)b.num[0];
 			itemNum = PureSingleton<UIBagDataMgr>.instance.GetItemNum(a.TargetCardCfg.pcs[0]);
