@@ -165,7 +165,7 @@ namespace battle
 
         public List<Vector2> GetGridRound9()
         {
-            if (this._gridRound9 == null)
+            if (this._gridRound9 == null || this._gridRound9[this._gridRound9.Count - 1] != this.vector2)
             {
                 List<Vector2> round = new List<Vector2>()
                 {
