@@ -105,7 +105,7 @@ public class PlotRules
     static PlotRules() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ConfigTests).TypeHandle); }
 
     [Fact]
-    public void APlotIsFoundByLevelAndMomentAndAMissingOrSkippedOneGivesWay()
+    public void APlotIsFoundByLevelAndMomentAndAMissingFailingOrSkippedOneGivesWay()
     {
         var plots = HBattlePlotMgr.instance;
         Assert.True(plots.ContainsPlot(2, EPlotCondition.Win));
@@ -117,6 +117,9 @@ public class PlotRules
         plots.StartPlot(2, EPlotCondition.MapLoad, () => finished++);
         HBattleDataMgr.instance.IsSkip = false;
         Assert.Equal(1, finished);
+        PlotCfgHelper.instance.cfgs["9_" + (int)EPlotCondition.Win] = new PlotCfg { stepList = { new PlotCfgStep { plotType = EPlotType.设置自动战斗 } } };
+        plots.StartPlot(9, EPlotCondition.Win, () => finished++);
+        Assert.Equal(2, finished);
         Assert.False(plots.isPlaying);
     }
 

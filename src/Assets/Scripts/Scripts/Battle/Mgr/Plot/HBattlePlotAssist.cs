@@ -81,6 +81,10 @@ namespace battle
                 PureSingleton<HBattleDataMgr>.instance.SetActivityActor(actor.actorInfo, plotCfgStep.cameraFocus);
                 actor.actorMove.MoveAction(new Vector2(plotCfgStep.x, plotCfgStep.y), nextCallback, false);
             }
+            else
+            {
+                nextCallback();
+            }
         }
 
         public static void ChangeDirection(PlotCfgStep plotCfgStep)

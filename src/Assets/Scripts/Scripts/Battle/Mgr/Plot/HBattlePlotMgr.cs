@@ -87,6 +87,7 @@ namespace battle
 
             PlotCfgStep mPlotCfgStep = plotCfg.stepList[index];
             index++;
+            int at = index;
             try
             {
                 DoSomething(mPlotCfgStep);
@@ -94,6 +95,7 @@ namespace battle
             catch (Exception e)
             {
                 OutLog.LogError(e.Message, e.StackTrace);
+                if (index == at) NextPlot();
             }
         }
 
