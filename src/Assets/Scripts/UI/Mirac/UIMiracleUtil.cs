@@ -17,7 +17,7 @@ public class UIMiracleUtil
         {
             nextTime = new DateTime(time.Year, time.Month, time.Day, WorldRule.miracle_end_time1, 0, 0);
         }
-        else if (time.Hour > WorldRule.miracle_end_time1 && time.Hour < WorldRule.miracle_end_time2)
+        else if (time.Hour >= WorldRule.miracle_end_time1 && time.Hour < WorldRule.miracle_end_time2)
         {
             nextTime = new DateTime(time.Year, time.Month, time.Day, WorldRule.miracle_end_time2, 0, 0);
         }
