@@ -46,6 +46,10 @@ public class UIEquipAttributeView
 			{
 				FixedItems[i].UpdateData(equip.FixedAttributeValues[i]);            
 			}
+            for (int i = equip.FixedAttributeValues.Count; i < FixedItems.Count; i++)
+            {
+                FixedItems[i].Hide();
+            }
             for (int i = 0; i < equip.AddtionalAttributeValues.Count; i++)
             {
                 AdditionalItems[i].UpdateData(equip.AddtionalAttributeValues[i]);

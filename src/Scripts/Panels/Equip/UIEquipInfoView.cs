@@ -57,6 +57,10 @@ public class UIEquipInfoView : IDispose
 		{
             FixedAttributes[i].UpdateData(equip.FixedAttributeValues[i],isUpLv);
 		}
+        for (int i = equip.FixedAttributeValues.Count; i < FixedAttributes.Count; i++)
+        {
+			FixedAttributes[i].go.SetActive(false);
+        }
 		for (int i = 0; i < equip.AddtionalAttributeValues.Count; i++)
 		{
             addtionAttributes[i].UpdateData(equip.AddtionalAttributeValues[i],isUpLv);

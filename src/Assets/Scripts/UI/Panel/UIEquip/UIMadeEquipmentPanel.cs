@@ -90,9 +90,11 @@ public class UIMadeEquipmentPanel : UIBasePanel
             }
         }
 
-        for (int i = 0; i < OnMadeEquipCfg.FixedAttributeValues.Count; i++)
+        for (int i = 0; i < FixedAttribute.Count; i++)
         {
-            FixedAttribute[i].UpdateData(OnMadeEquipCfg.FixedAttributeValues[i], true);
+            FixedAttribute[i].go.SetActive(i < OnMadeEquipCfg.FixedAttributeValues.Count);
+            if (i < OnMadeEquipCfg.FixedAttributeValues.Count)
+                FixedAttribute[i].UpdateData(OnMadeEquipCfg.FixedAttributeValues[i], true);
         }
 
         for (int i = 0; i < OccupationAttribute.Count; i++)
