@@ -55,6 +55,7 @@ public class UINeedItem : IDispose
         go.SetActive(true);
         if (data == null)
         {
+            Cfg = null;
             ItemIcon.mainTexture = null;
             Num.text = "0/0";
         }
