@@ -184,7 +184,13 @@ public class CopyTests : IClassFixture<Player>, IClassFixture<SecondPlayer>
     public void MainStageIsEnteredWithAPresetTeam()
     {
         OpenCopy();
+        const string Library = "UIFirstPanelRoot/UIPresetTeamPanel(Clone)/CardLibrary/";
         p.Do(Copy + "/MapAndEnter/SroryMap/Guide_Copy_ThreadEnter");
+        p.Game.Click(Library + "CategoryPanel/Btn3");
+        p.Game.WaitFor(Library + "Scroll View/Grid/Guide_Card_CardItem1", shown: false);
+        p.Do("UITopBarPanelRoot/UiMainTopPanel(Clone)/TopLeft/HomeBtn/BackBtn");
+        p.Game.Click(Copy + "/MapAndEnter/SroryMap/Guide_Copy_ThreadEnter");
+        Assert.Contains(Library + "CategoryPanel/Btn1/Selected", p.Game.WaitFor(Library + "Scroll View/Grid/Guide_Card_CardItem1"));
         p.Request("Copy(7)/2 {\"levelId\":2,\"type\":1,\"isSweep\":false}");
         Fight(p, "Your power 0 is below the recommended 100. Fight anyway?");
         p.Request("Battle(6)/6 {\"battleType\":1,\"group\":[");

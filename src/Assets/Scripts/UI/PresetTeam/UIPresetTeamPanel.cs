@@ -118,7 +118,7 @@ public class UIPresetTeamPanel : UIFramework.UIBasePanel
             PureSingleton<UICopyActivityDataMgr>.instance.CardIdList.Clear();
         }
         UpdateButtomList();
-        OnCareerGroupChange(0);
+        careerGroup.Change(0);
     }
 
     public void UpdateButtomList()
