@@ -320,12 +320,8 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
                            if (des._paramArr[0].CompareTo(PlayerData.playerVo.name) == 0)
                             {
                                 dic.Add("赠送", des._paramArr[1]);
+                                TalkingDataGA.OnEvent("公会赠送", dic);
                             }
-                            else
-                            {
-                                break;
-                            }
-                            TalkingDataGA.OnEvent("公会赠送", dic);
                         }
                     }
                     catch (Exception e)
