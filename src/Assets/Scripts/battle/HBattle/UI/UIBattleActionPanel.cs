@@ -277,7 +277,7 @@ public class UIBattleActionPanel
         if (curActorInfo.isCanMerge && mergeSkillToggle.gameObject.activeSelf == false)
         {
             AnimationState animState = mergeAnimation[mergeAnimation.clip.name];
-            HBattleMap.timeMgr.RemoveHandler(AnimationHideMerge);
+            HBattleMap.scaleTimeMgr.RemoveHandler(AnimationHideMerge);
             mergeSkillToggle.gameObject.SetActive(true);
             mergeAnimation.Play();
             animState.time = 0;
