@@ -61,6 +61,7 @@ public class UIBattleBuffView : MonoBehaviour
         if (curActorInfo.isEnemy)
         {
             BeneficialItemList.ForEach(t => { t.go.SetActive(false); });
+            HarmfulItemList.ForEach(t => { t.go.SetActive(false); });
             return;
         }
 
