@@ -59,9 +59,9 @@ namespace battle
             bool isMerge = pushVo.attackSkillType == ESkillType.Merge;
             int end = isMerge ? pushVo.attackSVolist.Count : index + 1;
             playing = end - index;
-            for (; index < end; index++)
+            for (; index < end; )
             {
-                SingleAttackSVo attackVo = pushVo.attackSVolist[index];
+                SingleAttackSVo attackVo = pushVo.attackSVolist[index++];
                 new SingleAttackPlay(this, attackVo, isMerge && attackVo.attackDamgeVo.cardId != pushVo.mainAttackCardId).Start();
             }
         }
