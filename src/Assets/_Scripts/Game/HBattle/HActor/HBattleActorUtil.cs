@@ -71,6 +71,7 @@ namespace battle
             if (cfg == null)
             {
                 OutLog.Log("Monster Config is null , id = " + mInfo.baseCardId);
+                return null;
             }
             mInfo.hp = cfg.hp;
             mInfo.mp = cfg.mp;
