@@ -47,12 +47,10 @@ public class UIFriendDataMgr : PureSingleton<UIFriendDataMgr>, IDispose
     {
         bool openView = true;
         if (friendAllList == null) openView = false;
-        data.friendList.Sort((a, b) =>
+        if (data.friendList != null) data.friendList.Sort((a, b) =>
         {
-            if (b.playerInfoVo.isOnline)
-                return 1;
-            if (a.playerInfoVo.isOnline)
-                return -1;
+            if (a.playerInfoVo.isOnline != b.playerInfoVo.isOnline)
+                return b.playerInfoVo.isOnline ? 1 : -1;
             return b.playerInfoVo.leaveGameTime.CompareTo(a.playerInfoVo.leaveGameTime);
         });
 
@@ -76,7 +74,7 @@ public class UIFriendDataMgr : PureSingleton<UIFriendDataMgr>, IDispose
     public void SetRecommendPlayers(List<OtherInfoVo> recommendPlayers)
     {
         RecommendPlayers = recommendPlayers;
-        if (RecommendPlayers == null) RecommendPlayers = new List<OtherInfoVo>();
+        if (this.recommendPlayers == null) RecommendPlayers = new List<OtherInfoVo>();
         MessageCenter.PostMessage(EMessage.Friend_Recommend_Refresh);
     }
 
