@@ -86,6 +86,7 @@ public class UIMainTopLogic : UIBaseLogic<UiMainTopPanel>
             MessageCenter.RemoveMessage(EMessage.Setting_ChangeName, panel.RefreshPlayerName);
             MessageCenter.RemoveMessage(EMessage.Level_Refresh, panel.RefreshLevel);
             MessageCenter.RemoveMessage(EMessage.VIPLevel_Refresh, panel.RefreshVIPLevel);
+            MessageCenter.RemoveMessage<UnityEngine.GameObject>(EMessage.UICamera_Click, panel.OnCameraClick);
             MessageCenter.RemoveMessage(EMessage.Language_OnChange, OnLanguageChange);
             MessageCenter.RemoveMessage(EMessage.Level_Refresh, panel.SetAllLock);
             MessageCenter.RemoveMessage<bool>(EMessage.RedPoint_EMail, panel.SetMailMark);
