@@ -57,8 +57,11 @@ public class UILevelUpPanel : UIBasePanel
         }
         TeamExpCfg teamCfg = BaseCfgHelper<TeamExpCfgHelper, TeamExpCfg>.instance.GetCfg(PlayerData.playerVo.level);
 
-        AddLabel.text = "+" + teamCfg.addTicket;
-        MaxLabel.text = "=" + teamCfg.maxTicket;
+        if (teamCfg != null)
+        {
+            AddLabel.text = "+" + teamCfg.addTicket;
+            MaxLabel.text = "=" + teamCfg.maxTicket;
+        }
     }
 
 
