@@ -117,6 +117,7 @@ public class BattleTests
             ReadyFight(game);
             OnTile(game, "ID(201)", "2,2");
             ClickUntil(game, Action + "3Battom/Guide_ActiveSkillBtn", () => Sent("\"cardId\":201,\"skillId\":9003,\"dhp\":90,"));
+            Assert.False(Sent("\"ourarmy\":[null]"));
             WaitForServer("tcp -> Battle(6)/10012 {\"wave\":2}");
             Assert.DoesNotContain("ID(201)", game.WaitFor("BattleTargetFlag(Clone)/actorSelect at 1,5"));
             string enemy = OnTile(game, "ID(202)", "2,5");

@@ -177,7 +177,11 @@ public class HBattleProcessMgr : PureSingleton<HBattleProcessMgr>
                 else if (HBattleDataMgr.instance.mapInfo.battleType == EBattleType.Branch)
                 {
                     List<BattleCardVo> roleList = new List<BattleCardVo>();
-                    roleList.Add(GetProtectCard());
+                    BattleCardVo protectCard = GetProtectCard();
+                    if (protectCard != null)
+                    {
+                        roleList.Add(protectCard);
+                    }
                     HBattleRequest.StartBattle(roleList, null, null);
                 }
                 else
