@@ -12,7 +12,7 @@ public class UISelectLanguagePanel : UIBasePanel
         get { return onSelect; }
         set
         {
-            if (onSelect != null)
+            if (onSelect != null && onSelect != value)
                 onSelect.IsSelect = false;
             onSelect = value;
         }
