@@ -52,6 +52,7 @@ public class UIGuildMyPiecePanel : UIBasePanel
     protected override void OnShowPanel()
     {
         List<object> pieceDataList = new List<object>();
+        List<object> addedPieces = new List<object>();
         List<CardVo> allCards = PureSingleton<UICardDataMgr>.instance.cardAllList;
         int count = allCards.Count;
         if (isPiece)
@@ -61,8 +62,9 @@ public class UIGuildMyPiecePanel : UIBasePanel
                 //有卡片
                 allCards[i].cfg.pcs.ForEach(_ =>
                  {
-                     if (!pieceDataList.Contains(_))
+                     if (!addedPieces.Contains(_))
                      {
+                         addedPieces.Add(_);
                          pieceDataList.Add(new UIBagItemData(_));
                      }
                  });
