@@ -203,13 +203,13 @@ public class UIJJCBattlefieldItem : GridPartItem, IDispose
 
         if (data.winner == PlayerData.playerVo.guid)
         {
-            RankChangeLabel.text = ME.changeRank.ToString();
+            RankChangeLabel.text = ME == null ? "0" : ME.changeRank.ToString();
             RankChangeLabel.color = Color.green;
             RankUpOrDown.spriteName = "荣誉殿堂-上升";
         }
         else
         {
-            RankChangeLabel.text = ME.changeRank.ToString();
+            RankChangeLabel.text = ME == null ? "0" : ME.changeRank.ToString();
             RankChangeLabel.color = Color.red;
             RankUpOrDown.spriteName = "荣誉殿堂-下降";
         }
