@@ -119,7 +119,7 @@ public class UISettingUserView :IDispose
 
     public void RefreshChangeBtn()
     {
-        GameObjectUtil.FindChild(go, "SetID/ChangeBtn").gameObject.SetActive(PlayerData.accountVo.unbindQuestion);
+        GameObjectUtil.FindChild(go, "SetID/ChangeBtn").gameObject.SetActive(PlayerData.accountVo != null && PlayerData.accountVo.unbindQuestion);
     }
 
     public void HideView()
