@@ -183,35 +183,35 @@ public class CardVo
 
     public ESkillType GetSkillType(HSkillInfo skill)
     {
-        if(skill.id == attackSkill.id)
+        if(attackSkill != null && skill.id == attackSkill.id)
         {
             return ESkillType.Attack;
         }
-        else if(skill.id == activeSkill.id)
+        else if(activeSkill != null && skill.id == activeSkill.id)
         {
             return ESkillType.Active;
         }
-        else if(skill.id == mergeSkill.id)
+        else if(mergeSkill != null && skill.id == mergeSkill.id)
         {
             return ESkillType.Merge;
         }
-        else if(skill.id == superSkill.id)
+        else if(superSkill != null && skill.id == superSkill.id)
         {
             return ESkillType.Super;
         }
-        else if(skill.id == activeSpiritSkill.id)
+        else if(activeSpiritSkill != null && skill.id == activeSpiritSkill.id)
         {
             return ESkillType.ActiveSpirit1;
         }
-        else if(skill.id == activeSpiritSkill2.id)
+        else if(activeSpiritSkill2 != null && skill.id == activeSpiritSkill2.id)
         {
             return ESkillType.ActiveSpirit2;
         }
-        else if(skill.id == passiveSpiritSkill.id)
+        else if(passiveSpiritSkill != null && skill.id == passiveSpiritSkill.id)
         {
             return ESkillType.PassiveSpirit;
         }
-        else if(skill.id == passiveSpiritSkill2.id)
+        else if(passiveSpiritSkill2 != null && skill.id == passiveSpiritSkill2.id)
         {
             return ESkillType.PassiveSpirit2;
         }
