@@ -92,7 +92,9 @@ namespace battle
                     {
                         tempActor.actorInfo.GetGridRound9().ForEach((vector2) =>
                         {
-                            stateDic[VectorUtil.Ix(vector2)][VectorUtil.Iy(vector2)] = state;
+                            HAStarState cell;
+                            if (stateDic[VectorUtil.Ix(vector2)].TryGetValue(VectorUtil.Iy(vector2), out cell))
+                                cell.type = state.type;
                         });
                     }
                 });
