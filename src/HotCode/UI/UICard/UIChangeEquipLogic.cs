@@ -48,7 +48,8 @@ public class UIChangeEquipLogic : UIBaseLogic<UIChangeEquipPanel>
 	private void OnCardEquip(bool isEquip,CardVo cardVo)
 	{
 		//当前选中的装备已被装备
-		panel.OnSelect.isEquip = isEquip;
+		if (panel.OnSelect != null)
+			panel.OnSelect.isEquip = isEquip;
 
 		//若装备显示界面的装备 此时存有卡牌id 则能知道当前要将装备换装给另一张卡牌
 		if (panel.NowEquipment != null)
@@ -59,7 +60,7 @@ public class UIChangeEquipLogic : UIBaseLogic<UIChangeEquipPanel>
 		}
 		
 
-		if (isEquip)
+		if (isEquip && panel.OnSelect != null)
 		{
 			//物品数据穿戴
 			panel.OnSelect.cardId = cardVo.cardId;
