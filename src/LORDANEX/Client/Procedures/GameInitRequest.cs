@@ -132,6 +132,7 @@ public class GameInitRequest
     {
         UIWaiting.Show();
         isGettingData = true;
+        receptionDataNum = 0;
 
         if (PlayerData.playerVo.unionId != 0)
         {
