@@ -50,7 +50,7 @@ public class UICreateAccountLogic : UIBaseLogic<UICreateAccountPanel>
     IEnumerator Register(string user, string password, bool isBind)
     {
         UIWaiting.Show();
-        WWW www = new WWW(string.Format("{0}Register?platformId={1}&user={2}&password={3}&device={4}&visitor_name={5}", PathRule.ServerRootPath, SDK.platformId, user, password, SystemInfo.deviceUniqueIdentifier, isBind ? SettingData.setting.visitorName : string.Empty));
+        WWW www = new WWW(string.Format("{0}Register?platformId={1}&user={2}&password={3}&device={4}&visitor_name={5}", PathRule.ServerRootPath, SDK.platformId, System.Uri.EscapeDataString(user), System.Uri.EscapeDataString(password), SystemInfo.deviceUniqueIdentifier, isBind ? SettingData.setting.visitorName : string.Empty));
         yield return www;
         UIWaiting.Hide();
         if (!string.IsNullOrEmpty(www.error))
