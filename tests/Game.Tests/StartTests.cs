@@ -33,6 +33,11 @@ public class StartTests
             game.Do("click UIFixedPanelRoot/UiLoginNoticePanel(Clone)/ConfirmBtn");
             LogIn(game, "tester", "wrong");
             game.WaitFor("label \"Wrong password\"");
+            game.Do("click UIDialogPanelRoot/UIDialogPanel(Clone)/Dialog");
+            game.WaitFor("UIDialogPanel(Clone)/Label", shown: false);
+            game.Do("type " + Account + "/PasswordInput 123456&wrong");
+            game.Do("click " + Account + "/LoginBtn");
+            game.WaitFor("label \"Wrong password\"");
             game.Do("type " + Account + "/PasswordInput 123456");
             game.Do("click " + Account + "/LoginBtn");
             game.Click(Login + "/ReChoice");

@@ -192,7 +192,7 @@ public class LoginServerMgr : PureSingleton<LoginServerMgr>
     private string GetHttpParam()
     {
         bool isVisitor = !string.IsNullOrEmpty(SettingData.setting.visitorName);
-        return string.Format("platformId={0}&user={1}&password={2}&device={3}&visitor_name={4}", SDK.platformId, isVisitor ? string.Empty : SettingData.setting.accountName, isVisitor ? string.Empty : SettingData.setting.accountPw, SystemInfo.deviceUniqueIdentifier, SettingData.setting.visitorName);
+        return string.Format("platformId={0}&user={1}&password={2}&device={3}&visitor_name={4}", SDK.platformId, isVisitor ? string.Empty : System.Uri.EscapeDataString(SettingData.setting.accountName ?? string.Empty), isVisitor ? string.Empty : System.Uri.EscapeDataString(SettingData.setting.accountPw ?? string.Empty), SystemInfo.deviceUniqueIdentifier, SettingData.setting.visitorName);
     }
 
 }
