@@ -38,7 +38,7 @@ public class EmbattleItemDrag : UIDragDropItem
 	{
 		base.OnDragDropRelease( surface );
 		//如果是在战斗格子上松手 则放置
-		if ( surface.name.Contains( PARENT_NAME ) )
+		if ( surface != null && surface.name.Contains( PARENT_NAME ) )
 		{
 			transform.parent = surface.transform;
 			transform.localPosition = Vector3.one;
