@@ -20,7 +20,7 @@ public class CameraParallel : MonoBehaviour {
 				target = ray.GetPoint(dis);
 			}
 		}
-		transform.Rotate(target);
+		transform.LookAt(target);
 
 	}
 }
