@@ -214,6 +214,7 @@ public class UIJJCFindEnemyPanel : UIBasePanel
     {
         TimerBaseManager<TimerManager>.instance.RemoveHandler(SetWaitTime);
         TimerBaseManager<TimerManager>.instance.RemoveHandler(ShowEnterBattle);
+        TimerBaseManager<TimerManager>.instance.RemoveHandler(MapRange);
 
         if (myTeamIcon)
         {
