@@ -188,6 +188,11 @@ public class UIGuildDataMgr : PureSingleton<UIGuildDataMgr>, IDispose
         applyList = null;
         requestList = null;
         myRequest = null;
+        worldTree = null;
+        smeltingInfo = null;
+        templeInfo = null;
+        bossInfo = null;
+        damageRank = null;
         eventList.Clear();
     }
 
