@@ -11,6 +11,7 @@ namespace battle
     public class HBattleAIUtil
     {
         private static List<List<Vector2>> _appendNode;
+        private static int _appendWidth, _appendHeight;
 
         /// <summary>
         /// 获取敌方最大战力机体
@@ -437,9 +438,11 @@ namespace battle
         {
             index = index < 0 ? 0 : index;
 
-            if (_appendNode == null)
+            if (_appendNode == null || _appendWidth != mapInfo.width || _appendHeight != mapInfo.height)
             {
                 OutLog.BattleTimeLog("---Start  初始化AppendNode", Time.time);
+                _appendWidth = mapInfo.width;
+                _appendHeight = mapInfo.height;
                 _appendNode = new List<List<Vector2>>();
                 for (int i = 0; i <= HBattleRule.NODE_MAX; i++)
                 {
