@@ -1,9 +1,12 @@
 // Stand-in for UnityEngine.Input: pointer and touch state that the host feeds between frames.
 namespace UnityEngine
 {
+    public enum TouchPhase { Began, Ended }
+
     public struct Touch
     {
         public Vector2 position;
+        public TouchPhase phase;
     }
 
     public static class Input

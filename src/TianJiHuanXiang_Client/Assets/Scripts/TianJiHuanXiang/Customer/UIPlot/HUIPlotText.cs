@@ -31,7 +31,7 @@ namespace battle
 
         private void Update()
         {
-            if (Input.touchCount>0||Input.GetMouseButtonUp(0))
+            if ((Input.touchCount>0&&Input.GetTouch(0).phase==TouchPhase.Ended)||Input.GetMouseButtonUp(0))
             {
                 Hide();
             }
