@@ -599,6 +599,7 @@ namespace UIFramework
                 });
                 shownPanels.Clear();
             }
+            CurFirstShownPanel = null;
         }
 
         public Transform GetUIRoot()
