@@ -72,7 +72,8 @@ public class UIWelfareTopupView : UIWelfareBaseView, IDispose
 
     public void RefreshData()
     {
-        topupGrid.itemList[0].RefreshData();
+        foreach (var item in topupGrid.itemList)
+            item.RefreshData();
 				UpdateJindu ();
     }
 
