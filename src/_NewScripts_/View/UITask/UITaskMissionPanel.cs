@@ -32,7 +32,7 @@ public class UITaskMissionPanel : UIBasePanel
         get { return onSelect; }
         set
         {
-            if (onSelect != null)
+            if (onSelect != null && (value == null || value.taskId != onSelect.taskId))
             {
                 taskGrid.ForeachItem((a) =>
                 {
