@@ -14,7 +14,7 @@ public class HHideGoByCamera : MonoBehaviour
     public float maxRy = 0;
 
     private Camera mainCamera;
-    private bool lastState;
+    private bool? lastState;
 
     void Start()
     {
