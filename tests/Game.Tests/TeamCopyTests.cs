@@ -105,5 +105,6 @@ public class TeamCopyRuleTests
     {
         Assert.Equal(new[] { 2, 3 }, ListedAt(DayOfWeek.Monday, 10));
         Assert.Equal(new[] { 7, 1 }, ListedAt(DayOfWeek.Saturday, 23));
+        Assert.Equal(new[] { 1, 2 }, ListedAt(DayOfWeek.Sunday, 10));
     }
 }

@@ -20,8 +20,8 @@ public class TeamCopyCfgHelper : BaseCfgHelper<TeamCopyCfgHelper, TeamCopyCfg>
                 }
             }
 
-            if ((a.openDay[0] == 6 && nowTime.DayOfWeek == 0) ||
-                (a.openDay[0] == (int) nowTime.DayOfWeek - 1 && a.openDay[1] > a.openDay[2]))
+            if (((a.openDay[0] == 6 && nowTime.DayOfWeek == 0) ||
+                a.openDay[0] == (int) nowTime.DayOfWeek - 1) && a.openDay[1] > a.openDay[2])
             {
                 if (a.openDay[2] > nowTime.Hour)
                 {

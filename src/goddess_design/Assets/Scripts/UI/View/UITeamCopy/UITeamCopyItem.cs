@@ -43,7 +43,7 @@ public class UITeamCopyItem : GridPartItem, IDispose
 			
 			bool isopen1 = ((int)curTime.DayOfWeek == data.openDay[0] && curTime.Hour >= data.openDay[1] && (curTime.Hour < data.openDay[2] || data.openDay[1] > data.openDay[2])) ||
 				((data.openDay[0] == 6 && curTime.DayOfWeek == DayOfWeek.Sunday) ||
-					(data.openDay[0] == (int)curTime.DayOfWeek - 1 && data.openDay[1] > data.openDay[2])) && data.openDay[2] > curTime.Hour;
+					(data.openDay[0] == (int)curTime.DayOfWeek - 1)) && data.openDay[1] > data.openDay[2] && data.openDay[2] > curTime.Hour;
 
 			if (!isopen1)
 			{
@@ -126,7 +126,7 @@ public class UITeamCopyItem : GridPartItem, IDispose
 
 			bool isopen1 = ((int)curTime.DayOfWeek == data.openDay[0] && curTime.Hour >= data.openDay[1] && (curTime.Hour < data.openDay[2] || data.openDay[1] > data.openDay[2])) ||
 				((data.openDay[0] == 6 && curTime.DayOfWeek == DayOfWeek.Sunday) ||
-					(data.openDay[0] == (int)curTime.DayOfWeek - 1 && data.openDay[1] > data.openDay[2])) && data.openDay[2] > curTime.Hour;
+					(data.openDay[0] == (int)curTime.DayOfWeek - 1)) && data.openDay[1] > data.openDay[2] && data.openDay[2] > curTime.Hour;
 
 			Opening.SetActive(isopen1);
 
