@@ -123,12 +123,12 @@ public class UIGuildBossPanel : UIFramework.UIBasePanel
             LeaveTime.text = TimerUtils.ToTimeStringMS(diff);
             if (CDDiff > 0)
             {
-                ColorUtil.Gray(CallBtn,true);
+                ColorUtil.Gray(CallBtnText.transform.parent.gameObject,true);
                 CallBtnText.text = TimerUtils.ToTimeStringMS(CDDiff);
             }
             else
             {
-                ColorUtil.Colour(CallBtn);
+                ColorUtil.Colour(CallBtnText.transform.parent.gameObject);
                 CallBtnText.text = Language.text("UI_JJC_Fight");
             }
            
@@ -170,7 +170,7 @@ public class UIGuildBossPanel : UIFramework.UIBasePanel
         if (CDDiff == 0)
         {
             CallBtnText.text = Language.text("UI_JJC_Fight");
-            ColorUtil.Colour(CallBtn);
+            ColorUtil.Colour(CallBtnText.transform.parent.gameObject);
         }
     }
     public void RemoveTimer()
