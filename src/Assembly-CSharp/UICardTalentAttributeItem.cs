@@ -14,15 +14,15 @@ public class UICardTalentAttributeItem
     internal void UpdateItem(int talent, ECareerType cardCareer, FoodValueInfo info)
     {
         EatFoodCfg cfg = BaseCfgHelper<EatFoodCfgHelper, EatFoodCfg>.instance.GetCfg(talent, info.type, cardCareer);
-        int num = 0;
+        int prevAttrValue = 0;
         if (talent > 1)
         {
             EatFoodCfg cfg2 = BaseCfgHelper<EatFoodCfgHelper, EatFoodCfg>.instance.GetCfg(talent - 1, info.type, cardCareer);
-            num = cfg2.attrValue;
+            prevAttrValue = cfg2.attrValue;
         }
-        float num2 = ((float) num) + ((cfg.attrValue - num) * (((float) info.value) / ((float) cfg.foodParamValue)));
-        num2 = Mathf.Round(num2) / 100f;
+        float shownValue = ((float) prevAttrValue) + ((cfg.attrValue - prevAttrValue) * (((float) info.value) / ((float) cfg.foodParamValue)));
+        shownValue = Mathf.Round(shownValue) / 100f;
         this.AttributeName.text = EquipUtil.GetAttributeName(cfg.attrType);
-        this.Value.text = $"{num2}%/{((float) (cfg.attrValue / 100f))}%";
+        this.Value.text = $"{shownValue}%/{cfg.attrValue / 100f}%";
     }
 }

@@ -16,10 +16,10 @@ public class UICardTalentAttributeView
         {
             this.TasteList.Add(new UICardTasteItem(GameObjectUtil.FindChildGO(parent, "Taste_" + i)));
         }
-        Transform transform2 = GameObjectUtil.FindChildTrans(go, "AttribGrid");
-        for (int j = 0; j < transform2.childCount; j++)
+        Transform attribGrid = GameObjectUtil.FindChildTrans(go, "AttribGrid");
+        for (int j = 0; j < attribGrid.childCount; j++)
         {
-            this.AttributeList.Add(new UICardTalentAttributeItem(GameObjectUtil.FindChildGO(transform2, "Attribute" + j)));
+            this.AttributeList.Add(new UICardTalentAttributeItem(GameObjectUtil.FindChildGO(attribGrid, "Attribute" + j)));
         }
     }
 

@@ -50,11 +50,11 @@ public class UIChangeEquipPanel : UIBasePanel
         Transform parent = base.transform.Find("CanEqu/Panel/Grid");
         this.CanEquipGrid = parent.GetComponent<UIGrid>();
         int childCount = parent.childCount;
-        int num2 = 0;
-        while (num2 < childCount)
+        int i = 0;
+        while (i < childCount)
         {
-            int index = num2;
-            UnityEngine.GameObject go = GameObjectUtil.FindChildGO(parent, "Texture" + num2);
+            int index = i;
+            UnityEngine.GameObject go = GameObjectUtil.FindChildGO(parent, "Texture" + i);
             this.CanEquipItem.Add(go.GetComponent<UITexture>());
             MyEventListener.Get(go).onClick = delegate (UnityEngine.GameObject g) {
                 if (this.CanEquipItemBySlot[index] != null)
@@ -62,7 +62,7 @@ public class UIChangeEquipPanel : UIBasePanel
                     MessageCenter.PostMessage(EMessage.Open_View, new object[] { EPanelID.MadeEquipment, new UIFramework.PanelData(this.CanEquipItemBySlot[index]) });
                 }
             };
-            num2++;
+            i++;
         }
         this.UnloadBtn = GameObjectUtil.FindChildGO(base.transform, "UnloadBtn");
         this.EquipMountBtn = GameObjectUtil.FindChildGO(base.transform, "Guide_Card_EquipMountBtn");
@@ -93,10 +93,10 @@ public class UIChangeEquipPanel : UIBasePanel
         {
             this.CanEquipItemBySlot = this.card.cfg.CanEquip.FindAll(a => a.slot == this.Slot);
             int count = this.CanEquipItem.Count;
-            int num2 = this.CanEquipItemBySlot.Count;
+            int slotEquipCount = this.CanEquipItemBySlot.Count;
             for (int i = 0; i < count; i++)
             {
-                if (i >= num2)
+                if (i >= slotEquipCount)
                 {
                     this.CanEquipItem[i].gameObject.SetActive(false);
                 }

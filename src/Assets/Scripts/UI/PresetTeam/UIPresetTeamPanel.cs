@@ -33,18 +33,18 @@ public class UIPresetTeamPanel : UIFramework.UIBasePanel
         scrollView = libraryListView.go.GetComponent<UIScrollView>();
 
         List<GameObject> careerList = new List<GameObject>();
-        int trash = transform.Find("CardLibrary/CategoryPanel").childCount;
-        for (int i = 0; i < trash; ++i)
+        int careerBtnCount = transform.Find("CardLibrary/CategoryPanel").childCount;
+        for (int i = 0; i < careerBtnCount; ++i)
         {
             careerList.Add(transform.Find("CardLibrary/CategoryPanel/Btn" + (i + 1)).gameObject);
         }
-        if (trash >= 8) { Btn8 = GameObjectUtil.FindChildGO(transform, "CardLibrary/CategoryPanel/Btn8"); }
+        if (careerBtnCount >= 8) { Btn8 = GameObjectUtil.FindChildGO(transform, "CardLibrary/CategoryPanel/Btn8"); }
         careerGroup = new UIGroup(careerList, OnCareerGroupChange, OnCareerGroupClick);
 
         embattleBtn =  transform.Find("PART_Buttom/EmbattleBtn").gameObject;
         embattleBtn.SetActive(false);
 
-        if (trash >= 8)
+        if (careerBtnCount >= 8)
         {
             ZhuZhan = GameObjectUtil.FindChildGO(transform, "PART_Buttom/MyRanks/RanksPanel/ZhuZhan");
             ZhuZhanLock = GameObjectUtil.FindChildGO(transform, "PART_Buttom/MyRanks/RanksPanel/ZhuZhan/LockParent");

@@ -11,8 +11,8 @@ public class UITeamButtomView : UIJJCEmbattleButtomView
     {
         Transform ranksPanel = GameObjectUtil.FindChildTrans(mGo, "MyRanks/RanksPanel/LockParent");
         LockParent = ranksPanel.gameObject;
-        int trush = ranksPanel.childCount;
-        for (int i = 0; i < trush; ++i)
+        int lockCount = ranksPanel.childCount;
+        for (int i = 0; i < lockCount; ++i)
         {
             LockItems.Add(GameObjectUtil.FindChildGO(ranksPanel, "Lock" + i));
         }

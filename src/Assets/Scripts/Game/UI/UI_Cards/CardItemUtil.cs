@@ -122,14 +122,14 @@ public class CardLibraryView : IDispose
 			{
 				return (PureSingleton<UIBagDataMgr>.instance.GetItemNum(a.TargetCardCfg.pcs[0]) >= a.num[0]) ? 0 : 1;
 			}
-			float num = (float)itemNum / (float)b.num[0];
+			float progressB = (float)itemNum / (float)b.num[0];
 			itemNum = PureSingleton<UIBagDataMgr>.instance.GetItemNum(a.TargetCardCfg.pcs[0]);
 			if (itemNum >= a.num[0])
 			{
 				return -1;
 			}
-			float num2 = (float)itemNum / (float)a.num[0];
-			return (int)((num - num2) * 100f);
+			float progressA = (float)itemNum / (float)a.num[0];
+			return (int)((progressB - progressA) * 100f);
 		});
 		this.CardGrid.ResetData(null, true);
 		List<object> datas = new List<object>();

@@ -110,9 +110,9 @@ namespace battle
             //item的初始化
             GameObject go = GameObject.Instantiate(actorPrefab);
             go.transform.parent = HBattleMapUtil.GetBattleMapTf;
-            GameObject go3 = HBattleResCache.LoadCard(summonInfo.cardName);
-            GameObject go2 = GameObject.Instantiate(go3);
-            go2.transform.parent = go.transform;
+            GameObject cardPrefab = HBattleResCache.LoadCard(summonInfo.cardName);
+            GameObject cardModel = GameObject.Instantiate(cardPrefab);
+            cardModel.transform.parent = go.transform;
             TestSkillActor actorItem = go.AddComponent<TestSkillActor>();
             actorItem.x = summonInfo.x;
             actorItem.y = summonInfo.y;

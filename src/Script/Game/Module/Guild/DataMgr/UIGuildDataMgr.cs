@@ -297,14 +297,14 @@ public class UIGuildDataMgr : PureSingleton<UIGuildDataMgr>, IDispose
         }
         else
         {
-            SparNumCfg cozy = BaseCfgHelper<SparNumCfgHelper, SparNumCfg>.instance.GetCfg(smelt.sparNum);
-            if (cozy.getHonor > 0)
+            SparNumCfg sparNumCfg = BaseCfgHelper<SparNumCfgHelper, SparNumCfg>.instance.GetCfg(smelt.sparNum);
+            if (sparNumCfg.getHonor > 0)
             {
-                UIDialog.JustShowText(Language.text("ui_guild_pray_getTips", "ui_guild_honor", cozy.getHonor));
+                UIDialog.JustShowText(Language.text("ui_guild_pray_getTips", "ui_guild_honor", sparNumCfg.getHonor));
             }
-            if (cozy.getContribution > 0)
+            if (sparNumCfg.getContribution > 0)
             {
-                UIDialog.JustShowText(Language.text("ui_guild_pray_getTips", "ui_guild_myHonor", cozy.getContribution));
+                UIDialog.JustShowText(Language.text("ui_guild_pray_getTips", "ui_guild_myHonor", sparNumCfg.getContribution));
             }
         }
 

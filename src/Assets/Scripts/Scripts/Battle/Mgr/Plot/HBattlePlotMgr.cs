@@ -90,7 +90,7 @@ namespace battle
             int at = index;
             try
             {
-                DoSomething(mPlotCfgStep);
+                ExecutePlotStep(mPlotCfgStep);
             }
             catch (Exception e)
             {
@@ -102,7 +102,7 @@ namespace battle
         /// <summary>
         /// 根据不同指令，逐个调用。
         /// </summary>
-        private void DoSomething(PlotCfgStep plotCfgStep)
+        private void ExecutePlotStep(PlotCfgStep plotCfgStep)
         {
             OutLog.PlotLog("播放单步剧情", plotCfgStep.plotType);
             switch (plotCfgStep.plotType)
