@@ -84,7 +84,6 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>
                     TimerBaseManager<TimerManager>.instance.DoFrameOnce(1, CheckRedPoint);
                     break;
                 case MoneyType.Diamonds:
-                    int tempDiamond = PlayerData.playerVo.diamond;
                     PlayerData.playerVo.diamond = 0;
                     break;
                 case MoneyType.SkillPoint:

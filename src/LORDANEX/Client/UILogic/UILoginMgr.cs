@@ -168,25 +168,24 @@ public class LoginServerMgr : PureSingleton<LoginServerMgr>
         ServerListVo vo = Util.ToObject<ServerListVo>(www.text);
         PureSingleton<ServerListDataMgr>.instance.serverListVo = vo;
 
-        var sl = vo;
         PureSingleton<ServerListDataMgr>.instance.serverList = new System.Collections.Generic.List<ServerVo>();
-        for (int i = 0; i < sl.recommend.Count; i++)
+        for (int i = 0; i < vo.recommend.Count; i++)
         {
-            if (sl.recommend[i].test == 0)
+            if (vo.recommend[i].test == 0)
             {
-                PureSingleton<ServerListDataMgr>.instance.serverList.Add(sl.recommend[i]);
+                PureSingleton<ServerListDataMgr>.instance.serverList.Add(vo.recommend[i]);
             }
         }
-        for (int j = 0; j < sl.common.Count; j++)
+        for (int j = 0; j < vo.common.Count; j++)
         {
-            if (sl.common[j].test == 0)
+            if (vo.common[j].test == 0)
             {
-                PureSingleton<ServerListDataMgr>.instance.serverList.Add(sl.common[j]);
+                PureSingleton<ServerListDataMgr>.instance.serverList.Add(vo.common[j]);
             }
         }
 
-        minVersion = sl.minVersion;
-        maxVersion = sl.maxVersion;
+        minVersion = vo.minVersion;
+        maxVersion = vo.maxVersion;
     }
 
     private string GetHttpParam()

@@ -177,8 +177,7 @@ public class UICardDataMgr : PureSingleton<UICardDataMgr> ,IDispose
         if (elist.Count <= 0)
             return false;
         var tempCfgOp = card.cfg.occupation;
-        var bbbb = elist.Count;
-        for (var i = 0; i < bbbb; i++)
+        for (var i = 0; i < elist.Count; i++)
         {
             if (tempCfgOp.Contains(elist[i].equipId))
             {
