@@ -117,14 +117,14 @@ public class UISettingSystemView
     {
         soundPercent.text = ((int)(soundSlider.value * 100f)) + "%";
         SettingData.setting.sound = soundSlider.value;
-        SoundMgr.instance.soundAudioVol = (float)soundSlider.value;
+        SoundMgr.instance.soundAudioVol = soundSlider.value;
     }
 
     void OnMusicChange()
     {
         musicPercent.text = ((int)(musicSlider.value * 100)) + "%";
         SettingData.setting.music = musicSlider.value;
-        SoundMgr.instance.bgAudioVol = (float)musicSlider.value;
+        SoundMgr.instance.bgAudioVol = musicSlider.value;
     }
 
     public void UpdateView()

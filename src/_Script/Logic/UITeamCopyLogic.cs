@@ -14,7 +14,7 @@ public class UITeamCopyLogic : UIBaseLogic<UITeamCopyPanel>
             BuyCountCfg buyCfg = BaseCfgHelper<BuyCountCfgHelper, BuyCountCfg>.instance.GetCfg(PlayerData.playerVo.buyTeamFubenCounts + 1);
             UIDialog.ShowTwoBtn(Language.text("ui_teamCopy_buyCouponTips", buyCfg.buyFubenCoupon, WorldRule.buy_coupon_num), () =>
             {
-                if (UIBagUtil.CheckMoneyEnough(MoneyType.Diamonds, (int)buyCfg.buyFubenCoupon))
+                if (UIBagUtil.CheckMoneyEnough(MoneyType.Diamonds, buyCfg.buyFubenCoupon))
                 {
                     UITeamCopyRequest.BuyCoupon();
                 }

@@ -3,7 +3,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>, INetRece
     
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if(!GameInitRequest.isInitRequest&&!GameInitRequest.isGettingData&&mCmd < 10000)
+        if(!GameInitRequest.isInitRequest&&!GameInitRequest.isGettingData&&mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }
@@ -69,7 +69,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>, INetRece
                     return;
                 }
 
-			     BuyCountCfg buyCfg = BaseCfgHelper<BuyCountCfgHelper,BuyCountCfg>.instance.GetCfg((int)PureSingleton<UIWelfareDataMgr>.instance.refeshNum+1);
+			     BuyCountCfg buyCfg = BaseCfgHelper<BuyCountCfgHelper,BuyCountCfg>.instance.GetCfg(PureSingleton<UIWelfareDataMgr>.instance.refeshNum+1);
 			     TDGAUtil.OnPurchase("刷新兑换信息"+TDGAUtil.GetPlatformName(), 1,buyCfg.exchange);
                PureSingleton<UIWelfareDataMgr>.instance.SetExchangeData(vo6.exchanges,vo6.refeshNum);
                 MessageCenter.PostMessage(EMessage.RedPoint_Exchange_Check);
