@@ -205,7 +205,7 @@ public class UiMainTopPanel : UIBasePanel
     public void RefreshCoupons()
     {
         TeamExpCfg cfg = BaseCfgHelper<TeamExpCfgHelper, TeamExpCfg>.instance.GetCfg(PlayerData.playerVo.level);
-        CouponsVal.text = cfg == null ? PureSingleton<UIBagDataMgr>.instance.GetItemNum(102).ToString() : TextUtil.GetProgressText(PureSingleton<UIBagDataMgr>.instance.GetItemNum(102), cfg.maxTicket, false);
+        CouponsVal.text = cfg == null ? PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.CouponCard).ToString() : TextUtil.GetProgressText(PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.CouponCard), cfg.maxTicket, false);
     }
     public void RefreshPlayerName()
     {

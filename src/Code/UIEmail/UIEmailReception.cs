@@ -3,7 +3,7 @@ public class UIEmailReception : NetBaseReception<UIEmailReception>, INetReceptio
 
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < 10000) {
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart) {
             UIWaiting.Hide();
         }
         switch ((EmailCmd)mCmd) {

@@ -16,7 +16,7 @@ public class UIShopLogic : UIBaseLogic<UIShopPanel>
             BuyCountCfg cfg = BaseCfgHelper<BuyCountCfgHelper, BuyCountCfg>.instance.GetCfg(data.refreshCountToDay+1);
             if (UIBagUtil.CheckMoneyEnough(MoneyType.Diamonds,cfg.refreshShop))
             {
-                UIDialog.ShowTwoBtn(UIShopUtil.GetRefreshTips(cfg.refreshShop,BaseCfgHelper<ItemCfgHelper, ItemCfg>.instance.GetItemName(2)), "ui_Confirm", "ui_Cancel", delegate()
+                UIDialog.ShowTwoBtn(UIShopUtil.GetRefreshTips(cfg.refreshShop,BaseCfgHelper<ItemCfgHelper, ItemCfg>.instance.GetItemName((int)MoneyType.Diamonds)), "ui_Confirm", "ui_Cancel", delegate()
                    {
                        UIShopRequest.RefreshShop(type);
                        TDGAUtil.OnPurchase("刷新商城", 1, cfg.refreshShop);

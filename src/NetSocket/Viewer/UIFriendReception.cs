@@ -6,7 +6,7 @@ public class UIFriendReception : NetBaseReception<UIFriendReception>, INetRecept
     {
 
         if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData 
-            && mCmd < 10000)
+            && mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }

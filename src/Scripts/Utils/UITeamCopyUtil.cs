@@ -31,6 +31,6 @@ public class UITeamCopyUtil
     internal static string GetEnterNum()
     {
         TeamExpCfg cfg = BaseCfgHelper<TeamExpCfgHelper, TeamExpCfg>.instance.GetCfg(PlayerData.playerVo.level);
-        return cfg == null ? PureSingleton<UIBagDataMgr>.instance.GetItemNum(102).ToString() : TextUtil.GetProgressText(PureSingleton<UIBagDataMgr>.instance.GetItemNum(102), cfg.maxTicket);
+        return cfg == null ? PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.CouponCard).ToString() : TextUtil.GetProgressText(PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.CouponCard), cfg.maxTicket);
     }
 }

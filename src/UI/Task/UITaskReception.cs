@@ -5,7 +5,7 @@ public class UITaskReception : NetBaseReception<UITaskReception>, INetReception
 {
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < 10000) UIWaiting.Hide();
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart) UIWaiting.Hide();
 
         switch ((TaskCmd)mCmd)
         {

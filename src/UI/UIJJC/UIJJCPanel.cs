@@ -131,7 +131,7 @@ public class UIJJCPanel : UIBasePanel
 
     public void SetMedal()
     {
-        medalCount.text = PureSingleton<UIBagDataMgr>.instance.GetItemNum(3).ToString();
+        medalCount.text = PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.Medal).ToString();
     }
 
     public void SetSeasonTime()

@@ -7,7 +7,7 @@ public class UITCopyInfoLogic : UIBaseLogic<UITCopyInfoPanel>
         panel.OnClose = g => Hide();
         panel.OnCreate = g =>
         {
-            if (UIBagDataMgr.instance.GetItemNum(102) < panel.data.costCoupon)
+            if (UIBagDataMgr.instance.GetItemNum(UIBagConst.CouponCard) < panel.data.costCoupon)
             {
                 UIDialog.Show("ui_teamCopy_couponNotEnough");
                 return;

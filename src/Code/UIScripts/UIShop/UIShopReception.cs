@@ -11,7 +11,7 @@ public class UIShopReception : NetBaseReception<UIShopReception>, INetReception
         {
             case UIShopCmd.BUY_ITEM:
                 UIShopNetVo.BuyItemSVo buyItemSvo = Util.ToObject<UIShopNetVo.BuyItemSVo>(json);
-                if ((int)buyItemSvo.result != 0)
+                if (buyItemSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(buyItemSvo.result);
                     return;
@@ -20,7 +20,7 @@ public class UIShopReception : NetBaseReception<UIShopReception>, INetReception
                 break;
             case UIShopCmd.REFESH_SHOP:
                 UIShopNetVo.RefreshShopSVo refreshShop = Util.ToObject<UIShopNetVo.RefreshShopSVo>(json);
-                if ((int)refreshShop.result != 0)
+                if (refreshShop.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(refreshShop.result);
                     return;
@@ -28,7 +28,7 @@ public class UIShopReception : NetBaseReception<UIShopReception>, INetReception
                 break;
             case UIShopCmd.GET_SHOP_INFO:
                 UIShopNetVo.GetShopInfoSVo getShopInfoSvo = Util.ToObject<UIShopNetVo.GetShopInfoSVo>(json);
-                if ((int)getShopInfoSvo.result != 0)
+                if (getShopInfoSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(getShopInfoSvo.result);
                     return;
@@ -37,7 +37,7 @@ public class UIShopReception : NetBaseReception<UIShopReception>, INetReception
                 break;
             case UIShopCmd.OPEN_TREASURE:
                 UIShopNetVo.OpenTreasureSVo openTreaSvo = Util.ToObject<UIShopNetVo.OpenTreasureSVo>(json);
-                if ((int)openTreaSvo.result != 0)
+                if (openTreaSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(openTreaSvo.result);
                     return;
@@ -55,7 +55,7 @@ public class UIShopReception : NetBaseReception<UIShopReception>, INetReception
                 break;
             case UIShopCmd.BUY_VIP_GIFT:
                 UIShopNetVo.BuyVipGiftSVo buyVipGiftSVo = Util.ToObject<UIShopNetVo.BuyVipGiftSVo>(json);
-                if ((int)buyVipGiftSVo.result != 0)
+                if (buyVipGiftSVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(buyVipGiftSVo.result);
                     return;
@@ -67,7 +67,7 @@ public class UIShopReception : NetBaseReception<UIShopReception>, INetReception
                 break;
             case UIShopCmd.DIMAOND_BUY_GOLD:
                 UIShopNetVo.BuyGoldSVo buyGoldSVo = Util.ToObject<UIShopNetVo.BuyGoldSVo>(json);
-                if ((int)buyGoldSVo.result != 0)
+                if (buyGoldSVo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(buyGoldSVo.result);
                     return;

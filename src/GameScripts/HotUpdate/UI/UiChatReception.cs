@@ -2,7 +2,7 @@ public class UiChatReception : NetBaseReception<UiChatReception>, INetReception
 {
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if (!GameInitRequest.isInitRequest && mCmd < 10000)
+        if (!GameInitRequest.isInitRequest && mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }

@@ -11,7 +11,7 @@ public class UIMiningBuyBombLogic : UIBaseLogic<UIMiningBuyBombPanel>
         panel.OnBuyOne = delegate ( GameObject g )
         {
 
-            if ( panel.buyID == 20201 )
+            if ( panel.buyID == UIBagConst.BombID )
             {
                 if ( UIBagUtil.CheckMoneyEnough ( MoneyType.Diamonds , WorldRule.mining_buyBomb_cost_diamond ) )
                 {
@@ -22,7 +22,7 @@ public class UIMiningBuyBombLogic : UIBaseLogic<UIMiningBuyBombPanel>
                 }
             }
              
-            else if ( panel.buyID == 100 )
+            else if ( panel.buyID == UIBagConst.ClearCard )
             {
                 if ( UIBagUtil.CheckMoneyEnough ( MoneyType.Diamonds , WorldRule.buyClearCard_cost_diamond ) )
                 {
@@ -45,7 +45,7 @@ public class UIMiningBuyBombLogic : UIBaseLogic<UIMiningBuyBombPanel>
         };
         panel.OnBuyTen = delegate ( GameObject g )
         {
-            if ( panel.buyID == 20201 )
+            if ( panel.buyID == UIBagConst.BombID )
             {
                 if ( UIBagUtil.CheckMoneyEnough ( MoneyType.Diamonds , WorldRule.mining_buyBomb_cost_diamond * 10 ) )
                 {
@@ -55,7 +55,7 @@ public class UIMiningBuyBombLogic : UIBaseLogic<UIMiningBuyBombPanel>
                     TDGAUtil.OnPurchase ( "购买炸弹" , 10, WorldRule.mining_buyBomb_cost_diamond );
                 }
             } 
-            else if ( panel.buyID == 100 )
+            else if ( panel.buyID == UIBagConst.ClearCard )
             {
                 if ( UIBagUtil.CheckMoneyEnough ( MoneyType.Diamonds , WorldRule.buyClearCard_cost_diamond * 10 ) )
                 {

@@ -10,7 +10,7 @@ public class UIMiningBuyBombPanel : UIBasePanel
     UIBagItem Item1, Item10;
     internal int buyID;
 
-    const int DefaultBuy = 20201;
+    const int DefaultBuy = UIBagConst.BombID;
 
     protected override void OnBindPanelElements()
     {
@@ -46,7 +46,7 @@ public class UIMiningBuyBombPanel : UIBasePanel
             MoneyNum1.text = WorldRule.mining_buyBomb_cost_diamond.ToString();
             MoneyNum10.text = (WorldRule.mining_buyBomb_cost_diamond * 10).ToString();
         }
-        else if (buyID == 100) {
+        else if (buyID == UIBagConst.ClearCard) {
             MoneyNum1.text = WorldRule.buyClearCard_cost_diamond.ToString();
             MoneyNum10.text = (WorldRule.buyClearCard_cost_diamond * 10).ToString();
         }

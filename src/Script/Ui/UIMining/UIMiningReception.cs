@@ -3,7 +3,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
 {
     public void ProcessNetMessage ( int mCmd , string json , string clientJson )
     {
-        if ( ! GameInitRequest.isInitRequest && ! GameInitRequest.isGettingData && mCmd < 10000 )
+        if ( ! GameInitRequest.isInitRequest && ! GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart )
         {
             UIWaiting.Hide ();
         }
@@ -54,7 +54,7 @@ public class UIMiningReception : NetBaseReception<UIMiningReception> , INetRecep
             case MiningCmd.ATTACK_BOSS:
                 UIMiningNetVo.AttackBossSVo cmdAttack = Util.ToObject<UIMiningNetVo.AttackBossSVo> ( json );
 
-                if ( cmdAttack.result != 0 )
+                if ( cmdAttack.result != EResultCode.scucess )
                 {
                     NetResultCode.TipResult ( cmdAttack.result );
                     return;

@@ -39,7 +39,7 @@ public class UIMiningUtil
 
     public static string GetPowerNum()
     {
-        return TextUtil.GetProgressText(PureSingleton<UIBagDataMgr>.instance.GetItemNum(5), WorldRule.init_power_max + WorldRule.buy_power_add * PlayerData.playerVo.buyPowerNum, false);
+        return TextUtil.GetProgressText(PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.Power), WorldRule.init_power_max + WorldRule.buy_power_add * PlayerData.playerVo.buyPowerNum, false);
     }
 
     public static string GetResetNum()
@@ -49,7 +49,7 @@ public class UIMiningUtil
 
     public static string GetUseBombNum()
     {
-        return Language.text("ui_mining_ItemHaveNum", PureSingleton<UIBagDataMgr>.instance.GetItemNum(20201), ItemCfgHelper.instance.GetItemName(20201));
+        return Language.text("ui_mining_ItemHaveNum", PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.BombID), ItemCfgHelper.instance.GetItemName(UIBagConst.BombID));
     }
 
     public static string GetCostItemNum(int cost, int itemID)

@@ -95,6 +95,6 @@ public class UITCopyInfoPanel : UIBasePanel
 
     internal void RefreshEnterNum()
     {
-        EnterNum.text = PureSingleton<UIBagDataMgr>.instance.GetItemNum(102).ToString();
+        EnterNum.text = PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.CouponCard).ToString();
     }
 }

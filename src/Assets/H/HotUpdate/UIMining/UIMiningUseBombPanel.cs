@@ -25,8 +25,8 @@ public class UIMiningUseBombPanel : UIBasePanel
         data = (MiningElementVo)panelData.data;
         var cfg = MiningDropCfgHelper.instance.GetCfg(data.status);
         HaveItemLabel.text = UIMiningUtil.GetUseBombNum();
-        CostLabel.text = UIMiningUtil.GetCostItemNum(cfg.bombCost, 20201);
-        PART_Item.UpdateItem(ItemCfgHelper.instance.GetCfg(20201), false);
+        CostLabel.text = UIMiningUtil.GetCostItemNum(cfg.bombCost, UIBagConst.BombID);
+        PART_Item.UpdateItem(ItemCfgHelper.instance.GetCfg(UIBagConst.BombID), false);
     }
     public UIEventListener.VoidDelegate OnClose; public UIEventListener.VoidDelegate OnUse; public UIEventListener.VoidDelegate OnCancel;
 

@@ -56,7 +56,7 @@ public class UIPresetTeamPanel : UIFramework.UIBasePanel
 
     bool OnCareerGroupClick(int index)
     {
-        if (index == 7)
+        if (index == (int)EUICareerType.Friend)
         {
             if (careerGroup.value == index)
             {
@@ -141,11 +141,11 @@ public class UIPresetTeamPanel : UIFramework.UIBasePanel
     {
         if (Btn8) 
         { 
-            ZhuZhanLock.SetActive(index == 7);
-            ZhuZhanText.text = (index == 7) ? Language.text("ui_tap_zhuzHY") : Language.text("ui_tap_zhuzSF");
+            ZhuZhanLock.SetActive(index == (int)EUICareerType.Friend);
+            ZhuZhanText.text = (index == (int)EUICareerType.Friend) ? Language.text("ui_tap_zhuzHY") : Language.text("ui_tap_zhuzSF");
         }
         List<CardVo> cardVoList;
-        if (index == 7)
+        if (index == (int)EUICareerType.Friend)
         {
             cardVoList = PureSingleton<UIFriendDataMgr>.instance.AssistCardList.Select(a =>
             {
@@ -185,6 +185,6 @@ public class UIPresetTeamPanel : UIFramework.UIBasePanel
     
     public void OnGetAssistList()
     {
-        careerGroup.Change((int)7);
+        careerGroup.Change((int)EUICareerType.Friend);
     }
 }

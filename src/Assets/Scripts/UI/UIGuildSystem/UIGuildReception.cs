@@ -13,7 +13,7 @@ public class UIGuildReception : NetBaseReception<UIGuildReception>, INetReceptio
     {
         UIGuildCmd cmd = (UIGuildCmd)mCmd;
 
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < 10000)
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }

@@ -7,7 +7,7 @@ public class UIJJCRankReception:NetBaseReception<UIJJCRankReception>, INetRecept
     //服务端返回
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < 10000)
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }

@@ -63,7 +63,7 @@ public class UIJJCRankingPanel : UIBasePanel
 
     public void RefreshMedal()
     {
-        MedalCount.text = PureSingleton<UIBagDataMgr>.instance.GetItemNum(3).ToString();
+        MedalCount.text = PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.Medal).ToString();
     }
 
     protected override void OnHidePanel()

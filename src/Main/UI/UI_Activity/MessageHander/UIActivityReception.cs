@@ -5,7 +5,7 @@ public class UIActivityReception : NetBaseReception<UIActivityReception>, INetRe
 {
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < 10000)
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }

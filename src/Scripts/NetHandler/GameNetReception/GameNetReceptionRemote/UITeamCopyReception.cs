@@ -4,7 +4,7 @@ public class UITeamCopyReception : NetBaseReception<UITeamCopyReception>, INetRe
 {
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && (int)mCmd < 10000)
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }

@@ -4,7 +4,7 @@ public class UIOperateReception : NetBaseReception<UIOperateReception>, INetRece
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
         OperateCmd cmd = (OperateCmd)mCmd;
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < 10000) UIWaiting.Hide();
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart) UIWaiting.Hide();
         switch (cmd)
         {
             case OperateCmd.SEVENATIVEACTIVTY://七天活动活动信息

@@ -4,7 +4,7 @@ public class UIMiracleReception : NetBaseReception<UIMiracleReception>, INetRece
 {
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < 10000)
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart)
             UIWaiting.Hide();
         switch ((MiracleCmd)mCmd)
         {

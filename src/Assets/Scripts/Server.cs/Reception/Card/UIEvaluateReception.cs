@@ -5,7 +5,7 @@ public class UIEvaluateReception : NetBaseReception<UIEvaluateReception>, INetRe
 	public void ProcessNetMessage (int mCmd, string json, string clientJson)
 	{
 		EvaluateCmd cmd = (EvaluateCmd)mCmd;
-		if (!GameInitRequest.isInitRequest && mCmd < 10000)
+		if (!GameInitRequest.isInitRequest && mCmd < (int)BaseCmd.ECmdLoginRegStart)
 			UIWaiting.Hide ();
 		switch (cmd) {
 		case EvaluateCmd.GET_EVALUATE_INFO:

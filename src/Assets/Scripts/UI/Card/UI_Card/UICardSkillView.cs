@@ -58,7 +58,7 @@ public class UICardSkillView : UICardBaseView
 
 	public void UpdateSkillPoint()
 	{
-		PlayerData.playerVo.skillPoint = PureSingleton<UIBagDataMgr>.instance.GetItemNum(6);
+		PlayerData.playerVo.skillPoint = PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.SkillPoint);
         labelHave.text = Language.text(PlayerData.playerVo.skillPoint >= WorldRule.card_skill_point_max ? "ui_card_SkillPoint_Max" : "ui_card_SkillPoint",
                                         PlayerData.playerVo.skillPoint.ToString(), WorldRule.card_skill_point_max);
 		Btncongzhi.SetActive(PlayerData.playerVo.skillPoint <= 0);

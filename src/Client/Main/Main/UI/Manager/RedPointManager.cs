@@ -760,7 +760,7 @@ public class RedPointManager : PureSingleton<RedPointManager>
     /// </summary>
     private bool CheckCardSkill(CardVo CurCard)
     {
-        if (PureSingleton<UIBagDataMgr>.instance.GetItemNum(6) <= 0)
+        if (PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.SkillPoint) <= 0)
             return false;
 
         int mI = CurCard.skillList.Count;
@@ -786,7 +786,7 @@ public class RedPointManager : PureSingleton<RedPointManager>
                 }
                 if (currSkill.cfgSkill.upgradeType == ESkillUpgradeType.Upgrade && currSkill.level < CurCard.level)
                 {
-                    if (PureSingleton<UIBagDataMgr>.instance.GetItemNum(1) >= currSkill.UpSkillNeedMoney())
+                    if (PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.Gold) >= currSkill.UpSkillNeedMoney())
                     {
                         isCanUp = true;
                         break;
@@ -893,7 +893,7 @@ public class RedPointManager : PureSingleton<RedPointManager>
                 CardCfg mainCfg = BaseCfgHelper<CardCfgHelper, CardCfg>.instance.GetCfg(CurCard.EvolutionCfg.card);
                 CardCfg fusionCfg = BaseCfgHelper<CardCfgHelper, CardCfg>.instance.GetCfg(CurCard.EvolutionCfg.copyCard);
 
-                if (PureSingleton<UIBagDataMgr>.instance.GetItemNum(1) >= cfg.gold
+                if (PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.Gold) >= cfg.gold
                     && CurCard.star >= cfg.star
                     && CurCard.level >= WorldRule.card_evolution_level
                     && CurCard.cfg.quality >= mainCfg.quality)
@@ -936,7 +936,7 @@ public class RedPointManager : PureSingleton<RedPointManager>
             {
                 advanceCfg = CurCard.AdvanceCfg;
                 mI = advanceCfg.needItem.Count;
-                isCanUp = PureSingleton<UIBagDataMgr>.instance.GetItemNum(1) >= advanceCfg.coin;
+                isCanUp = PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.Gold) >= advanceCfg.coin;
                 if (isCanUp)
                     isCanUp = CurCard.level >= advanceCfg.level;
                 if (isCanUp)
@@ -959,7 +959,7 @@ public class RedPointManager : PureSingleton<RedPointManager>
                 if (upStarCfg != null)
                 {
                     mI = upStarCfg.num.Count;
-                    isCanUp = PureSingleton<UIBagDataMgr>.instance.GetItemNum(1) >= upStarCfg.coin;
+                    isCanUp = PureSingleton<UIBagDataMgr>.instance.GetItemNum((int)MoneyType.Gold) >= upStarCfg.coin;
                     if (isCanUp)
                     {
                         for (int m = 0; m < mI; m++)

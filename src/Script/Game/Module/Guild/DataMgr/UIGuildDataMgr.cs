@@ -348,7 +348,7 @@ public class UIGuildDataMgr : PureSingleton<UIGuildDataMgr>, IDispose
         UnionTempleCfg templeCfg = BaseCfgHelper<UnionTempleCfgHelper, UnionTempleCfg>.instance.GetCfg(guildData.templeLevel);
         if (cfg.addUnionMoney > 0)
         {
-            UIDialog.JustShowText(Language.text("ui_guild_pray_getTips", BaseCfgHelper<ItemCfgHelper, ItemCfg>.instance.GetItemName(7), (int)(cfg.addUnionMoney * (1+templeCfg.addEffect))));
+            UIDialog.JustShowText(Language.text("ui_guild_pray_getTips", BaseCfgHelper<ItemCfgHelper, ItemCfg>.instance.GetItemName((int)MoneyType.GuildPoint), (int)(cfg.addUnionMoney * (1+templeCfg.addEffect))));
         }
         if(cfg.addHonor > 0)
         {

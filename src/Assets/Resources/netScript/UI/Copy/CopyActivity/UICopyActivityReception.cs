@@ -7,7 +7,7 @@ public class UICopyActivityReception : NetBaseReception<UICopyActivityReception>
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
         CopyActivityCmd cmd = (CopyActivityCmd)mCmd;
-        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < 10000)
+        if (!GameInitRequest.isInitRequest && !GameInitRequest.isGettingData && mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }
@@ -23,7 +23,7 @@ public class UICopyActivityReception : NetBaseReception<UICopyActivityReception>
                 break;
             case CopyActivityCmd.BATTLE_FUBEN:
                 var data1 = Util.ToObject<CommonResult>(json);
-                if ((int)data1.result != 0)
+                if (data1.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(data1.result);
                     return;
@@ -32,7 +32,7 @@ public class UICopyActivityReception : NetBaseReception<UICopyActivityReception>
                 break;
             case CopyActivityCmd.BUY_FUBEN_COUNTS:
                 var data2 = Util.ToObject<CopyActivityNetVo.BuyActivityFubenSVo>(json);
-                if ((int)data2.result != 0)
+                if (data2.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(data2.result);
                     return;

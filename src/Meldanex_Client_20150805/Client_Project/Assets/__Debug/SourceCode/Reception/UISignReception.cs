@@ -3,7 +3,7 @@ public class UISignReception : NetBaseReception<UISignReception>, INetReception
     
     public void ProcessNetMessage(int mCmd, string json, string clientJson)
     {
-        if(!GameInitRequest.isInitRequest&&!GameInitRequest.isGettingData&&mCmd < 10000)
+        if(!GameInitRequest.isInitRequest&&!GameInitRequest.isGettingData&&mCmd < (int)BaseCmd.ECmdLoginRegStart)
         {
             UIWaiting.Hide();
         }

@@ -132,7 +132,7 @@ public class UICopyPanel : UIBasePanel
         ClearCard.SetActive(list.Count > 0);
         if (list.Count > 0)
         {
-            ClearNum.text = PureSingleton<UIBagDataMgr>.instance.GetItemNum(100).ToString();
+            ClearNum.text = PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.ClearCard).ToString();
         }
     }
 }

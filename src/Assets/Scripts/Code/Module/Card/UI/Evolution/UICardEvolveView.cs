@@ -115,7 +115,7 @@ public class UICardEvolveView : UICardBaseView
             PieceGrid.repositionNow = true;
         }
 
-        PieceNum.text = Language.text("UI_cards_ChangeP2", PureSingleton<UIBagDataMgr>.instance.GetItemNum(10000));
+        PieceNum.text = Language.text("UI_cards_ChangeP2", PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.UniversalPieceID));
     }
 
     public void OnUpStart()

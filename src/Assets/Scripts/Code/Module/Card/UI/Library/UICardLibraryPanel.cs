@@ -83,7 +83,7 @@ public class UICardLibraryPanel : UIBasePanel
     {
         cardGroup.Change(cardGroup.value);
         careerGroup.Change(careerGroup.value);
-        PieceNum.text = Language.text("UI_cards_ChangeP2", PureSingleton<UIBagDataMgr>.instance.GetItemNum(10000));
+        PieceNum.text = Language.text("UI_cards_ChangeP2", PureSingleton<UIBagDataMgr>.instance.GetItemNum(UIBagConst.UniversalPieceID));
     }
 
     public override void InitData(PanelData panelData)

@@ -13,7 +13,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception
             case ERoleCmd.CHONG_LIAN:
                 UIWaiting.Hide();
                 ChongLianSVo chongLianSVo = Util.ToObject<ChongLianSVo>(json);
-                if ((int)chongLianSVo.result != 0)
+                if (chongLianSVo.result != EResultCode.scucess)
                 {
                     UILoginMgr.CompelLogout();
                     return;
@@ -49,7 +49,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception
                 UIWaiting.Hide();
                 PlayerCreateSvo crtSvo = Util.ToObject<PlayerCreateSvo>(json);
 
-                if ((int)crtSvo.result != 0)
+                if (crtSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(crtSvo.result);
                     return;
@@ -88,7 +88,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception
                 UIWaiting.Hide();
                 BuyPowerMaxSVo bpSvo = Util.ToObject<BuyPowerMaxSVo>(json);
 
-                if ((int)bpSvo.result != 0)
+                if (bpSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(bpSvo.result);
                     return;
@@ -103,7 +103,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception
             case ERoleCmd.REQUEST_ADD_POWER:
                 RequestAddPowerSVo raSvo = Util.ToObject<RequestAddPowerSVo>(json);
 
-                if ((int)raSvo.result != 0)
+                if (raSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(raSvo.result);
                     return;
@@ -222,7 +222,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception
                 UIWaiting.Hide();
                 ChangePlayerNameSVo changeNameSvo = Util.ToObject<ChangePlayerNameSVo>(json);
 
-                if ((int)changeNameSvo.result != 0)
+                if (changeNameSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(changeNameSvo.result);
                     return;
@@ -236,7 +236,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception
                 UIWaiting.Hide();
                 ChangePlayerIconSVo changeIconSvo = Util.ToObject<ChangePlayerIconSVo>(json);
 
-                if ((int)changeIconSvo.result != 0)
+                if (changeIconSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(changeIconSvo.result);
                     return;
@@ -249,7 +249,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception
                 UIWaiting.Hide();
                 ChangePlayerTitleSVo changeTitleSvo = Util.ToObject<ChangePlayerTitleSVo>(json);
 
-                if ((int)changeTitleSvo.result != 0)
+                if (changeTitleSvo.result != EResultCode.scucess)
                 {
                     NetResultCode.TipResult(changeTitleSvo.result);
                     return;
@@ -262,7 +262,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception
                 UIWaiting.Hide();
                 CommonResult cSvo = Util.ToObject<CommonResult>(json);
                 OutLog.Log("充值服务端返回，结果码：", cSvo.result);
-                if ((int)cSvo.result == 0)
+                if (cSvo.result == EResultCode.scucess)
                 {
                     UIDialog.Show("ui_topup_recharge_success");
                     PureSingleton<MyIAP>.instance.ClearIAPReceipt();
