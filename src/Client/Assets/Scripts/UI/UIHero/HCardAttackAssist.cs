@@ -35,7 +35,7 @@ public class HCardAttackAssist : PureSingleton<HCardAttackAssist> {
             {
                 list = HBattleActorMgr.instance.roleList.ConvertAll<HBattleActorInfo>(tempActor => tempActor.actorInfo);
             }
-            else if (skillInfo.cfgSkill.targetType == ETargetType.Self)
+            else if (skillInfo.cfgSkill.targetType == ETargetType.EnemyAll)
             {
                 list = HBattleActorMgr.instance.enemyList.ConvertAll<HBattleActorInfo>(tempActor => tempActor.actorInfo);
             }
