@@ -81,13 +81,13 @@ public class UIActivityDiscountPanel : UIBasePanel
         List<DropOutCfg> items = BaseCfgHelper<DropOutCfgHelper, DropOutCfg>.instance
                             .GetByGroup(UIActivityDataMgr.instance.randomActivityInfo.currRandomActivityRewardId);
 
-        List<DropOutCfg> cardsCfg = items.FindAll((DropOutCfg a) => { return a.cardId != 0; });
         // 卡牌初始化
         if (items == null)
         {
             OutLog.LogError("DropOutCfg Is Null" + UIActivityDataMgr.instance.randomActivityInfo.currRandomActivityRewardId);
             return;
         }
+        List<DropOutCfg> cardsCfg = items.FindAll((DropOutCfg a) => { return a.cardId != 0; });
 
         for (int i = 0; i < cardItems.Count; i++)
         {
