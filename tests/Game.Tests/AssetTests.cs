@@ -19,6 +19,12 @@ public class AssetTests
         Assert.DoesNotContain("prefabs/cards/update/card_1001.prefab.ab", cache.Keys);
         Assert.DoesNotContain("prefabs/cards/common.ab", cache.Keys);
         Assert.Null(AssetMgr.LoadCard("no_such_card"));
+
+        // A bundle the manifest lists but the disk lacks is cached as missing, and unloads without a fault.
+        GameFramework.AssetBundleManager.instance.AddManifestData(new GameFramework.ManifestData { abName = "prefabs/cards/update/card_9999.prefab.ab", dependencies = new System.Collections.Generic.List<string>() });
+        Assert.Null(AssetMgr.LoadCard("card_9999"));
+        AssetMgr.UnloadCard("card_9999");
+        Assert.DoesNotContain("prefabs/cards/update/card_9999.prefab.ab", cache.Keys);
     }
 
     [Fact]

@@ -79,7 +79,8 @@ public class AssetBundleLoad : PureSingleton<AssetBundleLoad>
 
         if (CacheAb.ContainsKey(manifestData.abName))
         {
-            CacheAb[manifestData.abName].Unload(false);
+            if (CacheAb[manifestData.abName])
+                CacheAb[manifestData.abName].Unload(false);
             CacheAb.Remove(manifestData.abName);
         }
 
@@ -88,7 +89,8 @@ public class AssetBundleLoad : PureSingleton<AssetBundleLoad>
         {
             if (CacheAb.ContainsKey(str))
             {
-                CacheAb[str].Unload(false);
+                if (CacheAb[str])
+                    CacheAb[str].Unload(false);
                 CacheAb.Remove(str);
             }
         });
@@ -101,7 +103,8 @@ public class AssetBundleLoad : PureSingleton<AssetBundleLoad>
     {
 		CacheAb.Values.ForEach(ab => 
 		{
-			ab.Unload(true);
+			if (ab)
+				ab.Unload(true);
 		});
 		CacheAb.Clear();
 		SoundMgr.instance.Dispose();
