@@ -81,6 +81,17 @@ public class BattleTests
         return line.Substring(0, line.Length - tile.Length - 4);
     }
 
+    /// <summary>The battle menu's first tab, where the minimap marks the tiles that cards stand on (1,2 is [1], 3,3 is [14]); the menu is closed again.</summary>
+    static string MenuMap(GameSession game)
+    {
+        const string Menu = "UISecondaryPanelRoot/UIBattleMenuPanel(Clone)/";
+        game.Click(Set + "SetBtn");
+        string screen = game.WaitFor(Menu + "Tap1/MiniMap");
+        game.Do("click " + Menu + "ReturnGameBtn");
+        game.WaitFor("UIBattleMenuPanel", shown: false);
+        return screen;
+    }
+
     /// <summary>The first card, standing next to the enemy's at 2,1, attacks it once the fight starts.</summary>
     internal static void Win(GameSession game, string enemy, string damage)
     {
@@ -194,9 +205,13 @@ public class BattleTests
             ReadyFight(game);
             game.Do("click " + Action + "Guide_IdleBtn");
             game.WaitFor("BattleTargetFlag(Clone)/actorSelect at 1,2");
+            Assert.Contains("PART_minimap(Clone)[1]/Character", MenuMap(game));
             game.Do("click " + Action + "Button/Guide_MoveBtn");
             ClickUntil(game, OnTile(game, "Quad(Clone)", "3,3"), () => Logged("tcp <- Battle(6)/1 {\"groupId\":1,\"cardId\":102,\"paths\":[{\"x\":1,\"y\":2},{\"x\":2,\"y\":2},{\"x\":2,\"y\":3},{\"x\":3,\"y\":3}],\"isMove\":true}"));
             game.WaitFor("ID(102)_组(1) at 3,3");
+            string map = MenuMap(game);
+            Assert.Contains("PART_minimap(Clone)[14]/Character", map);
+            Assert.DoesNotContain("PART_minimap(Clone)[1]/Character", map);
             game.Do("click " + Action + "3Battom/Guide_AttackSkillBtn");
             ClickUntil(game, OnTile(game, "ID(201)", "4,3"), () => Logged("tcp <- Battle(6)/2 {\"attacks\":[{\"cardId\":102,\"skillType\":1,\"attackType\":1}],\"x\":4,\"y\":3,\"groupId\":1}"));
             game.WaitFor("BitmapFont label \"90\"");

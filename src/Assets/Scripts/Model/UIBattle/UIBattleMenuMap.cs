@@ -57,6 +57,16 @@ public class UIBattleMenuMap : TabBase
 		miniGrid.repositionNow = true;
 	}
 
+	public override void Show()
+	{
+		base.Show();
+		List<HGridInfo> passageGrid = HBattleDataMgr.instance.mapInfo.passageCfg.passtable;
+		for (int i = 0; i < passageGrid.Count; i++)
+		{
+			UpdateMinimapGrid (goList[i], passageGrid[i], i);
+		}
+	}
+
     /// <summary>
     /// 初始化小地图
     /// </summary>

@@ -38,6 +38,7 @@ public class UIBattleMenuPanel : UIBasePanel
 
     protected override void OnShowPanel()
     {
+        careerGroup.Change(careerGroup.value);
     }
 
     private void OnCareerGroupChange(int index)
