@@ -97,6 +97,7 @@ public class OtherTests
     public void ABinaryDocumentReadsBackWhatWasWritten()
     {
         var node = new BinaryDocument.BinaryNode("");
+        node.put("level", 11);
         node.put("level", 12);
         node.put("gold", 1L << 40);
         node.put("ids", new[] { 3, 1, 2 });

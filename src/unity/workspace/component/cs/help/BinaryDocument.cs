@@ -134,7 +134,7 @@ public class BinaryDocument : Document
         #region Put
         public override void put(string key, int v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(v);
@@ -146,7 +146,7 @@ public class BinaryDocument : Document
 
         public override void put(string key, long v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(v);
@@ -158,7 +158,7 @@ public class BinaryDocument : Document
 
         public override void put(string key, double v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(v);
@@ -171,7 +171,7 @@ public class BinaryDocument : Document
         public override void put(string key, bool v)
         {
             byte d = (byte)(v ? 1 : 0);
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(d);
@@ -183,7 +183,7 @@ public class BinaryDocument : Document
 
         public override void put(string key, string v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(v);
@@ -197,7 +197,7 @@ public class BinaryDocument : Document
 
         public override void put(string key, int[] v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(v.Length * 4);//int占4字节
@@ -214,7 +214,7 @@ public class BinaryDocument : Document
 
         public override void put(string key, long[] v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(v.Length * 8);//long占8字节
@@ -231,7 +231,7 @@ public class BinaryDocument : Document
 
         public override void put(string key, double[] v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(v.Length * 8);//double占8字节
@@ -248,7 +248,7 @@ public class BinaryDocument : Document
 
         public override void put(string key, bool[] v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(v.Length);//byte占1字节
@@ -265,7 +265,7 @@ public class BinaryDocument : Document
 
         public override void put(string key, string[] v)
         {
-            _data.Add(hash(key), (int)_output.BaseStream.Position);
+            _data[hash(key)] = (int)_output.BaseStream.Position;
             try
             {
                 _output.Write(v.Length);
@@ -286,7 +286,7 @@ public class BinaryDocument : Document
         public override SNode putChild(string key)
         {
             BinaryNode child = new BinaryNode(key);
-            children.Add(key, child);
+            children[key] = child;
             return child;
         }
 
@@ -297,7 +297,7 @@ public class BinaryDocument : Document
             {
                 child[i] = new BinaryNode(key);
             }
-            children.Add(key, child);
+            children[key] = child;
             return child;
         }
         #endregion
@@ -310,7 +310,7 @@ public class BinaryDocument : Document
                 {
                     if (v.Value is BinaryNode[])
                     {
-                        _data.Add(hash(v.Key), (int)_output.BaseStream.Position);
+                        _data[hash(v.Key)] = (int)_output.BaseStream.Position;
 
                         BinaryNode[] list = (BinaryNode[])v.Value;
                         _output.Write(list.Length);
@@ -324,7 +324,7 @@ public class BinaryDocument : Document
                     else
                     {
 
-                        _data.Add(hash(v.Key), (int)_output.BaseStream.Position);
+                        _data[hash(v.Key)] = (int)_output.BaseStream.Position;
 
                         BinaryNode node = (BinaryNode)v.Value;
                         byte[] nodeByte = node.toByte();
