@@ -39,7 +39,7 @@ public class PlotTests
 
             screen = game.WaitFor(Dialogue + "Right/LabelText label \"The rebels are routed. Well done, my lord!\"");
             Assert.Contains(Dialogue + "Right/LabelName/Label label \"Xu Chu\"", screen);
-            Requests.Asked(requests, "Role(2)/", "9 {\"guide\":\"9001\"}");
+            Requests.WaitFor(requests, "Role(2)/9 {\"guide\":\"9001\"}");
             game.Do("click " + Dialogue + "Bg");
             game.WaitFor(Black + "Grid");
             ReadBlackScene(game, "After this battle, Cao's army was feared far and wide.");
@@ -53,7 +53,7 @@ public class PlotTests
             lock (requests) Assert.DoesNotContain("Role(2)/9 {\"guide\":\"0\"}", requests);
             game.Do("click " + Guide + "Mask/CenterCircle");
             Assert.DoesNotContain("UIGuidePanel(Clone)", game.WaitFor("UIPresetTeamPanel(Clone)"));
-            Requests.Asked(requests, "Role(2)/", "9 {\"guide\":\"0\"}");
+            Requests.WaitFor(requests, "Role(2)/9 {\"guide\":\"0\"}");
             Assert.DoesNotContain("Load Failed Prefabs/Sounds", game.Log);
         }
     }
